@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+[AddComponentMenu("mycomponent/prop_button")]
+public class prop_button : Button {
+
+    /// <summary>
+    /// Counts FixedUpdate steps while the pointer is held; more than 25 steps counts as a long
+    /// press.
+    /// </summary>
+    int click_time;
+    bool is_click_up;
+    public bool prop_on;
+    public player_s this_playerscript;
+    private void FixedUpdate()
+    {
+        this_playerscript = GameObject.Find("player").GetComponent<player_s>();
+        GetComponentInParent<Animator>().SetBool("prop_on", prop_on);
+        if (is_click_up)
+        {
+            click_time++;
+        }
+        if (click_time> 25)
+        {
+            prop_on = true;
+            GetComponentInParent<Animator>().speed = 1;
+        }
+        if (Input.GetMouseButtonDown(0) && prop_on)
+        {
+            prop_on = false;
+        }
+    }
+    public override void OnPointerUp(PointerEventData eventData)
+    {
+        // A release before 25 held steps is a tap and uses the item; longer holds only open the
+        // menu.
+        if (click_time < 25)
+        {
+            this_playerscript.use_prop();
+        }
+        is_click_up = false;
+        click_time = 0;
+    }
+    public override void OnPointerDown(PointerEventData eventData)
+    {
+        is_click_up = true;
+    }
+}

@@ -1,0 +1,328 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Developer panel for spawning items, upgrading the arm, unlocking rewards and switching maps.
+/// </summary>
+public class test_UI : MonoBehaviour
+{
+    public GameObject select_update_arm_plan;
+    public GameObject[] update_arm_buttons;
+
+    public my_text item_text_list;
+    public InputField additem_text;
+    public GameObject add_item_plan;
+    public Slider add_item_num_slider;
+    public Text add_item_num_text;
+
+    public GameObject next_map_plan;
+    bool next_map_plan_bool = false;
+
+    public void hide_test_UI()
+    {
+        GameObject.Find("测试按钮").SetActive(false);
+        gameObject.SetActive(false);
+    }
+
+    private void Start()
+    {
+        add_item_num_slider.onValueChanged.AddListener(add_item_num_change);
+        gameObject.SetActive(false);
+        add_item_plan.SetActive(false);
+        next_map_plan.SetActive(false);
+    }
+
+    public void all_enemy_dead()
+    {
+        GameObject[] enemys = null;
+        try
+        {
+            enemys = GameObject.FindGameObjectsWithTag("Enemy");
+        }
+        catch
+        {
+            return;
+        }
+        if (enemys == null)
+            return;
+
+        foreach (GameObject enemy in enemys)
+            enemy.GetComponentInParent<enemy>().this_enemy.hp = 0;
+    }
+
+    public void update_thisarm()
+    {
+        select_update_arm_plan.SetActive(!select_update_arm_plan.activeSelf);
+        int a = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms.Length;
+        // Six buttons are shown; more than six next arms would leave the extras unreachable.
+        for (int i = 0; i < 6; i++)
+        {
+            if (i < a)
+            {
+                update_arm_buttons[i].SetActive(true);
+                update_arm_buttons[i].transform.GetChild(0).GetComponent<Text>().text = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[i].name;
+            }
+            else
+                update_arm_buttons[i].SetActive(false);
+        }
+    }
+
+    public void update_arm_button(int a)
+    {
+        // The old arm object is destroyed and the new one created under the arm transform so only
+        // one exists.
+        GameObject.Find("arm").GetComponent<arm>().this_armobject = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[a];
+        Destroy(GameObject.Find("arm").GetComponent<arm>().this_arm_create_object);
+        GameObject.Find("arm").GetComponent<arm>().this_arm_create_object = Instantiate(GameObject.Find("arm").GetComponent<arm>().this_armobject.arm_gameobject, GameObject.Find("arm").transform.position, Quaternion.identity, GameObject.Find("arm").transform);
+        select_update_arm_plan.SetActive(false);
+    }
+
+    public void add_item_num_change(float value)
+    {
+        add_item_num_text.text = value.ToString();
+    }
+
+    public void add_item_button()
+    {
+        add_item_plan.SetActive(!add_item_plan.activeSelf);
+    }
+
+    public void prop_button()
+    {
+        item_text_list.text = "";
+        // The prefix typed here tells add_item which prefab list to read.
+        additem_text.text = "P-";
+        foreach (prop a in GameObject.Find("player").GetComponent<player_s>().props)
+        {
+            if (a != null)
+            {
+                item_text_list.text += a.id + " " + a.name + "\n";
+            }
+        }
+    }
+
+    public void no_point_prop_button()
+    {
+        item_text_list.text = "";
+        additem_text.text = "N-";
+        foreach (no_point_prop a in GameObject.Find("player").GetComponent<player_s>().no_point_props)
+        {
+            if (a != null)
+            {
+                item_text_list.text += a.id + " " + a.name + "\n";
+            }
+        }
+    }
+
+    public void de_prop_button()
+    {
+        item_text_list.text = "";
+        additem_text.text = "D-";
+        foreach (de_prop a in GameObject.Find("player").GetComponent<player_s>().de_props)
+        {
+            if (a != null)
+            {
+                item_text_list.text += a.id + " " + a.name + "\n";
+            }
+        }
+    }
+
+    public void making_button()
+    {
+        item_text_list.text = "";
+        additem_text.text = "M-";
+        foreach (making a in GameObject.Find("player").GetComponent<player_s>().makings)
+        {
+            if (a != null)
+            {
+                item_text_list.text += a.id + " " + a.name + "\n";
+            }
+        }
+    }
+
+    public void accessory_button()
+    {
+        item_text_list.text = "";
+        additem_text.text = "A-";
+        foreach (accessory a in GameObject.Find("player").GetComponent<player_s>().accessorys)
+        {
+            if (a != null)
+            {
+                item_text_list.text += a.id + " " + a.name + "\n";
+            }
+        }
+    }
+
+    public void add_item()
+    {
+        string input = additem_text.text;
+        int id = 0;
+        item_type itemtype;
+        // Contains rather than a prefix test, so a prefix anywhere in the text selects the type,
+        // in this order.
+        if (input.Contains("A-"))
+        {
+            itemtype = item_type.accessory;
+        }
+        else if (input.Contains("P-"))
+        {
+            itemtype = item_type.prop;
+        }
+        else if (input.Contains("D-"))
+        {
+            itemtype = item_type.de_prop;
+        }
+        else if (input.Contains("M-"))
+        {
+            itemtype = item_type.making;
+        }
+        else if (input.Contains("N-"))
+        {
+            itemtype = item_type.no_point_prop;
+        }
+        else
+        {
+            itemtype = item_type.de_prop;
+            additem_text.text = "请选择正确的物品类型";
+            return;
+        }
+        if (input.Length > 2)
+        {
+            try
+            {
+                // Everything after the first two characters must be the index, as in "P-3"; on a
+                // parse failure id stays 0 and item 0 is spawned.
+                id = int.Parse(input.Remove(0, 2));
+            }
+            catch
+            {
+                additem_text.text = "序号错误";
+            }
+        }
+        else
+        {
+            additem_text.text = "请选择正确的物品类型或选择正确的物品号";
+            return;
+        }
+        // The slider value is truncated, and zero spawns nothing.
+        int num = (int)add_item_num_slider.value;
+        for (int i = 0; i < num; i++)
+            switch (itemtype)
+            {
+                case item_type.accessory:
+                    Instantiate(GameObject.Find("player").GetComponent<player_s>().accessorys_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    break;
+                case item_type.making:
+                    GameObject temp = Instantiate(GameObject.Find("player").GetComponent<player_s>().makings_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    break;
+                case item_type.prop:
+                    Instantiate(GameObject.Find("player").GetComponent<player_s>().props_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    break;
+                case item_type.de_prop:
+                    Instantiate(GameObject.Find("player").GetComponent<player_s>().de_props_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    break;
+                case item_type.no_point_prop:
+                    Instantiate(GameObject.Find("player").GetComponent<player_s>().no_point_props_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    break;
+                default:
+                    break;
+            }
+    }
+
+    public void next_map_plan_display()
+    {
+        next_map_plan_bool = !next_map_plan_bool;
+        next_map_plan.SetActive(next_map_plan_bool);
+    }
+
+    public void next_map_select(int value)
+    {
+        string s = "";
+        switch (value)
+        {
+            case 1:
+                s = "senlin";
+                break;
+
+            case 2:
+                s = "caoyuan";
+                break;
+
+            case 3:
+                s = "bingchuan";
+                break;
+
+            case 4:
+                s = "huangye";
+                break;
+
+            case 5:
+                s = "duanjianshanzhuang";
+                break;
+
+            case 6:
+                s = "huoshan";
+                break;
+        }
+        // An unlisted value passes an empty string.
+        GameObject.Find("selectmap").GetComponent<select_map>().change_this_maptype_array(s);
+    }
+
+    public void deskill_all_open()
+    {
+        skill skill = GameObject.Find("player").GetComponent<skill>();
+        // open_select reads the current level, so it is called once for each of levels 1 to 5 and
+        // the level is reset to 1 afterward.
+        skill.thisplayer_s.now_guanqia = 1;
+        skill.open_select();
+        skill.thisplayer_s.now_guanqia = 2;
+        skill.open_select();
+        skill.thisplayer_s.now_guanqia = 3;
+        skill.open_select();
+        skill.thisplayer_s.now_guanqia = 4;
+        skill.open_select();
+        skill.thisplayer_s.now_guanqia = 5;
+        skill.open_select();
+        skill.thisplayer_s.now_guanqia = 1;
+    }
+
+    public void all_follow_pet_get()
+    {
+        // Loaded, changed and saved again so other saved fields are kept.
+        gameobjects.player_data a = gameobjects.player_data.load_player_data();
+        a.bone_head = true;
+        a.fly_pig = true;
+        a.snake = true;
+        gameobjects.player_data.save_player_data(a);
+    }
+
+    public void max_kill_power()
+    {
+        GameObject.Find("player").GetComponent<player_s>().kill_power = 999;
+    }
+
+    public void max_evdience_of_tiandi()
+    {
+        gameobjects.player_data a = gameobjects.player_data.load_player_data();
+        a.evidence_of_tiandi = 9999;
+        gameobjects.player_data.save_player_data(a);
+    }
+
+    public void max_huanshuyaojing_fragment()
+    {
+        gameobjects.player_data a = gameobjects.player_data.load_player_data();
+        a.huanshuyaojing_fragment = 9999;
+        gameobjects.player_data.save_player_data(a);
+    }
+
+    public void go_to_testroom()
+    {
+        string s = gameobjects.rooms.find_bossroom(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms).name;
+        GameObject.Find("player").GetComponent<player_s>().now_position = gameobjects.rooms.find_bossroom(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms).position;
+        SceneManager.LoadScene(s);
+        // Set right after the load call, which finishes in a later frame, so it acts on the camera
+        // that is current now.
+        Camera.main.orthographicSize = 21;
+    }
+}
