@@ -58,7 +58,7 @@ public class UI_script : MonoBehaviour
         {
             // The player object must exist in the scene for the kill count to be refreshed before
             // the encyclopedia is shown.
-            GameObject.Find("player").GetComponent<player_s>().display_kill_monster_num();
+            GameObject.Find("player_role").GetComponent<player_role>().display_kill_monster_num();
             Time.timeScale = 0;
         }
         collier_button.SetActive(false);

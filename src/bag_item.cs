@@ -81,7 +81,7 @@ public class bag_item : Button
             {
                 // Non-equipment at zero leaves the real bag. Equipment stays listed so a removed
                 // attachment can be counted back in.
-                if (this_item.itemtype != item_type.equipment)
+                if (this_item.itemtype != item_type.accessory)
                 {
                     //从实际的背包里移除
                     this_playerscript.real_bag.bag_item.Remove(this_item);
@@ -107,7 +107,7 @@ public class bag_item : Button
     {
         if (this_item != null)
         {
-            if (this_item.itemtype == item_type.equipment)
+            if (this_item.itemtype == item_type.accessory)
             {
                 // The first release opens the window, and the second release inside it acts.
                 if (click_num == 0)

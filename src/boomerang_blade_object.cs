@@ -323,7 +323,7 @@ public class boomerang_blade_object : MonoBehaviour
 
             //文尾boss不能弹反
             //由于tag不清问题，多设置了对怪物失控类型的判断
-            if (this_enemy.can_move_in_game == true && this_enemy.id != 16 && this_enemy.enemy_type != gameobjects.EnemyType.trap)
+            if (this_enemy.can_move_in_game == true && this_enemy.id != 16 && this_enemy.enemy_type != gameobjects.enemy_types.trap)
             {
                 collision.GetComponentInParent<enemy>().repel(gameobjects.arm_types.boomerang_blade);
             }

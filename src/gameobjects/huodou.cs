@@ -43,21 +43,21 @@ namespace gameobjects
         /// </summary>
         public IEnumerator to_skill(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)
         {
-            List<GameObject> balls = annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0);
+            List<GameObject> balls = new List<GameObject>(annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0));
             foreach(var ball in balls)
             {
                 ball.GetComponent<launcher>().this_launcher.launcher_way = launcher_ways.skill;
                 ball.GetComponent<launcher>().this_launcher.speed *= 2f;
             }
             yield return new WaitForSeconds(0.7f);
-            List<GameObject> balls2 = annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0);
+            List<GameObject> balls2 = new List<GameObject>(annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0));
             foreach (var ball in balls2)
             {
                 ball.GetComponent<launcher>().this_launcher.launcher_way = launcher_ways.skill;
                 ball.GetComponent<launcher>().this_launcher.speed *= 2f;
             }
             yield return new WaitForSeconds(0.7f);
-            List<GameObject> balls3 = annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0);
+            List<GameObject> balls3 = new List<GameObject>(annular_attack(this_object, launcher_object, player, thiszengyi, 16, 0));
             foreach (var ball in balls3)
             {
                 ball.GetComponent<launcher>().this_launcher.launcher_way = launcher_ways.skill;
