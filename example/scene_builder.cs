@@ -19,7 +19,12 @@ public static class scene_builder
         switch (name)
         {
             case "start": title_scene.build(); break;
-            default: Console.WriteLine("no objects are made for scene " + name); break;
+            case "select_player": select_scene.build(); break;
+            case "Home": home_scene.build(); break;
+            default:
+                if (name.EndsWith("_huanshuyaojing")) arena_scene.build(name);
+                else dungeon_scene.build(name);
+                break;
         }
     }
 
