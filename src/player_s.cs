@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 using gameobjects;
 
 /// <summary>
@@ -102,19 +103,144 @@ public class player_s : MonoBehaviour
     public Material default_material;
     public AudioClip deattack_clip;
 
+    private Joystick left_handle;
+    private Rigidbody2D player_rigidbody;
+
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+        player_rigidbody = GetComponent<Rigidbody2D>();
+        left_handle = GameObject.Find("left_handle").GetComponent<Joystick>();
+        datatransf_script data = GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>();
+        game_modes mode = data.game_mode;
+        this_player = new playerclass();
+        //继续上一局：存档里的人物id先写回data_transf
+        if (mode == game_modes.load_game)
+        {
+            last_game_data.load_data_to_player(last_game_data.load_last_game_data());
+            GetComponentInChildren<select_map>().dual_eventtextasset();
+        }
+        id = data.id;
+        this_player.dataset(id, GetComponentInChildren<player>().gameObject);
+        //电脑上不显示摇杆
+        if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+        {
+            left_handle.gameObject.SetActive(false);
+            right_handle.gameObject.SetActive(false);
+        }
+        //幻术妖境
+        if (mode == game_modes.world_of_magic_sprite)
+        {
+            GetComponentInChildren<select_map>().create_world_of_magic_sprite_map();
+            SceneManager.LoadScene(GetComponentInChildren<select_map>().map_rooms[0].name);
+        }
+        //新的一局从第一关开始
+        else if (mode == game_modes.ordinary)
+        {
+            now_guanqia = 1;
+            GetComponentInChildren<select_map>().get_now_event();
+            this_player.creature_gameobject.GetComponent<player>().start_start_comeover(0);
+        }
+    }
+
+    void FixedUpdate()
+    {
+        move();
+        playerclass.all_rotate(left_handle, right_handle, this_player.creature_gameobject.transform, GameObject.Find("arm").transform);
+        //死亡
+        if (this_player.hp <= 0)
+        {
+            dead();
+        }
+    }
+
+    //摇杆或键盘移动，速度同召唤物的算法
+    void move()
+    {
+        Vector2 direction = Vector2.zero;
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            direction = new Vector2(left_handle.Horizontal, left_handle.Vertical);
+        }
+        if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+        {
+            direction = new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"));
+        }
+        //麻痹和束缚时不能移动
+        if (this_player.bool_palsy || this_player.bool_shackles)
+        {
+            direction = Vector2.zero;
+        }
+        player_rigidbody.velocity = direction.normalized * 0.17f * (this_player.movespeed * (this_zengyi.movespeed + 1));
+    }
+
+    //死亡：记下除妖数，删掉本局存档，去死亡画面
+    void dead()
+    {
+        player_data data = player_data.load_player_data();
+        data.kill_monster_num += kill_ordinary_num + kill_elite_num + kill_boss_num;
+        player_data.save_player_data(data);
+        last_game_data.delete_last_game_data();
+        Destroy(gameObject);
+        SceneManager.LoadScene("dead");
+    }
+
+    //退出程序时保存本局
+    void OnApplicationQuit()
+    {
+        last_game_data.save_last_game_data();
+    }
+
     //使用当前法宝
     public void use_prop()
     {
     }
 
-    //生成休息房间的商品
+    //生成休息房间的商品：从被动道具里抽三个不同的，到了休息房间摆出来
     public void create_goods_item()
     {
+        de_prop_pool.Clear();
+        while (de_prop_pool.Count < 3)
+        {
+            de_prop d = de_props[Random.Range(1, de_props.Length)];
+            if (!de_prop_pool.Contains(d))
+            {
+                de_prop_pool.Add(d);
+            }
+        }
+        StartCoroutine(put_goods_item());
+    }
+    System.Collections.IEnumerator put_goods_item()
+    {
+        while (SceneManager.GetActiveScene().name != "iron_room")
+        {
+            yield return null;
+        }
+        for (int i = 0; i < de_prop_pool.Count; i++)
+        {
+            Instantiate(de_props_perfab[de_prop_pool[i].id], new Vector3(-4 + 4 * i, 4, 0), Quaternion.identity);
+        }
     }
 
-    //刷新小地图
+    //刷新小地图：以当前房间为中心的5x5格子，每格的子物体依次是上下左右的路和当前标记
     public void UI_map()
     {
+        Transform small_map = GameObject.Find("小地图").transform;
+        List<rooms> map_rooms = GetComponentInChildren<select_map>().map_rooms;
+        for (int i = 0; i < small_map.childCount; i++)
+        {
+            GameObject cell = small_map.GetChild(i).gameObject;
+            for (int j = 0; j < cell.transform.childCount; j++)
+            {
+                cell.transform.GetChild(j).gameObject.SetActive(false);
+            }
+            Sprite s = rooms.get_room_sprite(map_rooms, new Vector2Int(now_position.x + i % 5 - 2, now_position.y + 2 - i / 5), cell);
+            if (s != null)
+            {
+                cell.GetComponent<Image>().sprite = s;
+                cell.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            }
+        }
     }
 
     //在家园里用摇杆移动

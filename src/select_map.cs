@@ -106,8 +106,8 @@ public class select_map : MonoBehaviour
     {
         int enemy_num = 0;
         // The count is 0 whenever the current room is marked as having no enemies. Otherwise it
-        // counts every object tagged "enemy" in the scene.
-        if (gameobjects.rooms.room_haveenemy(map_rooms, GetComponentInParent<player_s>().now_position)) { enemy_num = GameObject.FindGameObjectsWithTag("enemy").Length; }
+        // counts every object tagged "Enemy" in the scene.
+        if (gameobjects.rooms.room_haveenemy(map_rooms, GetComponentInParent<player_s>().now_position)) { enemy_num = GameObject.FindGameObjectsWithTag("Enemy").Length; }
         GameObject.Find("map_manager").GetComponent<map_manager>().enemy_num = enemy_num;
     }
     //设置房间是否有敌人
@@ -356,10 +356,12 @@ public class select_map : MonoBehaviour
 
         }
         // Same walk as the left branch, starting from (0,-1).
+        // 该分支的第一格已有房间时，从那一格接着走
+        position = new Vector2Int(0, -1);
         for (int i = 0; i < down; )
         {
             bool havethisroom = true;
-            if (i == 0)
+            if (i == 0 && !gameobjects.rooms.exist_room(map_rooms, new Vector2Int(0, -1)))
             {
                 map_rooms.Add(new gameobjects.rooms(new Vector2Int(0, -1)));
                 position = new Vector2Int(0, -1);
@@ -473,10 +475,12 @@ public class select_map : MonoBehaviour
 
         }
         // Same walk as the left branch, starting from (1,0).
+        // 该分支的第一格已有房间时，从那一格接着走
+        position = new Vector2Int(1, 0);
         for (int i = 0; i < right;)
         {
             bool havethisroom = true;
-            if (i == 0)
+            if (i == 0 && !gameobjects.rooms.exist_room(map_rooms, new Vector2Int(1, 0)))
             {
                 map_rooms.Add(new gameobjects.rooms(new Vector2Int(1, 0)));
                 position = new Vector2Int(1, 0);
@@ -595,10 +599,12 @@ public class select_map : MonoBehaviour
 
         }
         // Same walk as the left branch, starting from (-1,0).
+        // 该分支的第一格已有房间时，从那一格接着走
+        position = new Vector2Int(-1, 0);
         for (int i = 0; i < up;)
         {
             bool havethisroom = true;
-            if (i == 0)
+            if (i == 0 && !gameobjects.rooms.exist_room(map_rooms, new Vector2Int(-1, 0)))
             {
                 map_rooms.Add(new gameobjects.rooms(new Vector2Int(-1, 0)));
                 position = new Vector2Int(-1, 0);

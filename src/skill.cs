@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using gameobjects;
 
 /// <summary>
@@ -68,9 +69,22 @@ public class skill : MonoBehaviour
     public LayerMask map_layer;
     public player_s thisplayer_s;
 
-    //打开本关强化的选择面板
+    //打开强化的选择面板：铁门后的休息房间里选刚过的那一关的强化，第n关后是第n层
     public void open_select()
     {
+        int n = thisplayer_s.now_guanqia - 1;
+        if (n < 1)
+        {
+            return;
+        }
+        skill_canselect[n - 1] = true;
+        player_canselect[n - 1] = true;
+        arm_canselect[n - 1] = true;
+        skill_select = "";
+        player_select = "";
+        arm_select = "";
+        transform.Find("UI/强化选择面板").gameObject.SetActive(true);
+        select_color_start();
     }
 
     //使用人物技能
@@ -78,13 +92,49 @@ public class skill : MonoBehaviour
     {
     }
 
-    //按已选的强化设置选择面板的颜色
+    //按已选的强化设置选择面板的颜色：选中的黄色，没有可选的层时灰色
     public void select_color_start()
     {
+        Transform panel = transform.Find("UI/强化选择面板");
+        string[] kinds = { "skill_", "player_", "arm_" };
+        string[] selects = { skill_select, player_select, arm_select };
+        bool[][] canselects = { skill_canselect, player_canselect, arm_canselect };
+        for (int i = 0; i < 3; i++)
+        {
+            foreach (string side in new string[] { "left", "right" })
+            {
+                Image image = panel.Find(kinds[i] + side).GetComponent<Image>();
+                if (System.Array.IndexOf(canselects[i], true) < 0)
+                {
+                    image.color = new Color(0.5f, 0.5f, 0.5f, 1);
+                }
+                else if (selects[i] != null && selects[i].StartsWith(side))
+                {
+                    image.color = new Color(1, 0.8f, 0, 1);
+                }
+                else
+                {
+                    image.color = new Color(1, 1, 1, 1);
+                }
+            }
+        }
     }
 
-    //确认选择
+    //确认选择：三样都选了才确认，打开所选层的强化（如"left2"打开skill_left2），那一层不再可选
     public void sure_button()
     {
+        string[] kinds = { "skill_", "player_", "arm_" };
+        string[] selects = { skill_select, player_select, arm_select };
+        bool[][] canselects = { skill_canselect, player_canselect, arm_canselect };
+        if (string.IsNullOrEmpty(skill_select) || string.IsNullOrEmpty(player_select) || string.IsNullOrEmpty(arm_select))
+        {
+            return;
+        }
+        for (int i = 0; i < 3; i++)
+        {
+            GetType().GetField(kinds[i] + selects[i]).SetValue(this, true);
+            canselects[i][selects[i][selects[i].Length - 1] - '1'] = false;
+        }
+        transform.Find("UI/强化选择面板").gameObject.SetActive(false);
     }
 }

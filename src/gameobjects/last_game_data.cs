@@ -373,7 +373,7 @@ namespace gameobjects
                 switch (i)
                 {
                     case 1:
-                        // The select string always reads index 0, whatever the tier.
+                        // The select string reads the tier's left flag.
                         s.skill_select = ss.chose_skill_deskill[0] ? "left1" : "right1";
                         s.arm_select = ss.chose_arm_deskill[0] ? "left1" : "right1";
                         s.player_select = ss.chose_player_deskill[0] ? "left1" : "right1";
@@ -385,9 +385,9 @@ namespace gameobjects
                         s.arm_right1 = ss.chose_arm_deskill[5];
                         break;
                     case 2:
-                        s.skill_select = ss.chose_skill_deskill[0] ? "left2" : "right2";
-                        s.arm_select = ss.chose_arm_deskill[0] ? "left2" : "right2";
-                        s.player_select = ss.chose_player_deskill[0] ? "left2" : "right2";
+                        s.skill_select = ss.chose_skill_deskill[1] ? "left2" : "right2";
+                        s.arm_select = ss.chose_arm_deskill[1] ? "left2" : "right2";
+                        s.player_select = ss.chose_player_deskill[1] ? "left2" : "right2";
                         s.skill_left2 = ss.chose_skill_deskill[1];
                         s.skill_right2 = ss.chose_skill_deskill[6];
                         s.player_left2 = ss.chose_player_deskill[1];
@@ -396,9 +396,9 @@ namespace gameobjects
                         s.arm_right2 = ss.chose_arm_deskill[6];
                         break;
                     case 3:
-                        s.skill_select = ss.chose_skill_deskill[0] ? "left3" : "right3";
-                        s.arm_select = ss.chose_arm_deskill[0] ? "left3" : "right3";
-                        s.player_select = ss.chose_player_deskill[0] ? "left3" : "right3";
+                        s.skill_select = ss.chose_skill_deskill[2] ? "left3" : "right3";
+                        s.arm_select = ss.chose_arm_deskill[2] ? "left3" : "right3";
+                        s.player_select = ss.chose_player_deskill[2] ? "left3" : "right3";
                         s.skill_left3 = ss.chose_skill_deskill[2];
                         s.skill_right3 = ss.chose_skill_deskill[7];
                         s.player_left3 = ss.chose_player_deskill[2];
@@ -407,9 +407,9 @@ namespace gameobjects
                         s.arm_right3 = ss.chose_arm_deskill[7];
                         break;
                     case 4:
-                        s.skill_select = ss.chose_skill_deskill[0] ? "left4" : "right4";
-                        s.arm_select = ss.chose_arm_deskill[0] ? "left4" : "right4";
-                        s.player_select = ss.chose_player_deskill[0] ? "left4" : "right4";
+                        s.skill_select = ss.chose_skill_deskill[3] ? "left4" : "right4";
+                        s.arm_select = ss.chose_arm_deskill[3] ? "left4" : "right4";
+                        s.player_select = ss.chose_player_deskill[3] ? "left4" : "right4";
                         s.skill_left4 = ss.chose_skill_deskill[3];
                         s.skill_right4 = ss.chose_skill_deskill[8];
                         s.player_left4 = ss.chose_player_deskill[3];
@@ -418,9 +418,9 @@ namespace gameobjects
                         s.arm_right4 = ss.chose_arm_deskill[8];
                         break;
                     case 5:
-                        s.skill_select = ss.chose_skill_deskill[0] ? "left5" : "right5";
-                        s.arm_select = ss.chose_arm_deskill[0] ? "left5" : "right5";
-                        s.player_select = ss.chose_player_deskill[0] ? "left5" : "right5";
+                        s.skill_select = ss.chose_skill_deskill[4] ? "left5" : "right5";
+                        s.arm_select = ss.chose_arm_deskill[4] ? "left5" : "right5";
+                        s.player_select = ss.chose_player_deskill[4] ? "left5" : "right5";
                         s.skill_left5 = ss.chose_skill_deskill[4];
                         s.skill_right5 = ss.chose_skill_deskill[9];
                         s.player_left5 = ss.chose_player_deskill[4];
