@@ -99,7 +99,7 @@ namespace UnityEngine
             foreach (GameObject g in transform.Tree()) if (g.activeInHierarchy) { T c = g.GetComponent<T>(); if (c != null) return c; }
             return default(T);
         }
-        public T[] GetComponentsInChildren<T>() { return transform.Tree().SelectMany(g => g.GetComponents<T>()).ToArray(); }
+        public T[] GetComponentsInChildren<T>() { return transform.Tree().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray(); }
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
