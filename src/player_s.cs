@@ -105,6 +105,21 @@ public class player_s : MonoBehaviour
     //使用当前法宝
     public void use_prop()
     {
+        //没有法宝或没有充能时不能使用
+        if (now_prop == null || now_prop.charge_point <= 0)
+        {
+            return;
+        }
+        switch (now_prop.id)
+        {
+            case 1:
+                now_prop.use_prop_1();
+                break;
+            case 2:
+                now_prop.use_prop_2();
+                break;
+        }
+        now_prop_image.sprite = now_prop.item_image;
     }
 
     //生成休息房间的商品
@@ -125,10 +140,18 @@ public class player_s : MonoBehaviour
     //清空铁匠面板上武器升级的材料
     public void clear_arm_metrial()
     {
+        foreach (Transform t in GameObject.Find("派生武器材料").transform)
+        {
+            Destroy(t.gameObject);
+        }
     }
 
     //清空铁匠面板上配件的材料
     public void clear_accessory_metrial()
     {
+        foreach (Transform t in GameObject.Find("合成配件材料").transform)
+        {
+            Destroy(t.gameObject);
+        }
     }
 }
