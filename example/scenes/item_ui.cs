@@ -96,7 +96,7 @@ public static class item_ui
     }
     static GameObject drop(string name, item thisitem, bag b)
     {
-        GameObject g = make(name, null, true, thisitem == null ? "money" : "Untagged");
+        GameObject g = make(name, null, true, thisitem == null ? "money" : "item");
         add<SpriteRenderer>(g).sprite = thisitem == null ? asset<Sprite>(name) : thisitem.item_image;
         add<BoxCollider2D>(g).isTrigger = true;
         this_item t = add<this_item>(g);
@@ -126,6 +126,13 @@ public static class item_ui
         return add<T>(g);
     }
 
+    static my_text label(string name, Transform parent)
+    {
+        my_text t = add<my_text>(make(name, parent));
+        t.GetComponent<asset_package>().system_font = asset<Font>("系统字体");
+        return t;
+    }
+
     static void bag_panel(Transform ui, player_s p)
     {
         Transform panel = make("背包", ui).transform;
@@ -152,8 +159,8 @@ public static class item_ui
     static void blacksmith_panel(Transform ui, player_s p, arm a)
     {
         Transform panel = make("铁匠", ui).transform;
-        p.black_smith_name = add<my_text>(make("铁匠名称", panel));
-        p.black_smith_info = add<my_text>(make("铁匠介绍", panel));
+        p.black_smith_name = label("铁匠名称", panel);
+        p.black_smith_info = label("铁匠介绍", panel);
         // 铁匠格：0图标 1个位 2十位 3-5材料底板和数量
         blacksmith_item b = slot<blacksmith_item>("铁匠格", null);
         for (int i = 3; i < 6; i++) image("图" + i, b.transform, false);
@@ -228,7 +235,7 @@ public static class item_ui
             t.update_arm_buttons[i] = b;
         }
         t.add_item_plan = make("添加物品面板", panel.transform);
-        t.item_text_list = add<my_text>(make("物品列表", t.add_item_plan.transform));
+        t.item_text_list = label("物品列表", t.add_item_plan.transform);
         t.additem_text = add<InputField>(make("物品代码", t.add_item_plan.transform));
         t.add_item_num_slider = add<Slider>(make("物品数量", t.add_item_plan.transform));
         t.add_item_num_slider.minValue = 1;
