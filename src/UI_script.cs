@@ -56,7 +56,7 @@ public class UI_script : MonoBehaviour
         // hide_thisobject sets it back to 1.
         if (this.gameObject.name.Contains("baike_canvas"))
         {
-            // The player object must exist in the scene for the kill count to be refreshed before
+            // player_role (Home) must exist in the scene for the kill count to be refreshed before
             // the encyclopedia is shown.
             GameObject.Find("player_role").GetComponent<player_role>().display_kill_monster_num();
             Time.timeScale = 0;

@@ -117,9 +117,17 @@ public class player_s : MonoBehaviour
     {
     }
 
-    //在家园里用摇杆移动
+    //家园里的移动摇杆按设置里保存的位置和大小摆放
     public static void handle_wait_run(Joystick handle)
     {
+        user_settings_data data = user_settings_data.load_user_settings_data();
+        //还没保存过摇杆布局就用场景里的
+        if (!data.handle_position_first_1)
+        {
+            return;
+        }
+        handle.GetComponent<RectTransform>().anchoredPosition = data.left_handle_position;
+        handle.transform.localScale = new Vector3(data.left_handle_size, data.left_handle_size, 1);
     }
 
     //清空铁匠面板上武器升级的材料

@@ -1,5 +1,5 @@
 // Scene 0, the title: the persistent data_transf (tips, FPS, effect sounds, the player's choices)
-// and the Canvas with UI_script and its panels.
+// with player_music, and the Canvas with UI_script and its panels.
 using UnityEngine;
 using UnityEngine.UI;
 using static scene_builder;
@@ -31,5 +31,8 @@ public static class title_scene
         d.can_close_tips_plan_text = text("can_close_tips_text", d.can_close_tips_plan.transform);
         d.can_close_tips_plan_title_text = text("can_close_tips_title", d.can_close_tips_plan.transform);
         d.effect_audios = new[] { add<AudioSource>(make("effect_audio1", g.transform)), add<AudioSource>(make("effect_audio2", g.transform)) };
+        // the music: the Home volume slider's listener
+        add<AudioSource>(g);
+        add<player_music>(g);
     }
 }
