@@ -177,6 +177,8 @@ public class UI_script : MonoBehaviour
     public void close_about()
     {
         GameObject.Find("关于游戏面板").SetActive(false);
+        //下次按关于游戏按钮时重新打开
+        about_game_active = true;
     }
     public void update_plan_display()
     {

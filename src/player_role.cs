@@ -1112,9 +1112,10 @@ public class player_role : MonoBehaviour
     //继续游戏按钮
     public void continue_game()
     {
-        // Forcing the flag to false means the next setting_button call opens the panel again.
+        // The panel closes and the flag goes back to true, so the next setting_button call opens it again.
         setting_planbool = false;
         setting_plan.SetActive(setting_planbool);
+        setting_planbool = true;
     }
 
 
