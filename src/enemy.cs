@@ -1,4 +1,5 @@
 using UnityEngine;
+using Pathfinding;
 using gameobjects;
 
 /// <summary>
@@ -30,18 +31,174 @@ public class enemy : MonoBehaviour
     public float x;
     public float y;
 
-    //移动
+    private float buff_time;                //中毒、灼伤、出血每秒结算一次
+
+    //按id生成敌人，身体是第一个子物体
+    void Start()
+    {
+        GameObject body = transform.GetChild(0).gameObject;
+        switch (id)
+        {
+            case 1: this_enemy = new huohuli(id, body); break;
+            case 2: this_enemy = new huohuli_wang(id, body); break;
+            case 3: this_enemy = new yezhu(id, body); break;
+            case 4: this_enemy = new yezhu_wang(id, body); break;
+            case 5: this_enemy = new huodou(id, body); break;
+            case 6: this_enemy = new bianyidehuohuli(id, body); break;
+            case 7: this_enemy = new shujing(id, body); break;
+            case 8: this_enemy = new zhizhujing(id, body); break;
+            case 9: this_enemy = new zhizhushouling(id, body); break;
+            case 10: this_enemy = new langduhuayao(id, body); break;
+            case 11: this_enemy = new dijilangyao(id, body); break;
+            case 12: this_enemy = new bailangwang(id, body); break;
+            case 13: this_enemy = new bianyidelangduhuayao(id, body); break;
+            case 14: this_enemy = new huayao(id, body); break;
+            case 17: this_enemy = new shilonghua(id, body); break;
+            case 19: this_enemy = new lvyaowa(id, body); break;
+            case 34: this_enemy = new zhaohunlinghua(id, body); break;
+            case 41: this_enemy = new shuyao(id, body); break;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        if (this_enemy.hp <= 0)
+        {
+            dead();
+            return;
+        }
+        buff_run();
+        //受伤变红一下
+        this_enemy.creature_gameobject.GetComponent<SpriteRenderer>().color = this_enemy.is_blink_bool ? Color.red : Color.white;
+        this_enemy.is_blink_bool = false;
+        //旋刃回到手上后才能再被它打到
+        if (deboomerang_blade_attack && !GameObject.Find("arm").GetComponent<arm>().this_arm_create_object.GetComponent<boomerang_blade_object>().boomerang_blade_is_fly)
+        {
+            deboomerang_blade_attack = false;
+        }
+        if (this_enemy is huohuli_wang)
+        {
+            ((huohuli_wang)this_enemy).huohuliwang_removehp_buff();
+        }
+        //不移动的时候停下，麻痹时什么都不做
+        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        if (!this_enemy.bool_palsy)
+        {
+            this_enemy.behaviour(GameObject.Find("player"), this_enemyzengyi, gameObject, enemy_launchergameobjects[id]);
+        }
+        Transform body = this_enemy.creature_gameobject.transform;
+        body.localScale = new Vector3(body.localScale.x < 0 ? -x : x, y, 1);
+    }
+
+    //状态：中毒每层、灼伤、出血每秒掉1点血，麻痹和束缚看状态是否还在
+    void buff_run()
+    {
+        this_enemy.bool_palsy = buff.exist_buff(this_enemy.buff_list, buff_type.palsy);
+        this_enemy.bool_shackles = buff.exist_buff(this_enemy.buff_list, buff_type.shackles);
+        buff_time += 0.02f;
+        if (buff_time < 1)
+        {
+            return;
+        }
+        buff_time = 0;
+        int poison_num = this_enemy.buff_list.FindAll(b => b.type == buff_type.poison).Count;
+        if (poison_num > 0)
+        {
+            this_enemy.hp -= poison_num;
+            launcher.pain_UI(gameObject, poison_num, elements.wood);
+        }
+        if (buff.exist_buff(this_enemy.buff_list, buff_type.burn))
+        {
+            this_enemy.hp -= 1;
+            launcher.pain_UI(gameObject, 1, elements.fire);
+        }
+        if (buff.exist_buff(this_enemy.buff_list, buff_type.bleed))
+        {
+            this_enemy.hp -= 1;
+            launcher.pain_UI(gameObject, 1, elements.physical);
+        }
+    }
+
+    //死亡：记击杀，掉钱，幻术妖境里减少这一波的敌人数
+    void dead()
+    {
+        player_s player = GameObject.Find("player").GetComponent<player_s>();
+        switch (this_enemy.enemy_type)
+        {
+            case enemy_types.ordinary: player.kill_ordinary_num += 1; break;
+            case enemy_types.elite: player.kill_elite_num += 1; break;
+            case enemy_types.boss: player.kill_boss_num += 1; break;
+        }
+        player.kill_power += 1;
+        player.this_player.hp += player.this_player.kill_recovery;
+        GameObject.Find("arm").GetComponent<arm>().kill_add_launcher_count_recovery_enemy_num += 1;
+        Instantiate(money_gameobject, transform.position, Quaternion.identity);
+        GameObject map = GameObject.Find("map_manager");
+        if (!is_summon && map != null && map.GetComponent<huanshuyaojing_map_manager>() != null)
+        {
+            map.GetComponent<huanshuyaojing_map_manager>().enemy_dead_wave_enemy_num();
+        }
+        Destroy(gameObject);
+    }
+
+    //近战攻击：能近战时碰到玩家造成一次伤害
+    void OnTriggerStay2D(Collider2D collision)
+    {
+        if (this_enemy != null && this_enemy.can_near_attack && collision.CompareTag("Player"))
+        {
+            this_enemy.can_near_attack = false;
+            launcherclass near_attack = new launcherclass();
+            near_attack.attacker = gameObject;
+            near_attack.id = id;
+            near_attack.attack = this_enemy.attack + this_enemyzengyi.attack * this_enemy.attack;
+            near_attack.element = this_enemy.element;
+            near_attack.launcherform = launcher_form.enemy;
+            float pain = near_attack.pain(collision);
+            if (pain > -1f)
+            {
+                launcher.pain_UI(collision.gameObject, pain, this_enemy.element);
+            }
+        }
+    }
+
+    //移动：按寻路的方向走，减速时慢一半，野性召唤时快一半，面向走的方向
     public void move()
     {
+        AIPath path = GetComponent<AIPath>();
+        path.maxSpeed = 0.17f * this_enemy.movespeed * (1 + this_enemyzengyi.movespeed);
+        if (buff.exist_buff(this_enemy.buff_list, buff_type.slow))
+        {
+            path.maxSpeed *= 0.5f;
+        }
+        if (buff.exist_buff(this_enemy.buff_list, buff_type.wild_call))
+        {
+            path.maxSpeed *= 1.5f;
+        }
+        GetComponent<Rigidbody2D>().velocity = path.desiredVelocity;
+        Transform body = this_enemy.creature_gameobject.transform;
+        if (path.desiredVelocity.x != 0)
+        {
+            body.localScale = new Vector3(path.desiredVelocity.x < 0 ? -x : x, y, 1);
+        }
     }
 
-    //被武器击退
+    //被武器击退：从玩家那边往外推，弓推得远一些，武器的击退加成按比例加
     public void repel(arm_types arm_type)
     {
+        float distance = arm_type == arm_types.bow ? 0.5f : 0.2f;
+        Vector2 way = (transform.position - GameObject.Find("player").transform.position).normalized;
+        transform.position += (Vector3)(way * distance * (1 + GameObject.Find("arm").GetComponent<arm>().this_zengyi.repel));
     }
 
-    //棘刺反弹伤害
+    //棘刺反弹伤害：6%机率对玩家反弹15~30点伤害
     public void ciji_deattack_double_attack()
     {
+        if (Random.Range(0f, 1f) < 0.06f)
+        {
+            player_s player = GameObject.Find("player").GetComponent<player_s>();
+            float attack = Random.Range(15, 31);
+            player.this_player.hp -= attack;
+            launcher.pain_UI(player.gameObject, attack, elements.physical);
+        }
     }
 }

@@ -87,9 +87,111 @@ public class skill : MonoBehaviour
         select_color_start();
     }
 
-    //使用人物技能
+    //使用人物技能：冷却好了才能用（第一次随时能用），按人物放出各自的技能
+    //焚谷：拿斧时扔出战斧，否则5秒内射火箭并加攻击；万华：一圈木属性飞弹；神机：飞剑（3号）或灵石衍生物（5号）；葵：旋刃分身或召唤祸斗
     public void click_skill()
     {
+        if (skill_bool || skill_cd_time < this_skill.cd)
+        {
+            return;
+        }
+        arm this_arm = GameObject.Find("arm").GetComponent<arm>();
+        float angle = arm_object.get_arm_launcher_angle_platform(thisplayer_s.right_handle);
+        this_skill.id = thisplayer_s.this_player.id;
+        this_skill.time = 1;
+        this_skill.cd = 10;
+        switch (thisplayer_s.this_player.player_type)
+        {
+            case player_types.fengu:
+                this_skill.cd = 15;
+                if (this_arm.this_armobject.arm_type == arm_types.axe)
+                {
+                    GameObject zhanfu = Instantiate(fengu_axe_skillobject, this_arm.transform.position, Quaternion.identity);
+                    zhanfu.GetComponent<skill_object>().id = 4;
+                    zhanfu.GetComponent<skill_object>().fengu_skill_zhanfu_speed = 30;
+                    zhanfu.transform.eulerAngles = new Vector3(0, 0, angle);
+                }
+                else
+                {
+                    this_skill.time = 250;
+                    this_arm.this_zengyi.attack += fengu_skill_attack_zengji;
+                }
+                break;
+            case player_types.wanhua:
+                for (int i = 0; i < 8; i++)
+                {
+                    GameObject ball = Instantiate(this_arm.this_armobject.launcher_gameobject, this_arm.transform.position, Quaternion.identity);
+                    launcher ball_script = ball.GetComponent<launcher>();
+                    ball.transform.eulerAngles = new Vector3(0, 0, 45 * i);
+                    ball_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), 45 * i);
+                    ball_script.this_launcher.attacker = gameObject;
+                    ball_script.this_launcher.attack = wanhua_skill_attack;
+                    ball_script.this_launcher.speed = this_arm.this_armobject.ballspeed;
+                    ball_script.this_launcher.id = this_arm.this_armobject.id;
+                    ball_script.this_launcher.duringtime = this_arm.this_armobject.duringtime;
+                    ball_script.this_launcher.launcherform = launcher_form.player;
+                    ball_script.this_launcher.launcher_way = launcher_ways.skill;
+                    ball_script.this_launcher.element = elements.wood;
+                }
+                break;
+            case player_types.shenji:
+                if (thisplayer_s.this_player.id == 5)
+                {
+                    summon.summon_creat(1);
+                }
+                else
+                {
+                    GameObject sword = Instantiate(shenji_attackgameobject, this_arm.launcher_create_point.transform.position, Quaternion.identity);
+                    launcher sword_script = sword.GetComponent<launcher>();
+                    sword.transform.eulerAngles = new Vector3(0, 0, angle);
+                    sword_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+                    sword_script.this_launcher.attacker = gameObject;
+                    sword_script.this_launcher.attack = this_arm.this_armobject.attack * shenji_skill_attack_multiple;
+                    sword_script.this_launcher.speed = 20;
+                    sword_script.this_launcher.id = 3;
+                    sword_script.this_launcher.duringtime = 2;
+                    sword_script.this_launcher.launcherform = launcher_form.player;
+                    sword_script.this_launcher.launcher_way = launcher_ways.skill;
+                    sword_script.this_launcher.is_derivative = true;
+                }
+                break;
+            case player_types.kui:
+                this_skill.cd = 15;
+                if (this_arm.this_armobject.arm_type == arm_types.boomerang_blade)
+                {
+                    this_skill.time = 400;
+                    this_arm.boomerang_blade_is_skill = true;
+                }
+                else
+                {
+                    summon.summon_creat(3);
+                }
+                break;
+        }
+        skill_bool = true;
+        skill_time = 0;
+        skill_cd_time = 0;
+    }
+
+    //技能生效和冷却计时，生效时间到了收回技能的效果
+    void FixedUpdate()
+    {
+        skill_cd_time += 0.02f;
+        if (skill_bool)
+        {
+            skill_time += 1;
+            if (skill_time >= this_skill.time)
+            {
+                skill_bool = false;
+                skill_time = 0;
+                arm this_arm = GameObject.Find("arm").GetComponent<arm>();
+                this_arm.boomerang_blade_is_skill = false;
+                if (thisplayer_s.this_player.player_type == player_types.fengu && this_skill.time > 1)
+                {
+                    this_arm.this_zengyi.attack -= fengu_skill_attack_zengji;
+                }
+            }
+        }
     }
 
     //按已选的强化设置选择面板的颜色：选中的黄色，没有可选的层时灰色

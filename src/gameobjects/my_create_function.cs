@@ -20,12 +20,12 @@ namespace gameobjects
         }
 
         /// <summary>
-        /// 元素附带状态判定：造成了伤害时，按probability的机率给被击中的生物加上这种元素的状态
+        /// 元素附带状态判定：击中时（护盾减到0也算），按probability的机率给被击中的生物加上这种元素的状态
         /// 火-灼伤 冰-冰冻(束缚) 水-减速 雷-麻痹 木-中毒，物理没有元素状态
         /// </summary>
         public static void element_buff_detection(GameObject target, float attack, elements element, float probability)
         {
-            if (attack <= 0 || Random.Range(0f, 1f) >= probability)
+            if (Random.Range(0f, 1f) >= probability)
             {
                 return;
             }

@@ -1,0 +1,82 @@
+// Combat (issue 5): weapons, enemies, damage, buffs, summons, in a small room built here through
+// combat_prefabs: the hero "player" (player_s, skill, the arm parts of combat_prefabs.attach and
+// the item parts), a camera, a Canvas and enemies of combat_prefabs.enemy.
+using System.Linq;
+using System.Reflection;
+using gameobjects;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static scene_builder;
+
+public class combat_tests : game_fixture
+{
+    player_s p;
+    arm a;
+
+    // 主角在原点，敌人在右边一排
+    GameObject[] room(int hero, arm_types weapon, params int[] ids)
+    {
+        load(0);
+        datatransf_script d = find<datatransf_script>("data_transf");
+        d.id = hero;
+        d.first_arm = weapon;
+        d.game_mode = game_modes.first_player;
+        GameObject[] enemies = new GameObject[ids.Length];
+        Engine.Build(() =>
+        {
+            GameObject player = make("player", null, true, "Player_s");
+            add<Rigidbody2D>(player);
+            add<player_s>(player);
+            add<skill>(player);
+            GameObject body = make("hero", player.transform, true, "Player");
+            add<player>(body);
+            add<SpriteRenderer>(body);
+            add<Animator>(body);
+            add<BoxCollider2D>(body);
+            foreach (string side in new[] { "left_handle", "right_handle" })
+            {
+                Joystick j = add<VariableJoystick>(make(side, player.transform));
+                typeof(Joystick).GetField("background", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(j, make("background", j.transform).transform);
+            }
+            combat_prefabs.attach(player);
+            item_ui.attach(player);
+            add<Camera>(make("Main Camera", null, true, "MainCamera"));
+            make("Canvas");
+            for (int i = 0; i < ids.Length; i++) enemies[i] = combat_prefabs.enemy(ids[i], new Vector3(4 + 2 * i, 0, 0));
+        });
+        Engine.Frames(2);
+        p = find<player_s>("player");
+        a = find<arm>("arm");
+        return enemies;
+    }
+
+    static enemyclass of(GameObject e) { return e.GetComponent<enemy>().this_enemy; }
+
+    // 鼠标在世界坐标(x, y)上
+    static string aim(string updown, float x, float y)
+    {
+        float unit = 10f / 1080;
+        return run("mouse " + updown + " " + (960 + x / unit) + " " + (540 + y / unit));
+    }
+
+    [Fact]
+    public void bow_shoots_two_enemies_dead()
+    {
+        GameObject[] e = room(1, arm_types.bow, 1, 1);
+        for (int i = 0; i < 2; i++)
+        {
+            for (int n = 0; n < 20 && e[i]; n++)
+            {
+                aim("down", e[i].transform.position.x, 0);
+                run("frames 60");
+                aim("up", e[i].transform.position.x, 0);
+                run("frames 30");
+            }
+            Assert.False(e[i]);
+        }
+        Assert.Equal(2, p.kill_ordinary_num);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("money").Length);
+        Assert.Empty(Engine.Errors);
+    }
+}
