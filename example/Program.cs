@@ -29,6 +29,7 @@ public static class Program
             try { Console.WriteLine(command(line)); }
             catch (Exception ex) { Console.WriteLine("error: " + (ex.InnerException ?? ex).Message); }
         }
+        Engine.ApplicationQuit();
         if (Engine.QuitRequested) Console.WriteLine("quit");
     }
 

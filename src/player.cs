@@ -42,9 +42,16 @@ public class player : MonoBehaviour
         SceneManager.LoadScene(sele.map_rooms[0].name);
     }
 
-    //走进房间的门，房间已清空且那边有房间时去相邻的房间，从对面的门进来
+    //走进房间的门，房间已清空且那边有房间时去相邻的房间，从对面的门进来；碰到宝箱时每层掉一次配件
     private void OnTriggerEnter2D(Collider2D collision)
     {
+        if (collision.gameObject.name == "宝箱" && GameObject.Find("player").GetComponent<player_s>().can_get_chest_fall)
+        {
+            player_s ps = GameObject.Find("player").GetComponent<player_s>();
+            ps.can_get_chest_fall = false;
+            Instantiate(ps.accessorys_perfab[Random.Range(1, ps.accessorys_perfab.Length)], collision.transform.position + new Vector3(0, -2, 0), Quaternion.identity);
+            return;
+        }
         Vector2Int way;
         switch (collision.gameObject.name)
         {

@@ -114,6 +114,7 @@ public class player_s : MonoBehaviour
         datatransf_script data = GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>();
         game_modes mode = data.game_mode;
         this_player = new playerclass();
+        can_get_chest_fall = true;
         //继续上一局：存档里的人物id先写回data_transf
         if (mode == game_modes.load_game)
         {
@@ -128,16 +129,20 @@ public class player_s : MonoBehaviour
             left_handle.gameObject.SetActive(false);
             right_handle.gameObject.SetActive(false);
         }
+        //新的一局和新手教程从第一关开始
+        if (mode == game_modes.ordinary || mode == game_modes.first_player)
+        {
+            now_guanqia = 1;
+        }
         //幻术妖境
         if (mode == game_modes.world_of_magic_sprite)
         {
             GetComponentInChildren<select_map>().create_world_of_magic_sprite_map();
             SceneManager.LoadScene(GetComponentInChildren<select_map>().map_rooms[0].name);
         }
-        //新的一局从第一关开始
+        //新的一局：定下事件，生成第一层
         else if (mode == game_modes.ordinary)
         {
-            now_guanqia = 1;
             GetComponentInChildren<select_map>().get_now_event();
             this_player.creature_gameobject.GetComponent<player>().start_start_comeover(0);
         }
@@ -185,10 +190,13 @@ public class player_s : MonoBehaviour
         SceneManager.LoadScene("dead");
     }
 
-    //退出程序时保存本局
+    //退出程序时保存本局（主线的一局）
     void OnApplicationQuit()
     {
-        last_game_data.save_last_game_data();
+        if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().game_mode == game_modes.ordinary)
+        {
+            last_game_data.save_last_game_data();
+        }
     }
 
     //使用当前法宝

@@ -65,6 +65,12 @@ namespace UnityEngine
         /// <summary>Every live object, in the order they were made (prefabs aside).</summary>
         public static List<GameObject> Objects() { return objects.Where(g => !g.destroyed).ToList(); }
 
+        /// <summary>Host: the program is closing; every live script gets OnApplicationQuit, as Unity sends it.</summary>
+        public static void ApplicationQuit()
+        {
+            foreach (MonoBehaviour m in Live().ToList()) if (Live(m)) Send(m, "OnApplicationQuit");
+        }
+
         public static void Frames(int n) { for (int i = 0; i < n && !QuitRequested; i++) Step(); }
 
         public static void Step()
