@@ -79,4 +79,46 @@ public class dungeon_tests : game_fixture
         Engine.Frames(5);
         Assert.Equal(0.17f * 80 * 0.2f, p.transform.position.y, 3);
     }
+
+    [Fact]
+    public void a_cleared_room_shows_the_tip_and_the_minimap_once_and_its_doors_lead_on()
+    {
+        start_run();
+        rooms first = sele.map_rooms[0];
+        Assert.False(first.have_enemy);                 // no enemies: cleared on arrival, without the tip
+        Assert.Null(GameObject.Find("tips_plan"));
+        rooms next = sele.map_rooms.First(r => Mathf.Abs(r.position.x) + Mathf.Abs(r.position.y) == 1 && char.IsDigit(r.name.Last()) && !r.name.StartsWith(sele.now_event));
+        string way = next.position.x == 1 ? "door_right" : next.position.x == -1 ? "door_left" : next.position.y == 1 ? "door_up" : "door_down";
+        p.transform.position = GameObject.Find(way).transform.position;
+        Engine.Frames(2);
+        Assert.Equal(next.name, scene);
+        Assert.Equal(next.position, p.now_position);
+        Assert.True(next.have_enemy);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemy").Length);
+        // an uncleared room keeps its doors shut
+        Vector2Int stay = p.now_position;
+        p.transform.position = GameObject.Find(way == "door_up" ? "door_down" : way == "door_down" ? "door_up" : way == "door_left" ? "door_right" : "door_left").transform.position;
+        Engine.Frames(2);
+        Assert.Equal(stay, p.now_position);
+        p.transform.position = Vector3.zero;
+
+        GameObject money = Object.Instantiate(p.money_gameobject, new Vector3(5, -5, 0), Quaternion.identity);
+        kill_all();
+        Assert.False(next.have_enemy);
+        Assert.True(next.tips);
+        Assert.Equal("此处妖物斩杀殆尽", find<Text>("tips_text").text);
+        // the minimap around the new room: the first room behind it is drawn cleared
+        Assert.Equal("房间1", GameObject.Find("小地图").transform.GetChild(12 - next.position.x + 5 * next.position.y).GetComponent<Image>().sprite.name);
+
+        // back to the first room and in again: the room stays clear, its drop is where it was
+        p.transform.position = GameObject.Find(way == "door_up" ? "door_down" : way == "door_down" ? "door_up" : way == "door_left" ? "door_right" : "door_left").transform.position;
+        Engine.Frames(2);
+        Assert.Equal(first.name, scene);
+        Assert.Null(GameObject.FindGameObjectWithTag("money"));
+        p.transform.position = GameObject.Find(way).transform.position;
+        Engine.Frames(2);
+        Assert.Equal(next.name, scene);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+        Assert.Equal(new Vector3(5, -5, 0), GameObject.FindGameObjectWithTag("money").transform.position);
+    }
 }
