@@ -121,4 +121,72 @@ public class dungeon_tests : game_fixture
         Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
         Assert.Equal(new Vector3(5, -5, 0), GameObject.FindGameObjectWithTag("money").transform.position);
     }
+
+    [Fact]
+    public void a_cleared_boss_room_leads_through_the_rest_room_and_its_upgrades_to_the_next_floor()
+    {
+        start_run();
+        rooms boss = rooms.find_bossroom(sele.map_rooms);
+        enter(boss);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+        stand_on("iron_door");
+        Assert.Equal(boss.name, scene);                 // shut while the boss lives
+        kill_all();
+        p.transform.position = Vector3.zero;
+        Engine.Frames(2);
+        stand_on("iron_door");
+        Assert.Equal("iron_room", scene);
+        Assert.Equal(2, p.now_guanqia);
+        Assert.Equal(new Vector2Int(0, 0), p.now_position);
+        Assert.Equal(3, p.de_prop_pool.Distinct().Count());
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("item").Length);   // the goods
+
+        // the upgrade panel of tier 1: confirm waits for all three choices
+        run("release player/UI/强化选择面板/skill_left");
+        run("release player/UI/强化选择面板/player_right");
+        run("release player/UI/强化选择面板/确认");
+        Assert.NotNull(GameObject.Find("强化选择面板"));
+        run("release player/UI/强化选择面板/arm_left");
+        Assert.Equal(new Color(1, 0.8f, 0, 1), find<Image>("arm_left").color);
+        run("release player/UI/强化选择面板/确认");
+        skill s = find<skill>("player");
+        Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1);
+        Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_canselect[0]);
+        Assert.Null(GameObject.Find("强化选择面板"));
+
+        int areas = sele.map_type_read.Count;
+        stand_on("pass_door");
+        Assert.EndsWith("_first", scene);
+        Assert.Equal(areas - 1, sele.map_type_read.Count);
+        Assert.Equal(2, p.now_guanqia);
+    }
+
+    [Fact]
+    public void the_iron_door_ends_the_run_after_the_last_floor_and_the_tutorial()
+    {
+        start_run();
+        File.WriteAllText(data_folder + "/game_data/last_game_data.bin", "x");
+        p.now_guanqia = 6;
+        enter(rooms.find_bossroom(sele.map_rooms));
+        kill_all();
+        stand_on("iron_door");
+        Assert.Equal("通关房", scene);
+        Assert.Equal(0, p.now_guanqia);
+        Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
+        stand_on("iron_door");
+        Assert.Equal("Home", scene);
+        Assert.Null(GameObject.Find("player"));
+        Engine.Reset();
+        scene_builder.register();
+
+        // the tutorial: its iron door opens at once and leads to the clear room, the next run is ordinary
+        load(0);
+        run("call Canvas UI_script button_entergame");
+        Engine.Frames(2);
+        Assert.Equal("first_player_caoyuan", scene);
+        Assert.Equal(1, p.now_guanqia);
+        stand_on("iron_door");
+        Assert.Equal("通关房", scene);
+        Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
+    }
 }
