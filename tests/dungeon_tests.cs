@@ -189,4 +189,69 @@ public class dungeon_tests : game_fixture
         Assert.Equal("通关房", scene);
         Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
     }
+
+    [Fact]
+    public void the_chest_drops_once_a_floor()
+    {
+        start_run();
+        enter(rooms.find_chestroom(sele.map_rooms));
+        Assert.False(rooms.find_chestroom(sele.map_rooms).have_enemy);
+        Assert.Null(GameObject.Find("tips_plan"));       // a chest room gets no clear tip
+        p.transform.position = GameObject.Find("宝箱").transform.position;
+        Engine.Frames(2);
+        Assert.Single(GameObject.FindGameObjectsWithTag("item"));
+        Assert.False(p.can_get_chest_fall);
+        p.transform.position = Vector3.zero;
+        Engine.Frames(2);
+        p.transform.position = GameObject.Find("宝箱").transform.position;
+        Engine.Frames(2);
+        Assert.Single(GameObject.FindGameObjectsWithTag("item"));
+    }
+
+    [Fact]
+    public void death_shows_the_dead_screen_then_home_and_ends_the_saved_run()
+    {
+        start_run();
+        File.WriteAllText(data_folder + "/game_data/last_game_data.bin", "x");
+        p.kill_ordinary_num = 3;
+        p.kill_boss_num = 1;
+        p.this_player.hp = 0;
+        Engine.Frames(2);
+        Assert.Equal("dead", scene);
+        Assert.Null(GameObject.Find("player"));
+        Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
+        Assert.Equal(4, player_data.load_player_data().kill_monster_num);
+        run("release Canvas/回到庇护之所");
+        Engine.Frames(1);
+        Assert.Equal("Home", scene);
+    }
+
+    [Fact]
+    public void create_map_makes_one_cell_per_room_with_one_boss_at_the_farthest_one_chest_and_one_event()
+    {
+        load(0);
+        find<datatransf_script>("data_transf").id = 1;
+        find<datatransf_script>("data_transf").game_mode = game_modes.first_player;
+        load(5);
+        for (int seed = 0; seed < 300; seed++)
+        {
+            Random.InitState(seed);
+            sele.set_boss_pool(new List<string> { "wannianshuyao", "bailangwang", "jingjishizhe", "yezhuwang", "huodou", "jingjishizhe" });
+            sele.map_type_read = new List<string> { "huangye", "huoshan", "duanjianshanzhuang", "bingchuan", "senlin", "caoyuan" };
+            sele.now_event = "event_spider";
+            sele.create_map();
+            List<rooms> map = sele.map_rooms;
+            Assert.InRange(map.Count, 8, 14);
+            Assert.Equal(map.Count, map.Select(r => r.position).Distinct().Count());
+            Assert.EndsWith("_first", map[0].name);
+            Assert.Single(map, r => r.name.EndsWith("_boss"));
+            Assert.Single(map, r => r.name.EndsWith("_chest"));
+            Assert.Single(map, r => r.name == "event_spider1");
+            int far = map.Max(r => Mathf.Abs(r.position.x) + Mathf.Abs(r.position.y));
+            rooms boss = rooms.find_bossroom(map);
+            Assert.Equal(far, Mathf.Abs(boss.position.x) + Mathf.Abs(boss.position.y));
+            Assert.Equal(5, sele.map_type_read.Count);
+            Assert.Equal(5, sele.get_boss_pool().Count);
+        }
+    }
 }
