@@ -254,4 +254,65 @@ public class dungeon_tests : game_fixture
             Assert.Equal(5, sele.get_boss_pool().Count);
         }
     }
+
+    [Fact(Skip = "needs combat's arm")]
+    public void the_spider_event_room_plays_its_dialogue_and_rewards_the_first_stage()
+    {
+        start_run();
+        sele.now_event = "event_spider";
+        sele.dual_eventtextasset();
+        sele.create_map();
+        Engine.Frames(60);
+        run("call 对话框 text_talk display_talkstring_button");
+        enter(sele.map_rooms.First(r => r.name == "event_spider1"));
+        Engine.Frames(30);
+        Assert.Contains("前面有一个奇怪的茧", find<Text>("对话内容").text.Replace("\u00A0", " "));
+        run("call 对话框 text_talk display_talkstring_button");
+        Assert.Null(GameObject.Find("对话框"));
+
+        p.transform.position = GameObject.Find("茧").transform.position;
+        Engine.Frames(2);
+        run("release player/UI/调查");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Contains("茧里裹着一只小蜘蛛精", find<Text>("对话内容").text.Replace("\u00A0", " "));
+        run("release player/UI/对话框/下一句");
+        Assert.StartsWith("得到了一个配件", find<Text>("对话内容").text);
+        Assert.Single(p.real_bag.bag_item, i => i is accessory);
+        run("release player/UI/对话框/下一句");
+        Assert.Null(GameObject.Find("对话框"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, sele.event_progress);
+        Assert.True(p.event_bool);
+        Assert.Equal("看来这周围不只有普通妖怪出现，还有某种昆虫类妖怪出没", find<Text>("tips_text").text);
+    }
+
+    [Fact(Skip = "needs combat's arm")]
+    public void a_run_stopped_on_a_later_floor_continues_from_the_title_with_its_bag_money_and_upgrades()
+    {
+        start_run();
+        skill s = find<skill>("player");
+        p.now_guanqia = 3;
+        p.money = 42;
+        bag.add_item_to_bag(p.real_bag.bag_item, 3, p.makings[2]);
+        s.skill_left1 = s.player_right1 = s.arm_left1 = true;
+        s.skill_right2 = s.player_left2 = s.arm_right2 = true;
+        string[] names = sele.map_rooms.Select(r => r.name).ToArray();
+        Engine.ApplicationQuit();
+        Engine.Reset();
+        scene_builder.register();
+
+        load(0);
+        run("call Canvas UI_script continue_game");
+        Engine.Frames(3);
+        Assert.Equal(names[0], scene);
+        Assert.Equal(names, sele.map_rooms.Select(r => r.name).ToArray());
+        Assert.Equal(3, p.now_guanqia);
+        Assert.Equal(42, p.money);
+        Assert.Equal(3, p.real_bag.bag_item.Single().num);
+        s = find<skill>("player");
+        Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1 && s.skill_right2 && s.player_left2 && s.arm_right2);
+        Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_left2 || s.player_right2 || s.arm_left2);
+        Assert.Equal("焚谷", p.this_player.name);
+        Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
+    }
 }
