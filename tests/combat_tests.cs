@@ -79,4 +79,24 @@ public class combat_tests : game_fixture
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("money").Length);
         Assert.Empty(Engine.Errors);
     }
+
+    // 武器按住鼠标一直打，打死两个敌人
+    [Theory]
+    [InlineData(arm_types.shenji_crossbow, 3)]
+    [InlineData(arm_types.magic_plant, 2)]
+    [InlineData(arm_types.magic_stone, 5)]
+    [InlineData(arm_types.boomerang_blade, 7)]
+    public void weapon_kills_two_enemies(arm_types weapon, int hero)
+    {
+        GameObject[] e = room(hero, weapon, 1, 1);
+        float hp = of(e[0]).hp;
+        for (int i = 0; i < 2; i++)
+        {
+            aim("down", e[i].transform.position.x, 0);
+            for (int n = 0; n < 40 && e[i]; n++) run("frames 10");
+            Assert.False(e[i], weapon + " " + i + " hp " + (e[i] ? of(e[i]).hp : 0));
+        }
+        Assert.Equal(2, p.kill_ordinary_num);
+        Assert.Empty(Engine.Errors);
+    }
 }

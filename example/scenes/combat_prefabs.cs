@@ -19,8 +19,6 @@ public static class combat_prefabs
         p.extra_pain_UI_position = positions(player.transform);
         if (p.money_gameobject == null) p.money_gameobject = money();
         p.update_boomerang_blade_button = make("升级旋刃", player.transform, false);
-        Transform right = player.transform.Find("right_handle");
-        if (right != null) p.right_handle = right.GetComponent<Joystick>();
 
         // 武器：下标就是武器id，开局的武器按data_transf的first_arm取（arm.Start）
         GameObject g = make("arm", player.transform);
