@@ -45,16 +45,16 @@ public class enemy : MonoBehaviour
             case 4: this_enemy = new yezhu_wang(id, body); break;
             case 5: this_enemy = new huodou(id, body); break;
             case 6: this_enemy = new bianyidehuohuli(id, body); break;
-            case 7: this_enemy = new shujing(id, body); break;
             case 8: this_enemy = new zhizhujing(id, body); break;
             case 9: this_enemy = new zhizhushouling(id, body); break;
-            case 10: this_enemy = new langduhuayao(id, body); break;
+            case 10: this_enemy = new bianyidelangduhuayao(id, body); break;
             case 11: this_enemy = new dijilangyao(id, body); break;
             case 12: this_enemy = new bailangwang(id, body); break;
-            case 13: this_enemy = new bianyidelangduhuayao(id, body); break;
+            case 13: this_enemy = new langduhuayao(id, body); break;
             case 14: this_enemy = new huayao(id, body); break;
-            case 17: this_enemy = new shilonghua(id, body); break;
+            case 17: this_enemy = new shujing(id, body); break;
             case 19: this_enemy = new lvyaowa(id, body); break;
+            case 20: this_enemy = new shilonghua(id, body); break;
             case 34: this_enemy = new zhaohunlinghua(id, body); break;
             case 41: this_enemy = new shuyao(id, body); break;
         }

@@ -27,7 +27,7 @@ public class combat_tests : game_fixture
         {
             GameObject player = make("player", null, true, "Player_s");
             add<Rigidbody2D>(player);
-            add<player_s>(player);
+            player_s ps = add<player_s>(player);
             add<skill>(player);
             GameObject body = make("hero", player.transform, true, "Player");
             add<player>(body);
@@ -38,6 +38,7 @@ public class combat_tests : game_fixture
             {
                 Joystick j = add<VariableJoystick>(make(side, player.transform));
                 typeof(Joystick).GetField("background", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(j, make("background", j.transform).transform);
+                ps.right_handle = j;
             }
             combat_prefabs.attach(player);
             item_ui.attach(player);
