@@ -80,12 +80,14 @@ public class enemy : MonoBehaviour
         {
             ((huohuli_wang)this_enemy).huohuliwang_removehp_buff();
         }
-        //不移动的时候停下，麻痹时什么都不做
-        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        //寻路按这一步设的速度走，没设就停下；麻痹时什么都不做
+        AIPath path = GetComponent<AIPath>();
+        path.maxSpeed = 0;
         if (!this_enemy.bool_palsy)
         {
             this_enemy.behaviour(GameObject.Find("player"), this_enemyzengyi, gameObject, enemy_launchergameobjects[id]);
         }
+        GetComponent<Rigidbody2D>().velocity = path.desiredVelocity;
         Transform body = this_enemy.creature_gameobject.transform;
         body.localScale = new Vector3(body.localScale.x < 0 ? -x : x, y, 1);
     }
@@ -161,7 +163,7 @@ public class enemy : MonoBehaviour
         }
     }
 
-    //移动：按寻路的方向走，减速时慢一半，野性召唤时快一半，面向走的方向
+    //移动：这一步按寻路的方向走，减速时慢一半，野性召唤时快一半，面向走的方向
     public void move()
     {
         AIPath path = GetComponent<AIPath>();
@@ -174,7 +176,6 @@ public class enemy : MonoBehaviour
         {
             path.maxSpeed *= 1.5f;
         }
-        GetComponent<Rigidbody2D>().velocity = path.desiredVelocity;
         Transform body = this_enemy.creature_gameobject.transform;
         if (path.desiredVelocity.x != 0)
         {

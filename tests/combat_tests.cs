@@ -44,6 +44,7 @@ public class combat_tests : game_fixture
             item_ui.attach(player);
             add<Camera>(make("Main Camera", null, true, "MainCamera"));
             make("Canvas");
+            for (int i = 0; i < 3; i++) make("召唤点" + i, null, true, "enemy_summon_point").transform.position = new Vector3(-4, 2 * i, 0);
             for (int i = 0; i < ids.Length; i++) enemies[i] = combat_prefabs.enemy(ids[i], new Vector3(4 + 2 * i, 0, 0));
         });
         Engine.Frames(2);
@@ -99,5 +100,33 @@ public class combat_tests : game_fixture
         }
         Assert.Equal(2, p.kill_ordinary_num);
         Assert.Empty(Engine.Errors);
+    }
+
+    // 每种敌人的攻击打到玩家
+    [Theory]
+    [InlineData(17)]  // 树精：瞄准的一发
+    [InlineData(14)]  // 花妖：四向环形
+    [InlineData(6)]   // 变异的火狐狸：扇形三发
+    [InlineData(19)]  // 绿妖蛙：左右吐出会炸裂的花药
+    [InlineData(34)]  // 招魂灵花：追着玩家的魂
+    [InlineData(11)]  // 低级狼妖：近战
+    [InlineData(9)]   // 蜘蛛首领：近战和技能环形
+    [InlineData(13)]  // 狼毒花妖
+    [InlineData(5)]   // 祸斗
+    [InlineData(41)]  // 万年树妖
+    [InlineData(4)]   // 野猪王
+    [InlineData(12)]  // 白狼王
+    [InlineData(2)]   // 火狐狸王
+    [InlineData(10)]
+    [InlineData(20)]
+    [InlineData(8)]
+    [InlineData(3)]
+    public void enemy_attack_hurts_the_player(int id)
+    {
+        // 在武器的另一边：招魂灵花的魂碰到武器（arm_ob）就被打掉
+        room(1, arm_types.bow, id)[0].transform.position = new Vector3(-4, 0, 0);
+        float hp = p.this_player.hp;
+        run("frames 800");
+        Assert.True(p.this_player.hp < hp, "id " + id + " hp " + p.this_player.hp);
     }
 }
