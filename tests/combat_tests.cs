@@ -73,6 +73,9 @@ public class combat_tests : game_fixture
                 aim("down", e[i].transform.position.x, 0);
                 run("frames 60");
                 aim("up", e[i].transform.position.x, 0);
+                run("frames 6");
+                // 伤害数字跟着敌人
+                Assert.Contains(Engine.Objects(), g => g.GetComponent<pain_num>() != null && g.GetComponent<pain_num>().target_transform == e[i].transform.GetChild(0) && g.GetComponent<Text>().text.StartsWith("-"));
                 run("frames 30");
             }
             Assert.False(e[i]);
@@ -128,5 +131,150 @@ public class combat_tests : game_fixture
         float hp = p.this_player.hp;
         run("frames 800");
         Assert.True(p.this_player.hp < hp, "id " + id + " hp " + p.this_player.hp);
+    }
+
+    // 没有敌人时瞄准、攻击、放技能都不出错
+    [Theory]
+    [InlineData(arm_types.fast_sword, 7)]
+    [InlineData(arm_types.bow, 1)]
+    [InlineData(arm_types.magic_plant, 2)]
+    [InlineData(arm_types.shenji_crossbow, 3)]
+    [InlineData(arm_types.axe, 1)]
+    [InlineData(arm_types.boomerang_blade, 7)]
+    [InlineData(arm_types.magic_stone, 5)]
+    public void aiming_with_no_enemy_breaks_nothing(arm_types weapon, int hero)
+    {
+        room(hero, weapon);
+        aim("down", -3, 2);
+        run("frames 50");
+        run("call player skill click_skill");
+        aim("up", -3, 2);
+        run("frames 300");
+        Assert.Equal(weapon, a.this_armobject.arm_type);
+    }
+
+    // 战斧：没有动画就只有每7下放出的战斧技能（arm_left5）伤到敌人
+    [Fact]
+    public void axe_every_seventh_swing_throws_the_skill_axe()
+    {
+        GameObject[] e = room(1, arm_types.axe, 1);
+        find<skill>("player").arm_left5 = true;
+        aim("down", 4, 0);
+        run("frames 400");
+        Assert.False(e[0]);
+        Assert.Equal(1, p.kill_ordinary_num);
+    }
+
+    // 武刃：按下去连击加一，下一击要等动画事件，这里停在第一击
+    [Fact]
+    public void fast_sword_starts_its_combo()
+    {
+        room(7, arm_types.fast_sword, 1);
+        aim("down", 4, 0);
+        run("frames 20");
+        Assert.Equal(1, a.combo);
+        Assert.False(a.can_add_combo);
+    }
+
+    // 弓的蓄力：右摇杆推着蓄力，松开射出，按蓄力时间分档（攻速0.5秒内不蓄力）
+    [Theory]
+    [InlineData(26, 2.5f)]     // 0.25秒以下：0.25倍
+    [InlineData(40, 5)]        // 0.25~0.5秒：0.5倍
+    [InlineData(52, 10)]       // 0.5~0.75秒：1倍
+    [InlineData(65, 15)]       // 0.75~1秒：1+0.5倍
+    [InlineData(77, 20)]       // 1~1.25秒：1+2*0.5倍
+    [InlineData(96, 25)]       // 1.25秒以上：1+3*0.5倍
+    public void bow_charge_tiers(int frames, float attack)
+    {
+        Application.platform = RuntimePlatform.Android;
+        room(1, arm_types.bow);
+        run("stick right 1 0");
+        run("frames " + frames);
+        run("stick right 0 0");
+        run("frames 1");
+        launcher arrow = GameObject.Find("弓飞弹(Clone)").GetComponent<launcher>();
+        Assert.Equal(attack, arrow.this_launcher.attack, 3);
+        Assert.True(arrow.this_launcher.direction.x > 0.99f);
+    }
+
+    // 灵石：一发用一点灵力，打空了松手先停3秒才开始回复
+    [Fact]
+    public void magic_stone_ammo_runs_out_and_recovers_after_a_pause()
+    {
+        room(5, arm_types.magic_stone);
+        Assert.Equal(20, a.now_launcher_count);
+        aim("down", 3, 0);
+        run("frames 150");
+        Assert.True(a.now_launcher_count <= 0);
+        Assert.False(a.magic_stone_launcher_recovery);
+        float left = a.now_launcher_count;
+        run("frames 10");
+        Assert.Equal(left, a.now_launcher_count);
+        aim("up", 3, 0);
+        run("frames 100");
+        Assert.True(a.now_launcher_count < 0);
+        Assert.Equal("0", a.magic_stone_launcher_text.text);
+        run("frames 100");
+        Assert.True(a.now_launcher_count > 0);
+    }
+
+    // 带毒的箭：每层毒每秒掉1点血，5秒后毒结束
+    [Fact]
+    public void a_poisoned_enemy_loses_hp_over_time_until_the_poison_ends()
+    {
+        GameObject[] e = room(1, arm_types.bow, 17);
+        e[0].transform.position = new Vector3(3, 0, 0);
+        a.this_zengyi.poison = 2;
+        aim("down", 3, 0);
+        run("frames 40");
+        aim("up", 3, 0);
+        run("frames 5");
+        enemyclass en = of(e[0]);
+        Assert.Equal(2, en.buff_list.Count(b => b.type == buff_type.poison));
+        float hp = en.hp;
+        run("frames 100");
+        Assert.Equal(hp - 4, en.hp, 3);
+        run("frames 200");
+        Assert.False(buff.exist_buff(en.buff_list, buff_type.poison));
+        hp = en.hp;
+        run("frames 100");
+        Assert.Equal(hp, en.hp);
+    }
+
+    // 人物技能：神机的飞剑0.5秒后分成8把；冷却中再按没用
+    [Fact]
+    public void shenji_skill_sword_splits_and_hits()
+    {
+        GameObject[] e = room(3, arm_types.shenji_crossbow, 17);
+        skill s = find<skill>("player");
+        aim("up", -4, 0);
+        run("call player skill click_skill");
+        run("frames 1");
+        Assert.Single(Engine.Objects(), g => g.name == "飞剑(Clone)");
+        run("call player skill click_skill");
+        Assert.Single(Engine.Objects(), g => g.name == "飞剑(Clone)");
+        run("frames 30");
+        Assert.Equal(8, Engine.Objects().Count(g => g.name == "飞剑(Clone)"));
+        run("frames 50");
+        Assert.True(of(e[0]).hp < 25);
+        Assert.True(s.skill_cd_time < s.this_skill.cd);
+    }
+
+    // 召唤物：葵的技能召唤祸斗，它向最近的敌人扇形发火球
+    [Fact]
+    public void kui_skill_summons_a_huodou_that_fights()
+    {
+        GameObject[] e = room(7, arm_types.fast_sword, 17);
+        int summons = huodou_summon.summon_num;
+        run("call player skill click_skill");
+        run("frames 2");
+        summon su = find<summon>("summon(Clone)");
+        Assert.IsType<huodou_summon>(su.this_summon);
+        Assert.Equal(1, huodou_summon.summon_num - summons);
+        run("frames 400");
+        Assert.True(!e[0] || of(e[0]).hp < 25);
+        run("frames 500");
+        Assert.Null(GameObject.Find("summon(Clone)"));
+        Assert.Equal(0, huodou_summon.summon_num - summons);
     }
 }
