@@ -15,7 +15,7 @@ public class map_manager : MonoBehaviour
         {
             foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy"))
             {
-                Destroy(e);
+                Destroy(e.GetComponentInParent<enemy>().gameObject);
             }
         }
     }

@@ -37,7 +37,7 @@ public class dungeon_tests : game_fixture
 
     void kill_all()
     {
-        foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(e);
+        foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(e.GetComponentInParent<enemy>().gameObject);
         Engine.Frames(2);
     }
 
@@ -53,6 +53,7 @@ public class dungeon_tests : game_fixture
     {
         load(0);
         find<datatransf_script>("data_transf").id = 2;
+        find<datatransf_script>("data_transf").first_arm = arm_types.magic_plant;
         load(2);
         GameObject.Find("player_role").transform.position = new Vector3(9.5f, 0, 0);
         Engine.Frames(4);
@@ -231,6 +232,7 @@ public class dungeon_tests : game_fixture
     {
         load(0);
         find<datatransf_script>("data_transf").id = 1;
+        find<datatransf_script>("data_transf").first_arm = arm_types.bow;
         find<datatransf_script>("data_transf").game_mode = game_modes.first_player;
         load(5);
         for (int seed = 0; seed < 300; seed++)
@@ -255,7 +257,7 @@ public class dungeon_tests : game_fixture
         }
     }
 
-    [Fact(Skip = "needs combat's arm")]
+    [Fact]
     public void the_spider_event_room_plays_its_dialogue_and_rewards_the_first_stage()
     {
         start_run();
@@ -286,7 +288,7 @@ public class dungeon_tests : game_fixture
         Assert.Equal("看来这周围不只有普通妖怪出现，还有某种昆虫类妖怪出没", find<Text>("tips_text").text);
     }
 
-    [Fact(Skip = "needs combat's arm")]
+    [Fact]
     public void a_run_stopped_on_a_later_floor_continues_from_the_title_with_its_bag_money_and_upgrades()
     {
         start_run();

@@ -6,13 +6,14 @@ using static scene_builder;
 
 public static class dungeon_scene
 {
-    // the enemies of each area (as huanshuyaojing_creat_enemy_manager lists them) and each boss's id
+    // the enemies of each area (from huanshuyaojing_creat_enemy_manager's lists where enemy builds the id, else its
+    // kin: fire foxes for the volcano, wolves and boars for the villa) and each boss's id (jingjishizhe has no class)
     static readonly (string area, int[] ids)[] area_enemies =
     {
-        ("senlin", new[] { 32, 33, 34, 3 }), ("duanjianshanzhuang", new[] { 30, 31, 28, 29 }), ("bingchuan", new[] { 13, 11, 14, 3 }),
-        ("huoshan", new[] { 18, 23, 24, 25, 26, 27 }), ("huangye", new[] { 35, 36, 37, 17 }), ("caoyuan", new[] { 17, 19, 20, 21 }),
+        ("senlin", new[] { 34, 3 }), ("duanjianshanzhuang", new[] { 11, 3 }), ("bingchuan", new[] { 13, 11 }),
+        ("huoshan", new[] { 1, 6 }), ("huangye", new[] { 17, 3 }), ("caoyuan", new[] { 17, 19 }),
     };
-    static readonly (string boss, int id)[] bosses = { ("bailangwang", 12), ("huodou", 5), ("yezhuwang", 4), ("jingjishizhe", 15), ("wannianshuyao", 41) };
+    static readonly (string boss, int id)[] bosses = { ("bailangwang", 12), ("huodou", 5), ("yezhuwang", 4), ("wannianshuyao", 41) };
 
     public static void build(string name)
     {

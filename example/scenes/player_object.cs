@@ -46,7 +46,6 @@ public static class player_object
         add<Button>(p.investigation_button).onClick.AddListener(sele.send_event_string);
         p.investigation_button.GetComponent<Button>().onClick.AddListener(() => p.investigation_button.SetActive(false));
         p.pain_red_image = image("受伤红屏", ui, false).gameObject;
-        p.update_boomerang_blade_button = make("旋刃升级", ui, false);
         p.huanshuyaojing_button = make("幻术妖境按钮", ui, false);
         p.huanshuyaojing_add_object = make("幻术妖境波数", ui, false);
         p.huanshuyaojing_add_image = image("波数进度", p.huanshuyaojing_add_object.transform);
