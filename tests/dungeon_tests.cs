@@ -75,6 +75,11 @@ public class dungeon_tests : game_fixture
         Engine.Frames(10);
         Assert.Equal(0.17f * 80 * 0.2f, p.transform.position.y, 3);
         run("stick left 0 0");
+        // aiming with the right stick turns the hero and the arm that way
+        run("stick right -1 1");
+        Engine.Frames(1);
+        Assert.Equal(-1, p.this_player.creature_gameobject.transform.localScale.x);
+        Assert.Equal(315, GameObject.Find("arm").transform.eulerAngles.z, 3);
         p.this_player.bool_shackles = true;
         run("stick left 0 -1");
         Engine.Frames(5);
