@@ -277,4 +277,122 @@ public class combat_tests : game_fixture
         Assert.Null(GameObject.Find("summon(Clone)"));
         Assert.Equal(0, huodou_summon.summon_num - summons);
     }
+
+    static launcherclass shot(launcher_form form, float attack, elements element = elements.physical)
+    {
+        return new launcherclass { attacker = GameObject.Find("enemy17"), attack = attack, element = element, launcherform = form, crit = 2 };
+    }
+
+    // 玩家打敌人：暴击翻倍、护盾按元素乘、无敌不掉血；伤害后敌人掉血
+    [Fact]
+    public void pain_on_an_enemy_crits_then_meets_its_shields_and_invincibility()
+    {
+        Collider2D body = room(1, arm_types.bow, 17)[0].GetComponentInChildren<BoxCollider2D>();
+        enemyclass en = of(body.transform.parent.gameObject);
+        launcherclass l = shot(launcher_form.player, 4);
+        l.crit_probability = 1;
+        Assert.Equal(8, l.pain(body));
+        Assert.Equal(17, en.hp);
+        en.shield_list.Add(new shield(0.5f, elements.fire));
+        Assert.Equal(8, shot(launcher_form.player, 8).pain(body));
+        Assert.Equal(4, shot(launcher_form.player, 8, elements.fire).pain(body));
+        en.invincible = true;
+        Assert.Equal(0, shot(launcher_form.player, 8).pain(body));
+        Assert.Equal(5, en.hp);
+        // 别的标签、别人的飞弹：-500，不算伤害
+        Assert.Equal(-500, shot(launcher_form.enemy, 8).pain(body));
+    }
+
+    // 敌人打玩家：神机（3、5号）的刚气先吸收物理伤害，吸收不完的才掉血；别的元素不吸收
+    [Theory]
+    [InlineData(3)]
+    [InlineData(5)]
+    public void gang_air_absorbs_physical_hits_on_shenji(int hero)
+    {
+        room(hero, arm_types.shenji_crossbow, 17);
+        Collider2D body = GameObject.FindGameObjectWithTag("Player").GetComponent<Collider2D>();
+        Assert.Equal(20, p.this_player.gang_air);
+        Assert.Equal(-500, shot(launcher_form.enemy, 8).pain(body));
+        Assert.Equal(12, p.this_player.gang_air);
+        Assert.Equal(100, p.this_player.hp);
+        Assert.Equal(3, shot(launcher_form.enemy, 15).pain(body));
+        Assert.Equal(0, p.this_player.gang_air);
+        Assert.Equal(97, p.this_player.hp);
+        p.this_player.gang_air = 20;
+        Assert.Equal(6, shot(launcher_form.enemy, 6, elements.fire).pain(body));
+        Assert.Equal(20, p.this_player.gang_air);
+        p.this_player.invincible = true;
+        Assert.Equal(0, shot(launcher_form.enemy, 6, elements.fire).pain(body));
+        Assert.Equal(91, p.this_player.hp);
+    }
+
+    // 额外伤害：每种元素各算护盾，各占一个数字位置；敌人的额外伤害同样打玩家
+    [Fact]
+    public void extra_pain_applies_each_element_through_its_shield()
+    {
+        GameObject[] e = room(1, arm_types.bow, 17);
+        GameObject body = e[0].transform.GetChild(0).gameObject;
+        of(e[0]).shield_list.Add(new shield(0.5f, elements.ice));
+        launcherclass.extra_pain(body, new extra_attack { fire_attack = 3, ice_attack = 4, real_attack = 9 }, launcher_form.player);
+        Assert.Equal(25 - 3 - 2, of(e[0]).hp);
+        launcherclass.extra_pain(GameObject.FindGameObjectWithTag("Player"), new extra_attack { physical_attack = 5 }, launcher_form.enemy);
+        Assert.Equal(145, p.this_player.hp);
+        launcherclass.extra_pain(body, null, launcher_form.player);
+        Assert.Equal(20, of(e[0]).hp);
+    }
+
+    // 护盾：改已有的同元素护盾，没有就新加一个1+变化量的；减伤把同元素的都乘上
+    [Fact]
+    public void shields_change_or_add_and_multiply_by_element()
+    {
+        room(1, arm_types.bow);
+        var list = new System.Collections.Generic.List<shield> { new shield(0.5f, elements.water), new shield(0.8f, elements.water) };
+        shield.change_shield(list, 0.2f, elements.water);
+        shield.change_shield(list, -0.5f, elements.fire);
+        Assert.Equal(new[] { 0.7f, 1f, 0.5f }, list.Select(x => (float)System.Math.Round(x.shield_num, 3)));
+        Assert.Equal(7, shield.shield_removeattack(list, 10, elements.water, launcher_form.enemy), 3);
+        Assert.Equal(5, shield.shield_removeattack(list, 10, elements.fire, launcher_form.player), 3);
+        Assert.Equal(10, shield.shield_removeattack(list, 10, elements.ice, launcher_form.player));
+    }
+
+    // 状态：每次都加一条可叠加的；束缚2秒，其他5秒；元素状态按元素给（护盾减到0也判定），物理没有
+    [Fact]
+    public void buffs_stack_and_run_out_and_elements_give_theirs()
+    {
+        GameObject[] e = room(1, arm_types.bow, 17);
+        enemyclass en = of(e[0]);
+        GameObject body = e[0].transform.GetChild(0).gameObject;
+        foreach (elements el in new[] { elements.fire, elements.ice, elements.water, elements.thunder, elements.wood, elements.physical })
+            my_create_function.element_buff_detection(body, 0, el, 1);
+        Assert.Equal(new[] { buff_type.burn, buff_type.shackles, buff_type.slow, buff_type.palsy, buff_type.poison }, en.buff_list.Select(b => b.type));
+        buff.add_buff(en.buff_list, buff_type.poison);
+        run("frames 2");
+        Assert.True(en.bool_shackles && en.bool_palsy);
+        run("frames 100");
+        Assert.False(en.bool_shackles);
+        Assert.True(en.bool_palsy);
+        Assert.Equal(2, en.buff_list.Count(b => b.type == buff_type.poison));
+        run("frames 160");
+        Assert.False(buff.exist_buff(en.buff_list, buff_type.poison));
+        Assert.False(en.bool_palsy);
+        Assert.Empty(en.buff_list);
+    }
+
+    // 敌人死了：按种类记击杀、杀戮之力、灵石回复的击杀数和杀敌回血，掉一枚钱
+    [Fact]
+    public void a_dead_enemy_counts_by_kind_and_drops_money()
+    {
+        GameObject[] e = room(1, arm_types.bow, 13, 12);
+        p.this_player.kill_recovery = 2;
+        p.this_player.hp = 100;
+        of(e[0]).hp = 0;
+        of(e[1]).hp = -1;
+        run("frames 2");
+        Assert.False(e[0] || e[1]);
+        Assert.Equal((0, 1, 1), (p.kill_ordinary_num, p.kill_elite_num, p.kill_boss_num));
+        Assert.Equal(2, p.kill_power);
+        Assert.Equal(2, a.kill_add_launcher_count_recovery_enemy_num);
+        Assert.Equal(104, p.this_player.hp);
+        Assert.Equal(1, GameObject.FindGameObjectWithTag("money").GetComponent<this_item>().money_num);
+    }
 }
