@@ -395,4 +395,21 @@ public class combat_tests : game_fixture
         Assert.Equal(104, p.this_player.hp);
         Assert.Equal(1, GameObject.FindGameObjectWithTag("money").GetComponent<this_item>().money_num);
     }
+
+    // 玩家的状态：麻痹时不能攻击，中毒每秒掉血
+    [Fact]
+    public void a_palsied_player_cannot_attack_and_poison_hurts_him()
+    {
+        room(3, arm_types.shenji_crossbow);
+        buff.add_buff(p.this_player.buff_list, buff_type.palsy);
+        buff.add_buff(p.this_player.buff_list, buff_type.poison);
+        aim("down", 3, 0);
+        run("frames 100");
+        Assert.True(p.this_player.bool_palsy);
+        Assert.Null(GameObject.Find("神机弩飞弹(Clone)"));
+        Assert.Equal(98, p.this_player.hp);
+        run("frames 220");
+        Assert.False(p.this_player.bool_palsy);
+        Assert.NotNull(GameObject.Find("神机弩飞弹(Clone)"));
+    }
 }
