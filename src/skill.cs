@@ -83,7 +83,7 @@ public class skill : MonoBehaviour
         skill_select = "";
         player_select = "";
         arm_select = "";
-        transform.Find("UI/强化选择面板").gameObject.SetActive(true);
+        transform.Find("Canvas/强化选择面板").gameObject.SetActive(true);
         select_color_start();
     }
 
@@ -197,7 +197,7 @@ public class skill : MonoBehaviour
     //按已选的强化设置选择面板的颜色：选中的黄色，没有可选的层时灰色
     public void select_color_start()
     {
-        Transform panel = transform.Find("UI/强化选择面板");
+        Transform panel = transform.Find("Canvas/强化选择面板");
         string[] kinds = { "skill_", "player_", "arm_" };
         string[] selects = { skill_select, player_select, arm_select };
         bool[][] canselects = { skill_canselect, player_canselect, arm_canselect };
@@ -237,6 +237,6 @@ public class skill : MonoBehaviour
             GetType().GetField(kinds[i] + selects[i]).SetValue(this, true);
             canselects[i][selects[i][selects[i].Length - 1] - '1'] = false;
         }
-        transform.Find("UI/强化选择面板").gameObject.SetActive(false);
+        transform.Find("Canvas/强化选择面板").gameObject.SetActive(false);
     }
 }

@@ -148,13 +148,13 @@ public class dungeon_tests : game_fixture
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("item").Length);   // the goods
 
         // the upgrade panel of tier 1: confirm waits for all three choices
-        run("release player/UI/强化选择面板/skill_left");
-        run("release player/UI/强化选择面板/player_right");
-        run("release player/UI/强化选择面板/确认");
+        run("release player/Canvas/强化选择面板/skill_left");
+        run("release player/Canvas/强化选择面板/player_right");
+        run("release player/Canvas/强化选择面板/确认");
         Assert.NotNull(GameObject.Find("强化选择面板"));
-        run("release player/UI/强化选择面板/arm_left");
+        run("release player/Canvas/强化选择面板/arm_left");
         Assert.Equal(new Color(1, 0.8f, 0, 1), find<Image>("arm_left").color);
-        run("release player/UI/强化选择面板/确认");
+        run("release player/Canvas/强化选择面板/确认");
         skill s = find<skill>("player");
         Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1);
         Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_canselect[0]);
@@ -279,13 +279,13 @@ public class dungeon_tests : game_fixture
 
         p.transform.position = GameObject.Find("茧").transform.position;
         Engine.Frames(2);
-        run("release player/UI/调查");
+        run("release player/Canvas/调查");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("茧里裹着一只小蜘蛛精", find<Text>("对话内容").text.Replace("\u00A0", " "));
-        run("release player/UI/对话框/下一句");
+        run("release player/Canvas/对话框/下一句");
         Assert.StartsWith("得到了一个配件", find<Text>("对话内容").text);
         Assert.Single(p.real_bag.bag_item, i => i is accessory);
-        run("release player/UI/对话框/下一句");
+        run("release player/Canvas/对话框/下一句");
         Assert.Null(GameObject.Find("对话框"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, sele.event_progress);

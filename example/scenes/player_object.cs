@@ -29,7 +29,7 @@ public static class player_object
         add<camera_fllower>(camera);
         camera.transform.localPosition = new Vector3(0, 0, -10);
 
-        Transform ui = make("UI", player.transform).transform;
+        Transform ui = make("Canvas", player.transform).transform;
         GameObject selectmap = make("selectmap", player.transform);
         select_map sele = add<select_map>(selectmap);
         sele.this_play_s = p;
