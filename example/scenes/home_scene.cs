@@ -10,7 +10,6 @@ public static class home_scene
     {
         GameObject camera = make("Camera", null, true, "MainCamera");
         add<Camera>(camera);
-        camera.transform.position = new Vector3(0, 0, -10);
 
         // the base: NPCs in a row above the start, the stations below, the gates left and right
         GameObject role = make("player_role");
