@@ -75,6 +75,7 @@ public class test_UI : MonoBehaviour
         GameObject.Find("arm").GetComponent<arm>().this_armobject = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[a];
         Destroy(GameObject.Find("arm").GetComponent<arm>().this_arm_create_object);
         GameObject.Find("arm").GetComponent<arm>().this_arm_create_object = Instantiate(GameObject.Find("arm").GetComponent<arm>().this_armobject.arm_gameobject, GameObject.Find("arm").transform.position, Quaternion.identity, GameObject.Find("arm").transform);
+        GameObject.Find("arm").GetComponent<arm>().launcher_create_point = GameObject.Find("arm").GetComponent<arm>().this_arm_create_object.transform.GetChild(0).gameObject;
         select_update_arm_plan.SetActive(false);
     }
 
