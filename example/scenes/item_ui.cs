@@ -65,7 +65,7 @@ public static class item_ui
 
         help_line h = aim_line(player);
 
-        Transform ui = make("物品界面", player.transform).transform;
+        Transform ui = player.transform.Find("UI");
         bag_panel(ui, p);
         blacksmith_panel(ui, p, a);
         prop_buttons(ui, p);
@@ -215,7 +215,9 @@ public static class item_ui
         p.helpheart_toggle = add<Toggle>(make("辅助心开关", p.setting_plan.transform));
         p.reverse_bow_toggle = add<Toggle>(make("反向弓", p.setting_plan.transform));
         p.pick_sys_UI = make("拾取界面", ui, false);
-        p.bow_slider = add<Slider>(make("蓄力条", ui, false));
+        // 蓄力条在人物下（arm按Player标签的第0个子物体的第0个子物体找它）
+        Transform body = p.GetComponentInChildren<player>().transform;
+        p.bow_slider = add<Slider>(make("蓄力条", make("蓄力", body).transform, false));
     }
 
     static void test_panel(Transform ui)
