@@ -52,7 +52,7 @@ public static class item_ui
         p.now_no_point_prop = p.no_point_props[0];
 
         // 掉落物
-        if (p.money_gameobject == null) p.money_gameobject = drop("钱", null, p.real_bag);
+        p.money_gameobject = drop("钱", null, p.real_bag);
         p.makings_perfab = drops(p.makings, p.real_bag);
         p.accessorys_perfab = drops(p.accessorys, p.real_bag);
         p.props_perfab = drops(p.props, p.real_bag);
@@ -60,8 +60,7 @@ public static class item_ui
         p.no_point_props_perfab = drops(p.no_point_props, p.real_bag);
 
         // 拾取范围
-        if (player.transform.Find("pack_up") == null)
-            add<CircleCollider2D>(make("pack_up", player.transform, true, "pack_up")).radius = 2;
+        add<CircleCollider2D>(make("pack_up", player.transform, true, "pack_up")).radius = 2;
 
         help_line h = aim_line(player);
 
