@@ -121,4 +121,198 @@ public class dungeon_tests : game_fixture
         Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
         Assert.Equal(new Vector3(5, -5, 0), GameObject.FindGameObjectWithTag("money").transform.position);
     }
+
+    [Fact]
+    public void a_cleared_boss_room_leads_through_the_rest_room_and_its_upgrades_to_the_next_floor()
+    {
+        start_run();
+        rooms boss = rooms.find_bossroom(sele.map_rooms);
+        enter(boss);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+        stand_on("iron_door");
+        Assert.Equal(boss.name, scene);                 // shut while the boss lives
+        kill_all();
+        p.transform.position = Vector3.zero;
+        Engine.Frames(2);
+        stand_on("iron_door");
+        Assert.Equal("iron_room", scene);
+        Assert.Equal(2, p.now_guanqia);
+        Assert.Equal(new Vector2Int(0, 0), p.now_position);
+        Assert.Equal(3, p.de_prop_pool.Distinct().Count());
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("item").Length);   // the goods
+
+        // the upgrade panel of tier 1: confirm waits for all three choices
+        run("release player/UI/强化选择面板/skill_left");
+        run("release player/UI/强化选择面板/player_right");
+        run("release player/UI/强化选择面板/确认");
+        Assert.NotNull(GameObject.Find("强化选择面板"));
+        run("release player/UI/强化选择面板/arm_left");
+        Assert.Equal(new Color(1, 0.8f, 0, 1), find<Image>("arm_left").color);
+        run("release player/UI/强化选择面板/确认");
+        skill s = find<skill>("player");
+        Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1);
+        Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_canselect[0]);
+        Assert.Null(GameObject.Find("强化选择面板"));
+
+        int areas = sele.map_type_read.Count;
+        stand_on("pass_door");
+        Assert.EndsWith("_first", scene);
+        Assert.Equal(areas - 1, sele.map_type_read.Count);
+        Assert.Equal(2, p.now_guanqia);
+    }
+
+    [Fact]
+    public void the_iron_door_ends_the_run_after_the_last_floor_and_the_tutorial()
+    {
+        start_run();
+        File.WriteAllText(data_folder + "/game_data/last_game_data.bin", "x");
+        p.now_guanqia = 6;
+        enter(rooms.find_bossroom(sele.map_rooms));
+        kill_all();
+        stand_on("iron_door");
+        Assert.Equal("通关房", scene);
+        Assert.Equal(0, p.now_guanqia);
+        Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
+        stand_on("iron_door");
+        Assert.Equal("Home", scene);
+        Assert.Null(GameObject.Find("player"));
+        Engine.Reset();
+        scene_builder.register();
+
+        // the tutorial: its iron door opens at once and leads to the clear room, the next run is ordinary
+        load(0);
+        run("call Canvas UI_script button_entergame");
+        Engine.Frames(2);
+        Assert.Equal("first_player_caoyuan", scene);
+        Assert.Equal(1, p.now_guanqia);
+        stand_on("iron_door");
+        Assert.Equal("通关房", scene);
+        Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
+    }
+
+    [Fact]
+    public void the_chest_drops_once_a_floor()
+    {
+        start_run();
+        enter(rooms.find_chestroom(sele.map_rooms));
+        Assert.False(rooms.find_chestroom(sele.map_rooms).have_enemy);
+        Assert.Null(GameObject.Find("tips_plan"));       // a chest room gets no clear tip
+        p.transform.position = GameObject.Find("宝箱").transform.position;
+        Engine.Frames(2);
+        Assert.Single(GameObject.FindGameObjectsWithTag("item"));
+        Assert.False(p.can_get_chest_fall);
+        p.transform.position = Vector3.zero;
+        Engine.Frames(2);
+        p.transform.position = GameObject.Find("宝箱").transform.position;
+        Engine.Frames(2);
+        Assert.Single(GameObject.FindGameObjectsWithTag("item"));
+    }
+
+    [Fact]
+    public void death_shows_the_dead_screen_then_home_and_ends_the_saved_run()
+    {
+        start_run();
+        File.WriteAllText(data_folder + "/game_data/last_game_data.bin", "x");
+        p.kill_ordinary_num = 3;
+        p.kill_boss_num = 1;
+        p.this_player.hp = 0;
+        Engine.Frames(2);
+        Assert.Equal("dead", scene);
+        Assert.Null(GameObject.Find("player"));
+        Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
+        Assert.Equal(4, player_data.load_player_data().kill_monster_num);
+        run("release Canvas/回到庇护之所");
+        Engine.Frames(1);
+        Assert.Equal("Home", scene);
+    }
+
+    [Fact]
+    public void create_map_makes_one_cell_per_room_with_one_boss_at_the_farthest_one_chest_and_one_event()
+    {
+        load(0);
+        find<datatransf_script>("data_transf").id = 1;
+        find<datatransf_script>("data_transf").game_mode = game_modes.first_player;
+        load(5);
+        for (int seed = 0; seed < 300; seed++)
+        {
+            Random.InitState(seed);
+            sele.set_boss_pool(new List<string> { "wannianshuyao", "bailangwang", "jingjishizhe", "yezhuwang", "huodou", "jingjishizhe" });
+            sele.map_type_read = new List<string> { "huangye", "huoshan", "duanjianshanzhuang", "bingchuan", "senlin", "caoyuan" };
+            sele.now_event = "event_spider";
+            sele.create_map();
+            List<rooms> map = sele.map_rooms;
+            Assert.InRange(map.Count, 8, 14);
+            Assert.Equal(map.Count, map.Select(r => r.position).Distinct().Count());
+            Assert.EndsWith("_first", map[0].name);
+            Assert.Single(map, r => r.name.EndsWith("_boss"));
+            Assert.Single(map, r => r.name.EndsWith("_chest"));
+            Assert.Single(map, r => r.name == "event_spider1");
+            int far = map.Max(r => Mathf.Abs(r.position.x) + Mathf.Abs(r.position.y));
+            rooms boss = rooms.find_bossroom(map);
+            Assert.Equal(far, Mathf.Abs(boss.position.x) + Mathf.Abs(boss.position.y));
+            Assert.Equal(5, sele.map_type_read.Count);
+            Assert.Equal(5, sele.get_boss_pool().Count);
+        }
+    }
+
+    [Fact(Skip = "needs combat's arm")]
+    public void the_spider_event_room_plays_its_dialogue_and_rewards_the_first_stage()
+    {
+        start_run();
+        sele.now_event = "event_spider";
+        sele.dual_eventtextasset();
+        sele.create_map();
+        Engine.Frames(60);
+        run("call 对话框 text_talk display_talkstring_button");
+        enter(sele.map_rooms.First(r => r.name == "event_spider1"));
+        Engine.Frames(30);
+        Assert.Contains("前面有一个奇怪的茧", find<Text>("对话内容").text.Replace("\u00A0", " "));
+        run("call 对话框 text_talk display_talkstring_button");
+        Assert.Null(GameObject.Find("对话框"));
+
+        p.transform.position = GameObject.Find("茧").transform.position;
+        Engine.Frames(2);
+        run("release player/UI/调查");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Contains("茧里裹着一只小蜘蛛精", find<Text>("对话内容").text.Replace("\u00A0", " "));
+        run("release player/UI/对话框/下一句");
+        Assert.StartsWith("得到了一个配件", find<Text>("对话内容").text);
+        Assert.Single(p.real_bag.bag_item, i => i is accessory);
+        run("release player/UI/对话框/下一句");
+        Assert.Null(GameObject.Find("对话框"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, sele.event_progress);
+        Assert.True(p.event_bool);
+        Assert.Equal("看来这周围不只有普通妖怪出现，还有某种昆虫类妖怪出没", find<Text>("tips_text").text);
+    }
+
+    [Fact(Skip = "needs combat's arm")]
+    public void a_run_stopped_on_a_later_floor_continues_from_the_title_with_its_bag_money_and_upgrades()
+    {
+        start_run();
+        skill s = find<skill>("player");
+        p.now_guanqia = 3;
+        p.money = 42;
+        bag.add_item_to_bag(p.real_bag.bag_item, 3, p.makings[2]);
+        s.skill_left1 = s.player_right1 = s.arm_left1 = true;
+        s.skill_right2 = s.player_left2 = s.arm_right2 = true;
+        string[] names = sele.map_rooms.Select(r => r.name).ToArray();
+        Engine.ApplicationQuit();
+        Engine.Reset();
+        scene_builder.register();
+
+        load(0);
+        run("call Canvas UI_script continue_game");
+        Engine.Frames(3);
+        Assert.Equal(names[0], scene);
+        Assert.Equal(names, sele.map_rooms.Select(r => r.name).ToArray());
+        Assert.Equal(3, p.now_guanqia);
+        Assert.Equal(42, p.money);
+        Assert.Equal(3, p.real_bag.bag_item.Single().num);
+        s = find<skill>("player");
+        Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1 && s.skill_right2 && s.player_left2 && s.arm_right2);
+        Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_left2 || s.player_right2 || s.arm_left2);
+        Assert.Equal("焚谷", p.this_player.name);
+        Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
+    }
 }
