@@ -47,12 +47,12 @@ public static class item_ui
             add<Rigidbody2D>(l);
             add<BoxCollider2D>(l).isTrigger = true;
             add<no_point_prop_launcher>(l);
+            for (int j = 0; j < 2; j++) add<SpriteRenderer>(make("命中" + j, l.transform, false));
             n.launcher_gameobject = prefab(l);
         }
         p.now_no_point_prop = p.no_point_props[0];
 
         // 掉落物
-        p.money_gameobject = drop("钱", null, p.real_bag);
         p.makings_perfab = drops(p.makings, p.real_bag);
         p.accessorys_perfab = drops(p.accessorys, p.real_bag);
         p.props_perfab = drops(p.props, p.real_bag);
@@ -62,6 +62,7 @@ public static class item_ui
         // 拾取范围
         add<CircleCollider2D>(make("pack_up", player.transform, true, "pack_up")).radius = 2;
 
+        derived_weapons(a);
         help_line h = aim_line(player);
 
         Transform ui = player.transform.Find("UI");
@@ -71,6 +72,25 @@ public static class item_ui
         setting_panel(ui, p, h);
         test_panel(ui);
         joystick_example(ui);
+    }
+
+    // 派生武器：每把初始武器升级成下一个id的武器（测试面板的升级和铁匠的派生武器用）
+    static void derived_weapons(arm a)
+    {
+        foreach (arm_object w in a.armobjects)
+        {
+            if (w == null || w.next_arms != null) continue;
+            w.next_arms = new arm_object[0];
+            if (a.armobjects[w.id + 1] != null) continue;
+            arm_object d = Object.Instantiate(w);
+            d.id = w.id + 1;
+            d.name = d.arm_name = w.arm_name + "·改";
+            d.rank = gameobjects.ranks.blue;
+            d.update_text = "派生自" + w.arm_name;
+            d.next_arms = new arm_object[0];
+            a.armobjects[d.id] = d;
+            w.next_arms = new[] { d };
+        }
     }
 
     static T item<T>(string name, int id, gameobjects.ranks rank, int price) where T : item, new()
@@ -95,13 +115,12 @@ public static class item_ui
     }
     static GameObject drop(string name, item thisitem, bag b)
     {
-        GameObject g = make(name, null, true, thisitem == null ? "money" : "item");
-        add<SpriteRenderer>(g).sprite = thisitem == null ? asset<Sprite>(name) : thisitem.item_image;
+        GameObject g = make(name, null, true, "item");
+        add<SpriteRenderer>(g).sprite = thisitem.item_image;
         add<BoxCollider2D>(g).isTrigger = true;
         this_item t = add<this_item>(g);
         t.thisitem = thisitem;
         t.thisbag = b;
-        t.money_num = 1;
         return prefab(g);
     }
 
@@ -169,8 +188,7 @@ public static class item_ui
         p.black_smith_item = prefab(b.gameObject);
         Transform arms = make("派生武器", panel).transform;
         make("派生武器材料", panel);
-        if (a != null && a.armobjects != null)
-            foreach (arm_object o in a.armobjects)
+        foreach (arm_object o in a.armobjects)
                 if (o != null) { blacksmith_item s = slot<blacksmith_item>("武器_" + o.arm_name, arms); s.blacksmith_tag = 3; s.this_armobject = o; }
         Transform accessorys = make("合成配件", panel).transform;
         make("合成配件材料", panel);
