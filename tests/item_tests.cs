@@ -1,6 +1,5 @@
 // Issue 7: items, props, the aim guide and the test panel (J24-J28, J30, J36, J38), driven from a
 // dungeon room as the start reaches it.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -154,6 +153,24 @@ public class item_tests : game_fixture
         Engine.Frames(1);
         Assert.Equal(9, p.now_no_point_prop.now_count);
         Assert.Contains(Engine.Objects(), g => g.GetComponent<summon>() != null);
+    }
+
+    [Fact]
+    public void no_point_prop_counts_run_out_refund_a_refused_summon_and_id_0_never_runs_out()
+    {
+        start_run();
+        no_point_prop empty = p.no_point_props[2], tree = p.no_point_props[3], none = p.no_point_props[0];
+        empty.now_count = none.now_count = 0;
+        no_point_prop.attack_speed_time = 999;
+        empty.use_no_point_prop();
+        Assert.Equal(("灵器2没有了", 0), (find<datatransf_script>("data_transf").tips_ui.text, empty.now_count));
+        xiaoshuyao.summon_num = 2;
+        tree.use_no_point_prop();
+        Assert.Equal(("小树妖召唤数量已达上限", 10, 0f), (find<datatransf_script>("data_transf").tips_ui.text, tree.now_count, no_point_prop.attack_speed_time));
+        no_point_prop.attack_speed_time = 999;
+        none.use_no_point_prop();
+        Assert.Equal(-1, none.now_count);
+        xiaoshuyao.summon_num = 0;
     }
 
     [Fact]
