@@ -189,7 +189,12 @@ public static class item_ui
         Transform arms = make("派生武器", panel).transform;
         make("派生武器材料", panel);
         foreach (arm_object o in a.armobjects)
-                if (o != null) { blacksmith_item s = slot<blacksmith_item>("武器_" + o.arm_name, arms); s.blacksmith_tag = 3; s.this_armobject = o; }
+        {
+            if (o == null) continue;
+            blacksmith_item s = slot<blacksmith_item>("武器_" + o.arm_name, arms);
+            s.blacksmith_tag = 3;
+            s.this_armobject = o;
+        }
         Transform accessorys = make("合成配件", panel).transform;
         make("合成配件材料", panel);
         for (int i = 1; i < p.accessorys.Length; i++)
