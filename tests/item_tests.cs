@@ -178,7 +178,7 @@ public class item_tests : game_fixture
     {
         run("platform android");
         start_run();
-        string sliders = "player/UI/设置面板/辅助线设置/";
+        string sliders = "player/Canvas/设置面板/辅助线设置/";
         run("call " + sliders + "辅助线宽度 my_slider set_value 0.3");
         run("call " + sliders + "辅助线红 my_slider set_value 0.5");
         run("call 辅助线 help_line help_line_open True");

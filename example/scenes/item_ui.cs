@@ -65,7 +65,7 @@ public static class item_ui
         derived_weapons(a);
         help_line h = aim_line(player);
 
-        Transform ui = player.transform.Find("UI");
+        Transform ui = player.transform.Find("Canvas");
         bag_panel(ui, p);
         blacksmith_panel(ui, p, a);
         prop_buttons(ui, p);
