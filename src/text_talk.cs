@@ -83,7 +83,7 @@ public class text_talk : MonoBehaviour
                 // Stepping past the "end" pair before saving lets the next conversation in a
                 // shared quest list start at the following pair.
                 index += 2;
-                if (stringindex_type == stringindex_types.normalQuest_stringindex)
+                if (stringindex_type == stringindex_types.event_string)
                 {
                     GameObject.Find("selectmap").GetComponent<select_map>().stringlist_index = index;
                 }

@@ -289,6 +289,7 @@ public class dungeon_tests : game_fixture
         Assert.Null(GameObject.Find("对话框"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, sele.event_progress);
+        Assert.Equal(7, sele.stringlist_index);         // the next stage's talk starts after this one's "end"
         Assert.True(p.event_bool);
         Assert.Equal("看来这周围不只有普通妖怪出现，还有某种昆虫类妖怪出没", find<Text>("tips_text").text);
     }
