@@ -1,6 +1,6 @@
 // Combat (issue 5): weapons, enemies, damage, buffs, summons, in a small room built here through
 // combat_prefabs: the hero "player" (player_s, skill, the arm parts of combat_prefabs.attach and
-// the item parts), a camera, a Canvas and enemies of combat_prefabs.enemy.
+// the item parts, its Canvas), a camera and enemies of combat_prefabs.enemy.
 using System.Linq;
 using System.Reflection;
 using gameobjects;
@@ -34,6 +34,7 @@ public class combat_tests : game_fixture
             add<SpriteRenderer>(body);
             add<Animator>(body);
             add<BoxCollider2D>(body);
+            make("Canvas", player.transform);
             foreach (string side in new[] { "left_handle", "right_handle" })
             {
                 Joystick j = add<VariableJoystick>(make(side, player.transform));
@@ -43,7 +44,6 @@ public class combat_tests : game_fixture
             combat_prefabs.attach(player);
             item_ui.attach(player);
             add<Camera>(make("Main Camera", null, true, "MainCamera"));
-            make("Canvas");
             for (int i = 0; i < 3; i++) make("召唤点" + i, null, true, "enemy_summon_point").transform.position = new Vector3(-4, 2 * i, 0);
             for (int i = 0; i < ids.Length; i++) enemies[i] = combat_prefabs.enemy(ids[i], new Vector3(4 + 2 * i, 0, 0));
         });

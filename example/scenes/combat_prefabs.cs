@@ -16,7 +16,6 @@ public static class combat_prefabs
         player_s p = player.GetComponent<player_s>() ?? add<player_s>(player);
         skill s = player.GetComponent<skill>() ?? add<skill>(player);
         p.deattack_clip = asset<AudioClip>("受击");
-        make("Canvas", player.transform);      //伤害数字放在这下面
         p.extra_pain_UI_position = positions(player.transform);
         if (p.money_gameobject == null) p.money_gameobject = money();
         p.update_boomerang_blade_button = make("升级旋刃", player.transform, false);
