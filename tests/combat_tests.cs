@@ -13,12 +13,14 @@ public class combat_tests : game_fixture
 {
     player_s p;
     arm a;
+    int pet;
 
     // 主角在原点，敌人在右边一排
     GameObject[] room(int hero, arm_types weapon, params int[] ids)
     {
         load(0);
         datatransf_script d = find<datatransf_script>("data_transf");
+        d.follower_pet_id = pet;
         d.id = hero;
         d.first_arm = weapon;
         d.game_mode = game_modes.first_player;
@@ -411,5 +413,21 @@ public class combat_tests : game_fixture
         run("frames 220");
         Assert.False(p.this_player.bool_palsy);
         Assert.NotNull(GameObject.Find("神机弩飞弹(Clone)"));
+    }
+
+    // 跟随宠物：2号飞在主角上方，跟到主角身后（主角朝右时在左边）
+    [Fact]
+    public void the_follow_pet_trails_the_hero()
+    {
+        pet = 2;
+        room(1, arm_types.bow);
+        GameObject f = GameObject.Find("跟随宠物");
+        Assert.Equal("宠物2(Clone)", f.transform.GetChild(0).name);
+        run("axis 1 0");
+        run("frames 30");
+        run("axis 0 0");
+        run("frames 100");
+        Assert.True(Vector3.Distance(p.transform.position + new Vector3(-2, 1, 0), f.transform.position) < 0.1f);
+        Assert.True(f.transform.GetChild(0).GetComponent<Animator>().GetBool("wait"));
     }
 }
