@@ -80,8 +80,8 @@ public class text_talk : MonoBehaviour
             // is the one after it.
             if (now_talk_string[index].Contains("end"))
             {
-                // Stepping past the "end" pair before saving lets the next conversation in a
-                // shared quest list start at the following pair.
+                // Stepping past the "end" pair before saving lets the event's next conversation
+                // (select_map.stringlist_index) start at the following pair.
                 index += 2;
                 if (stringindex_type == stringindex_types.event_string)
                 {
