@@ -80,7 +80,7 @@ public class dungeon_tests : game_fixture
         Engine.Frames(1);
         Assert.Equal(-1, p.this_player.creature_gameobject.transform.localScale.x);
         Assert.Equal(315, GameObject.Find("arm").transform.eulerAngles.z, 3);
-        p.this_player.bool_shackles = true;
+        buff.add_buff(p.this_player.buff_list, buff_type.shackles);
         run("stick left 0 -1");
         Engine.Frames(5);
         Assert.Equal(0.17f * 80 * 0.2f, p.transform.position.y, 3);
