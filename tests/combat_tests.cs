@@ -250,10 +250,10 @@ public class combat_tests : game_fixture
         GameObject[] e = room(3, arm_types.shenji_crossbow, 17);
         skill s = find<skill>("player");
         aim("up", -4, 0);
-        run("call player skill click_skill");
+        run("release player/Canvas/技能");
         run("frames 1");
         Assert.Single(Engine.Objects(), g => g.name == "飞剑(Clone)");
-        run("call player skill click_skill");
+        run("release player/Canvas/技能");
         Assert.Single(Engine.Objects(), g => g.name == "飞剑(Clone)");
         run("frames 30");
         Assert.Equal(8, Engine.Objects().Count(g => g.name == "飞剑(Clone)"));

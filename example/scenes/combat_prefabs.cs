@@ -18,7 +18,8 @@ public static class combat_prefabs
         p.deattack_clip = asset<AudioClip>("受击");
         p.extra_pain_UI_position = positions(player.transform);
         if (p.money_gameobject == null) p.money_gameobject = money();
-        p.update_boomerang_blade_button = make("升级旋刃", player.transform, false);
+        Transform ui = player.transform.Find("Canvas") ?? player.transform;
+        p.update_boomerang_blade_button = make("升级旋刃", ui, false);
 
         // 武器：下标就是武器id，开局的武器按data_transf的first_arm取（arm.Start）
         GameObject g = make("arm", player.transform);
@@ -39,7 +40,7 @@ public static class combat_prefabs
         a.armobjects[50] = weapon(50, "旋刃", arm_types.boomerang_blade, elements.physical, 8, 0.5f, 30, 1);
         a.armobjects[65] = weapon(65, "灵石", arm_types.magic_stone, elements.physical, 3, 0.1f, 40, 1.5f);
         a.armobjects[65].launcher_count = 20;
-        a.magic_stone_launcher_slider = add<Slider>(make("灵力条", player.transform, false));
+        a.magic_stone_launcher_slider = add<Slider>(make("灵力条", ui, false));
         a.magic_stone_launcher_text = text("灵力数", a.magic_stone_launcher_slider.transform);
 
         // 技能
@@ -59,6 +60,7 @@ public static class combat_prefabs
         s.shenji_attackgameobject = shot("飞剑");
         s.summon_object = summons();
         s.map_layer = 1 << 8;
+        add<Button>(make("技能", ui)).onClick.AddListener(s.click_skill);
 
         p.enemy_perfab = enemies(p.money_gameobject);
         pain_text();
