@@ -9,10 +9,10 @@ public static class player_object
 {
     public static GameObject build()
     {
-        // the root: its body moves, its solid box touches event things (tag Player_s)
+        // the root: its body moves; its solid box player_coll (which the hero's own shots pass) touches event things (tag Player_s)
         GameObject player = make("player", null, true, "Player_s");
         add<Rigidbody2D>(player);
-        add<BoxCollider2D>(player);
+        add<BoxCollider2D>(make("player_coll", player.transform, true, "Player_s"));
         player_s p = add<player_s>(player);
         skill s = add<skill>(player);
         s.thisplayer_s = p;
