@@ -67,7 +67,8 @@ public static class combat_prefabs
         pet();
     }
 
-    /// <summary>An enemy of the id at the position, as a room places it.</summary>
+    /// <summary>An enemy of the id at the position, as a room places it. enemy builds ids 1-6, 8-14, 17, 19, 20, 34, 41;
+    /// bosses 2, 4 and 12 summon their herd at objects tagged enemy_summon_point (a room needs one per summon).</summary>
     public static GameObject enemy(int id, Vector3 position)
     {
         GameObject e = Object.Instantiate(enemy_prefab, position, Quaternion.identity);
