@@ -55,6 +55,8 @@ public static class dungeon_scene
         if (name.Contains("_boss"))
         {
             foreach (var b in bosses) if (name.StartsWith(b.boss)) combat_prefabs.enemy(b.id, new Vector3(0, 5, 0));
+            // where the bosses' herds come out
+            for (int i = 0; i < 2; i++) make("召唤点" + i, null, true, "enemy_summon_point").transform.position = new Vector3(-6 + 12 * i, 3, 0);
             door("iron_door");
         }
         else if (name.Contains("_chest"))
