@@ -37,6 +37,8 @@ public class huanshuyaojing_map_manager : MonoBehaviour
     {
         GameObject.Find("player").transform.position=new Vector3(0f,0f,0f);
         GameObject.Find("selectmap").GetComponent<select_map>().change_player_material(SceneManager.GetActiveScene().name);
+        //进入妖境就开始第一波
+        start_waves();
     }
     private void Update()
     {
@@ -154,6 +156,13 @@ public class huanshuyaojing_map_manager : MonoBehaviour
                 if (now_enemy_num == 0)
                 {
                     wave_num++;
+                    //第一次清空时得到幻术碎片，一波一个
+                    if (rooms.room_haveenemy(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms, new Vector2Int(0, 0)))
+                    {
+                        player_data data = player_data.load_player_data();
+                        data.huanshuyaojing_fragment += 12;
+                        player_data.save_player_data(data);
+                    }
                     rooms.set_noenemy(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms, new Vector2Int(0, 0));
                 }
             }
