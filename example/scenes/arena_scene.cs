@@ -8,10 +8,6 @@ public static class arena_scene
 {
     public static void build(string name)
     {
-        GameObject camera = make("Main Camera", null, true, "MainCamera");
-        add<Camera>(camera);
-        camera.transform.position = new Vector3(0, 0, -10);
-
         // the enemy prefab the persistent player holds (combat's prefabs)
         GameObject enemy_perfab = GameObject.Find("player").GetComponent<player_s>().enemy_perfab;
         GameObject effect = Engine.Prefab(make("creat_enemy_effect"));
