@@ -20,7 +20,7 @@ public static class arena_scene
         add<BoxCollider2D>(door_object).isTrigger = true;
         add<door>(door_object);
 
-        huanshuyaojing_map_manager manager = add<huanshuyaojing_map_manager>(make("huanshuyaojing_map_manager"));
+        huanshuyaojing_map_manager manager = add<huanshuyaojing_map_manager>(make("map_manager"));
         manager.transform_door = door_object;
         manager.enemy_perfab = enemy_perfab;
         // 12 groups of 2 to 4 spawn points around the middle; 11 are drawn per arena
