@@ -32,6 +32,7 @@ public static class player_object
         Transform ui = make("UI", player.transform).transform;
         GameObject selectmap = make("selectmap", player.transform);
         select_map sele = add<select_map>(selectmap);
+        sele.now_event = ""; // a scene file gives a serialized string "", not null (the arena has no event)
         sele.this_play_s = p;
         sele.display_nowguanqia = text("关卡名", ui);
         sele.event_talk_textasset_array = new[] { event_text("event_spider"), event_text("power_broke_out") };
