@@ -37,7 +37,7 @@ public class dungeon_tests : game_fixture
 
     void kill_all()
     {
-        foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(e);
+        foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(e.GetComponentInParent<enemy>().gameObject);
         Engine.Frames(2);
     }
 
@@ -53,6 +53,7 @@ public class dungeon_tests : game_fixture
     {
         load(0);
         find<datatransf_script>("data_transf").id = 2;
+        find<datatransf_script>("data_transf").first_arm = arm_types.magic_plant;
         load(2);
         GameObject.Find("player_role").transform.position = new Vector3(9.5f, 0, 0);
         Engine.Frames(4);
@@ -74,6 +75,11 @@ public class dungeon_tests : game_fixture
         Engine.Frames(10);
         Assert.Equal(0.17f * 80 * 0.2f, p.transform.position.y, 3);
         run("stick left 0 0");
+        // aiming with the right stick turns the hero and the arm that way
+        run("stick right -1 1");
+        Engine.Frames(1);
+        Assert.Equal(-1, p.this_player.creature_gameobject.transform.localScale.x);
+        Assert.Equal(315, GameObject.Find("arm").transform.eulerAngles.z, 3);
         p.this_player.bool_shackles = true;
         run("stick left 0 -1");
         Engine.Frames(5);
@@ -142,13 +148,13 @@ public class dungeon_tests : game_fixture
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("item").Length);   // the goods
 
         // the upgrade panel of tier 1: confirm waits for all three choices
-        run("release player/UI/强化选择面板/skill_left");
-        run("release player/UI/强化选择面板/player_right");
-        run("release player/UI/强化选择面板/确认");
+        run("release player/Canvas/强化选择面板/skill_left");
+        run("release player/Canvas/强化选择面板/player_right");
+        run("release player/Canvas/强化选择面板/确认");
         Assert.NotNull(GameObject.Find("强化选择面板"));
-        run("release player/UI/强化选择面板/arm_left");
+        run("release player/Canvas/强化选择面板/arm_left");
         Assert.Equal(new Color(1, 0.8f, 0, 1), find<Image>("arm_left").color);
-        run("release player/UI/强化选择面板/确认");
+        run("release player/Canvas/强化选择面板/确认");
         skill s = find<skill>("player");
         Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1);
         Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_canselect[0]);
@@ -231,6 +237,7 @@ public class dungeon_tests : game_fixture
     {
         load(0);
         find<datatransf_script>("data_transf").id = 1;
+        find<datatransf_script>("data_transf").first_arm = arm_types.bow;
         find<datatransf_script>("data_transf").game_mode = game_modes.first_player;
         load(5);
         for (int seed = 0; seed < 300; seed++)
@@ -255,7 +262,7 @@ public class dungeon_tests : game_fixture
         }
     }
 
-    [Fact(Skip = "needs combat's arm")]
+    [Fact]
     public void the_spider_event_room_plays_its_dialogue_and_rewards_the_first_stage()
     {
         start_run();
@@ -272,13 +279,13 @@ public class dungeon_tests : game_fixture
 
         p.transform.position = GameObject.Find("茧").transform.position;
         Engine.Frames(2);
-        run("release player/UI/调查");
+        run("release player/Canvas/调查");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("茧里裹着一只小蜘蛛精", find<Text>("对话内容").text.Replace("\u00A0", " "));
-        run("release player/UI/对话框/下一句");
+        run("release player/Canvas/对话框/下一句");
         Assert.StartsWith("得到了一个配件", find<Text>("对话内容").text);
         Assert.Single(p.real_bag.bag_item, i => i is accessory);
-        run("release player/UI/对话框/下一句");
+        run("release player/Canvas/对话框/下一句");
         Assert.Null(GameObject.Find("对话框"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, sele.event_progress);
@@ -286,7 +293,7 @@ public class dungeon_tests : game_fixture
         Assert.Equal("看来这周围不只有普通妖怪出现，还有某种昆虫类妖怪出没", find<Text>("tips_text").text);
     }
 
-    [Fact(Skip = "needs combat's arm")]
+    [Fact]
     public void a_run_stopped_on_a_later_floor_continues_from_the_title_with_its_bag_money_and_upgrades()
     {
         start_run();
