@@ -26,7 +26,7 @@ public class arena_tests : game_fixture
     }
 
     GameObject[] enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
-    string waves { get { return get("player/UI/幻术妖境波数/波数 Text text"); } }
+    string waves { get { return get("player/Canvas/幻术妖境波数/波数 Text text"); } }
     static int fragments { get { return player_data.load_player_data().huanshuyaojing_fragment; } }
 
     /// <summary>Runs frames until the wave's enemies have come out (0.5 s after its group appears).</summary>
@@ -36,7 +36,7 @@ public class arena_tests : game_fixture
     }
     void kill_all()
     {
-        run("call player/物品界面/测试面板 test_UI all_enemy_dead");
+        run("call player/Canvas/测试面板 test_UI all_enemy_dead");
         Engine.Frames(2);
     }
 
@@ -50,9 +50,9 @@ public class arena_tests : game_fixture
         for (int i = 0; i < 40 && GameObject.Find("transform_door") == null; i++)
         {
             Engine.Frames(30);
-            run("call player/物品界面/测试面板 test_UI all_enemy_dead");
+            run("call player/Canvas/测试面板 test_UI all_enemy_dead");
         }
-        Assert.Equal("12/12", get("player/UI/幻术妖境波数/波数 Text text"));
+        Assert.Equal("12/12", waves);
         Assert.Equal(12, player_data.load_player_data().huanshuyaojing_fragment);
         // up to the door above the middle, stand on it
         run("axis 0 1");
