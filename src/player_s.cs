@@ -138,6 +138,7 @@ public class player_s : MonoBehaviour
         if (mode == game_modes.world_of_magic_sprite)
         {
             GetComponentInChildren<select_map>().create_world_of_magic_sprite_map();
+            data.game_mode = game_modes.ordinary;//只进一次，回家园后再出发是普通的一局
             SceneManager.LoadScene(GetComponentInChildren<select_map>().map_rooms[0].name);
         }
         //新的一局：定下事件，生成第一层

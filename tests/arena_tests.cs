@@ -45,7 +45,6 @@ public class arena_tests : game_fixture
     {
         enter_arena();
         Assert.EndsWith("_huanshuyaojing", scene);
-        Assert.Equal(game_modes.world_of_magic_sprite, find<datatransf_script>("data_transf").game_mode);
         // 11 groups then the boss; the test panel's kill all ends each wave
         for (int i = 0; i < 40 && GameObject.Find("transform_door") == null; i++)
         {
@@ -53,14 +52,16 @@ public class arena_tests : game_fixture
             run("call player/Canvas/测试面板 test_UI all_enemy_dead");
         }
         Assert.Equal("12/12", waves);
-        Assert.Equal(12, player_data.load_player_data().huanshuyaojing_fragment);
+        Assert.Equal(12, fragments);
         // up to the door above the middle, stand on it
         run("axis 0 1");
         for (int i = 0; i < 200 && find<player_s>("player").transform.position.y < 6; i++) Engine.Frames(1);
         run("axis 0 0");
         run("frames 80");
         Assert.Equal("Home", scene);
-        Assert.Equal(12, player_data.load_player_data().huanshuyaojing_fragment);
+        Assert.Equal(12, fragments);
+        // the next start from Home is an ordinary run
+        Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
     }
 
     [Fact]
