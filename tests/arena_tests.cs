@@ -12,17 +12,21 @@ public class arena_tests : game_fixture
     huanshuyaojing_map_manager arena { get { return find<huanshuyaojing_map_manager>("map_manager"); } }
     static string get(string what) { return run("get " + what).Split(" = ")[1]; }
 
-    /// <summary>From Home through the illusion gate into the arena, with hero 1.</summary>
+    /// <summary>From Home through the illusion gate into the arena, with hero 1; drawn again until
+    /// it is bingchuan with the boss bailangwang (12), ids that all have an enemy class.</summary>
     void enter_arena()
     {
-        load(0);
-        find<datatransf_script>("data_transf").id = 1;
-        find<datatransf_script>("data_transf").first_arm = arm_types.bow;
-        load(2);
-        // bingchuan's enemies and the boss bailangwang (12): ids that have an enemy class
-        Random.InitState(15);
-        run("call player_role player_role to_world_of_magic_sprite");
-        Engine.Frames(3);
+        for (int seed = 1; scene != "bingchuan_huanshuyaojing" || find<select_map>("selectmap").boss_name != "bailangwang"; seed++)
+        {
+            Engine.Reset();
+            load(0);
+            find<datatransf_script>("data_transf").id = 1;
+            find<datatransf_script>("data_transf").first_arm = arm_types.bow;
+            load(2);
+            Random.InitState(seed);
+            run("call player_role player_role to_world_of_magic_sprite");
+            Engine.Frames(3);
+        }
     }
 
     GameObject[] enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
