@@ -94,6 +94,10 @@ public class door : MonoBehaviour
                     if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().game_mode == game_modes.first_player)
                     {
                         GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().game_mode = game_modes.ordinary;
+                        //新手教程通关，以后进入游戏不再是新玩家
+                        global_data g = global_data.load_global_data();
+                        g.is_new_player = false;
+                        global_data.save_global_data(g);
                     }
                     //赢了，关卡变成第一关并清除数据
                     GameObject.Find("player").GetComponent<player_s>().now_guanqia = 0;

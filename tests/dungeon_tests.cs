@@ -194,6 +194,7 @@ public class dungeon_tests : game_fixture
         stand_on("iron_door");
         Assert.Equal("通关房", scene);
         Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
+        Assert.False(global_data.load_global_data().is_new_player);
     }
 
     [Fact]
