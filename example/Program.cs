@@ -62,7 +62,7 @@ public static class Program
                         if (w[0] == "release" && c is IPointerUpHandler u) u.OnPointerUp(e);
                         if (w[0] == "release" && c is IPointerClickHandler k) k.OnPointerClick(e);
                     }
-                    return w[0] + "ed " + w[1];
+                    return (w[0] == "press" ? "pressed " : "released ") + w[1];
                 }
             case "stick":
                 {
