@@ -31,7 +31,6 @@ public class enemy : MonoBehaviour
     public float x;
     public float y;
 
-    private float buff_time;                //中毒、灼伤、出血每秒结算一次
 
     //按id生成敌人，身体是第一个子物体
     void Start()
@@ -67,7 +66,7 @@ public class enemy : MonoBehaviour
             dead();
             return;
         }
-        buff_run();
+        buff.run_buff(this_enemy, gameObject);
         //受伤变红一下
         this_enemy.creature_gameobject.GetComponent<SpriteRenderer>().color = this_enemy.is_blink_bool ? Color.red : Color.white;
         this_enemy.is_blink_bool = false;
@@ -92,34 +91,6 @@ public class enemy : MonoBehaviour
         body.localScale = new Vector3(body.localScale.x < 0 ? -x : x, y, 1);
     }
 
-    //状态：中毒每层、灼伤、出血每秒掉1点血，麻痹和束缚看状态是否还在
-    void buff_run()
-    {
-        this_enemy.bool_palsy = buff.exist_buff(this_enemy.buff_list, buff_type.palsy);
-        this_enemy.bool_shackles = buff.exist_buff(this_enemy.buff_list, buff_type.shackles);
-        buff_time += 0.02f;
-        if (buff_time < 1)
-        {
-            return;
-        }
-        buff_time = 0;
-        int poison_num = this_enemy.buff_list.FindAll(b => b.type == buff_type.poison).Count;
-        if (poison_num > 0)
-        {
-            this_enemy.hp -= poison_num;
-            launcher.pain_UI(gameObject, poison_num, elements.wood);
-        }
-        if (buff.exist_buff(this_enemy.buff_list, buff_type.burn))
-        {
-            this_enemy.hp -= 1;
-            launcher.pain_UI(gameObject, 1, elements.fire);
-        }
-        if (buff.exist_buff(this_enemy.buff_list, buff_type.bleed))
-        {
-            this_enemy.hp -= 1;
-            launcher.pain_UI(gameObject, 1, elements.physical);
-        }
-    }
 
     //死亡：记击杀，掉钱，幻术妖境里减少这一波的敌人数
     void dead()

@@ -151,7 +151,7 @@ public class player_s : MonoBehaviour
 
     void FixedUpdate()
     {
-        buff_run();
+        buff.run_buff(this_player, gameObject);
         move();
         playerclass.all_rotate(left_handle, right_handle, this_player.creature_gameobject.transform, GameObject.Find("arm").transform);
         //死亡
@@ -296,36 +296,6 @@ public class player_s : MonoBehaviour
         foreach (Transform t in GameObject.Find("合成配件材料").transform)
         {
             Destroy(t.gameObject);
-        }
-    }
-
-    //状态（战斗）：中毒每层、灼伤、出血每秒掉1点血，麻痹和束缚看状态是否还在
-    private float buff_time;
-    void buff_run()
-    {
-        this_player.bool_palsy = buff.exist_buff(this_player.buff_list, buff_type.palsy);
-        this_player.bool_shackles = buff.exist_buff(this_player.buff_list, buff_type.shackles);
-        buff_time += 0.02f;
-        if (buff_time < 1)
-        {
-            return;
-        }
-        buff_time = 0;
-        int poison_num = this_player.buff_list.FindAll(b => b.type == buff_type.poison).Count;
-        if (poison_num > 0)
-        {
-            this_player.hp -= poison_num;
-            launcher.pain_UI(gameObject, poison_num, elements.wood);
-        }
-        if (buff.exist_buff(this_player.buff_list, buff_type.burn))
-        {
-            this_player.hp -= 1;
-            launcher.pain_UI(gameObject, 1, elements.fire);
-        }
-        if (buff.exist_buff(this_player.buff_list, buff_type.bleed))
-        {
-            this_player.hp -= 1;
-            launcher.pain_UI(gameObject, 1, elements.physical);
         }
     }
 }

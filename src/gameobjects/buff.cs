@@ -32,5 +32,36 @@ namespace gameobjects
             buff_list.RemoveAll(b => b.end_time <= Time.time);
             return buff_list.Exists(b => b.type == _type);
         }
+
+        /// <summary>
+        /// 每步调用：中毒每层、灼伤、出血每秒掉1点血，麻痹和束缚看状态是否还在
+        /// </summary>
+        public static void run_buff(creature this_creature, GameObject pain_gameobject)
+        {
+            this_creature.bool_palsy = exist_buff(this_creature.buff_list, buff_type.palsy);
+            this_creature.bool_shackles = exist_buff(this_creature.buff_list, buff_type.shackles);
+            this_creature.buff_time += 0.02f;
+            if (this_creature.buff_time < 1)
+            {
+                return;
+            }
+            this_creature.buff_time = 0;
+            int poison_num = this_creature.buff_list.FindAll(b => b.type == buff_type.poison).Count;
+            if (poison_num > 0)
+            {
+                this_creature.hp -= poison_num;
+                launcher.pain_UI(pain_gameobject, poison_num, elements.wood);
+            }
+            if (exist_buff(this_creature.buff_list, buff_type.burn))
+            {
+                this_creature.hp -= 1;
+                launcher.pain_UI(pain_gameobject, 1, elements.fire);
+            }
+            if (exist_buff(this_creature.buff_list, buff_type.bleed))
+            {
+                this_creature.hp -= 1;
+                launcher.pain_UI(pain_gameobject, 1, elements.physical);
+            }
+        }
     }
 }

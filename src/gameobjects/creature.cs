@@ -17,6 +17,7 @@ namespace gameobjects
         public float attack_to_attacker;            //反噬攻击者的伤害
 
         public List<buff> buff_list = new List<buff>();         //身上的状态
+        public float buff_time;                     //中毒、灼伤、出血每秒结算一次
         public List<shield> shield_list = new List<shield>();   //身上的护盾
 
         public bool invincible;                     //无敌
