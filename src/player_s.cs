@@ -152,6 +152,8 @@ public class player_s : MonoBehaviour
     void FixedUpdate()
     {
         buff.run_buff(this_player, gameObject);
+        //拾取范围里有物品时显示拾取界面
+        pick_sys_UI.SetActive(can_pick_item_list.Count > 0);
         move();
         playerclass.all_rotate(left_handle, right_handle, this_player.creature_gameobject.transform, GameObject.Find("arm").transform);
         //死亡
@@ -219,6 +221,44 @@ public class player_s : MonoBehaviour
                 break;
         }
         now_prop_image.sprite = now_prop.item_image;
+    }
+
+    //拾取：拾取范围里最先进来的物品，法宝和灵器拿在手上，配件放进背包，被动道具放进被动背包并生效
+    public void pick_item()
+    {
+        if (can_pick_item_list.Count == 0)
+        {
+            return;
+        }
+        GameObject pick_gameobject = can_pick_item_list[0];
+        can_pick_item_list.RemoveAt(0);
+        item pick = pick_gameobject.GetComponent<this_item>().thisitem;
+        switch (pick.itemtype)
+        {
+            case item_type.prop:
+                now_prop = props[pick.id];
+                now_prop.charging_full(pick.id);
+                now_prop_image.sprite = now_prop.item_image;
+                now_prop_image.color = new Color(1, 1, 1, 1);
+                break;
+            case item_type.no_point_prop:
+                now_no_point_prop = no_point_props[pick.id];
+                now_no_point_prop.now_count = now_no_point_prop.get_count;
+                now_no_point_prop_image.sprite = now_no_point_prop.item_image;
+                Destroy(now_no_point_prop_object);
+                now_no_point_prop_object = Instantiate(now_no_point_prop.no_point_prop_gameobject, GameObject.Find("arm").transform.position, Quaternion.identity, GameObject.Find("arm").transform);
+                now_no_point_prop_object.SetActive(is_use_no_point_prop);
+                break;
+            case item_type.accessory:
+                bag.add_item_to_bag(real_bag.bag_item, 1, accessorys[pick.id]);
+                break;
+            case item_type.de_prop:
+                bag.add_item_to_bag(de_prop_bag.bag_item, 1, de_props[pick.id]);
+                de_prop.get_de_prop(pick.id);
+                break;
+        }
+        tanchuang_string_list.Add("获得一个" + pick.name);
+        Destroy(pick_gameobject);
     }
 
     //生成休息房间的商品：从被动道具里抽三个不同的，到了休息房间摆出来

@@ -48,7 +48,7 @@ public class item_tests : game_fixture
     static string text(string name) { return GameObject.Find(name).GetComponent<Text>()?.text ?? find<InputField>(name).text; }
 
     [Fact]
-    public void J24_money_and_materials_go_in_items_wait_in_the_pick_list()
+    public void J24_money_and_materials_go_in_other_items_wait_in_the_pick_list_for_the_pick_button()
     {
         start_run();
         Object.Instantiate(p.money_gameobject, p.transform.position, Quaternion.identity);
@@ -66,6 +66,29 @@ public class item_tests : game_fixture
         drop.transform.position += new Vector3(50, 0, 0);
         Engine.Frames(1);
         Assert.Empty(p.can_pick_item_list);
+        Engine.Frames(1);
+        Assert.False(p.pick_sys_UI.activeSelf);
+
+        // back in range, the pick button takes each kind where it belongs
+        drop.transform.position = p.transform.position;
+        give("P-1");
+        give("N-1");
+        give("D-1");
+        Engine.Frames(2);
+        Assert.Equal(4, p.can_pick_item_list.Count);
+        Assert.True(p.pick_sys_UI.activeSelf);
+        float storage = a.storage_attack;
+        for (int i = 0; i < 4; i++) run("release 拾取");
+        Engine.Frames(1);
+        Assert.Contains(p.accessorys[3], p.real_bag.bag_item);
+        Assert.Same(p.props[1], p.now_prop);
+        Assert.Equal(2, p.now_prop.charge_point);
+        Assert.Same(p.no_point_props[1], p.now_no_point_prop);
+        Assert.Equal(p.now_no_point_prop.get_count, p.now_no_point_prop.now_count);
+        Assert.Contains(p.de_props[1], p.de_prop_bag.bag_item);
+        Assert.Equal(storage + 0.1f, a.storage_attack, 3);
+        Assert.Empty(p.can_pick_item_list);
+        Assert.Null(GameObject.Find("拾取界面"));
     }
 
     [Fact]

@@ -237,6 +237,7 @@ public static class item_ui
         p.helpheart_toggle = add<Toggle>(make("辅助心开关", p.setting_plan.transform));
         p.reverse_bow_toggle = add<Toggle>(make("反向弓", p.setting_plan.transform));
         p.pick_sys_UI = make("拾取界面", ui, false);
+        add<Button>(make("拾取", p.pick_sys_UI.transform)).onClick.AddListener(p.pick_item);
         // 蓄力条在人物下（arm按Player标签的第0个子物体的第0个子物体找它）
         Transform body = p.GetComponentInChildren<player>().transform;
         p.bow_slider = add<Slider>(make("蓄力条", make("蓄力", body).transform, false));
