@@ -152,6 +152,18 @@ public class player_s : MonoBehaviour
     void FixedUpdate()
     {
         buff.run_buff(this_player, gameObject);
+        //受伤时镜头抖动、屏幕泛红
+        if (this_player.is_blink_bool)
+        {
+            this_player.is_blink_bool = false;
+            GetComponentInChildren<camera_fllower>().camera_shoke();
+        }
+        //弹窗：获得物品的提示一条一条显示
+        if (tanchuang_string_list.Count > 0 && !GameObject.Find("data_transf").GetComponent<datatransf_script>().tips_plan.activeSelf)
+        {
+            datatransf_script.global_tips_display(tanchuang_string_list[0]);
+            tanchuang_string_list.RemoveAt(0);
+        }
         //拾取范围里有物品时显示拾取界面
         pick_sys_UI.SetActive(can_pick_item_list.Count > 0);
         move();
@@ -257,7 +269,7 @@ public class player_s : MonoBehaviour
                 de_prop.get_de_prop(pick.id);
                 break;
         }
-        tanchuang_string_list.Add("获得一个" + pick.name);
+        tanchuang_string_list.Add("获得一个<color=" + rank_color.get_rank_color_string_hexadecimal(pick.item_rank) + ">" + pick.name + "</color>" + item.get_item_type_str(pick));
         Destroy(pick_gameobject);
     }
 

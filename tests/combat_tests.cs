@@ -2,7 +2,6 @@
 // combat_prefabs: the hero "player" (player_s, skill, the arm parts of combat_prefabs.attach and
 // the item parts, its Canvas), a camera and enemies of combat_prefabs.enemy.
 using System.Linq;
-using System.Reflection;
 using gameobjects;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,25 +26,7 @@ public class combat_tests : game_fixture
         GameObject[] enemies = new GameObject[ids.Length];
         Engine.Build(() =>
         {
-            GameObject player = make("player", null, true, "Player_s");
-            add<Rigidbody2D>(player);
-            player_s ps = add<player_s>(player);
-            add<skill>(player);
-            GameObject body = make("hero", player.transform, true, "Player");
-            add<player>(body);
-            add<SpriteRenderer>(body);
-            add<Animator>(body);
-            add<BoxCollider2D>(body);
-            make("Canvas", player.transform);
-            foreach (string side in new[] { "left_handle", "right_handle" })
-            {
-                Joystick j = add<VariableJoystick>(make(side, player.transform));
-                typeof(Joystick).GetField("background", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(j, make("background", j.transform).transform);
-                ps.right_handle = j;
-            }
-            combat_prefabs.attach(player);
-            item_ui.attach(player);
-            add<Camera>(make("Main Camera", null, true, "MainCamera"));
+            player_object.build();
             for (int i = 0; i < 3; i++) make("召唤点" + i, null, true, "enemy_summon_point").transform.position = new Vector3(-4, 2 * i, 0);
             for (int i = 0; i < ids.Length; i++) enemies[i] = combat_prefabs.enemy(ids[i], new Vector3(4 + 2 * i, 0, 0));
         });

@@ -60,7 +60,8 @@ public class item_tests : game_fixture
         Engine.Frames(2);
         Assert.Equal(1, p.money);
         Assert.Equal(new item[] { p.makings[1], p.makings[2] }, p.real_bag.bag_item);
-        Assert.Equal(new[] { "获得一个材料1", "获得一个材料2" }, p.tanchuang_string_list);
+        Assert.Equal("获得一个材料1", find<datatransf_script>("data_transf").tips_ui.text);
+        Assert.Equal(new[] { "获得一个材料2" }, p.tanchuang_string_list);
         GameObject drop = Assert.Single(p.can_pick_item_list);
         Assert.Same(p.accessorys[3], drop.GetComponent<this_item>().thisitem);
         drop.transform.position += new Vector3(50, 0, 0);
@@ -89,6 +90,7 @@ public class item_tests : game_fixture
         Assert.Equal(storage + 0.1f, a.storage_attack, 3);
         Assert.Empty(p.can_pick_item_list);
         Assert.Null(GameObject.Find("拾取界面"));
+        Assert.Contains("获得一个<color=" + rank_color.get_rank_color_string_hexadecimal(p.props[1].item_rank) + ">" + p.props[1].name + "</color>(法宝)", p.tanchuang_string_list);
     }
 
     [Fact]
