@@ -48,7 +48,6 @@ namespace UnityEngine
         public Vector3[] points = new Vector3[2];
         public Color startColor = Color.white, endColor = Color.white;
         public float startWidth = 1, endWidth = 1;
-        public int positionCount { get { return points.Length; } set { System.Array.Resize(ref points, value); } }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
     }
@@ -75,7 +74,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { parameters[name] = true; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
     }
 
     public class Camera : Behaviour

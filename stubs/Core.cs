@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float time;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get { return fixedDeltaTime * timeScale; } }
-        public static int frameCount { get { return Engine.frame; } }
     }
 
     public enum KeyCode { None, L, Escape, Space, Return }
@@ -34,7 +33,6 @@ namespace UnityEngine
         static readonly bool[] pressed_now = new bool[3];
 
         public static float GetAxisRaw(string name) { return axes.TryGetValue(name, out float v) ? Math.Sign(v) : 0; }
-        public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0; }
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return pressed_now[button]; }
         public static bool GetKeyDown(KeyCode key) { return keys_now.Contains(key); }
@@ -75,17 +73,9 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Host: when set, Debug.Log lines are written to the console too.</summary>
-        public static bool echo;
         public static void Log(object message)
         {
-            if (echo) Console.WriteLine(message);
             Application.Log(message?.ToString(), "", LogType.Log);
-        }
-        public static void LogError(object message)
-        {
-            Console.Error.WriteLine(message);
-            Application.Log(message?.ToString(), "", LogType.Error);
         }
         public static void LogException(Exception ex)
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static string pending_scene;
-        internal static int frame;
         static bool building;
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
@@ -36,7 +35,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); Errors.Clear();
-            pending_scene = null; frame = 0; QuitRequested = false;
+            pending_scene = null; QuitRequested = false;
             Time.timeScale = 1; Time.time = 0;
             SceneManager.active = new Scene();
             Input.Reset();
@@ -76,7 +75,6 @@ namespace UnityEngine
         public static void Step()
         {
             if (pending_scene != null) LoadPending();
-            frame++;
             Input.BeginFrame();
             foreach (MonoBehaviour m in Live().ToList()) if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
             if (Time.timeScale > 0)
@@ -131,7 +129,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's message by name (public or not, no arguments or the given ones), as Unity does.</summary>
-        public static bool Send(Component c, string method, params object[] args)
+        internal static bool Send(Component c, string method, params object[] args)
         {
             MethodInfo mi = Method(c.GetType(), method, args.Length);
             if (mi == null) return false;

@@ -141,17 +141,13 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + time }); }
-        public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.owner == this && i.method == method); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
     }
 
     public sealed class Coroutine
@@ -238,11 +234,6 @@ namespace UnityEngine
         {
             get { return new Quaternion { euler = eulerAngles }; }
             set { eulerAngles = value.euler; }
-        }
-        public Quaternion localRotation
-        {
-            get { return new Quaternion { euler = localEulerAngles }; }
-            set { localEulerAngles = value.euler; }
         }
         public Vector3 right { get { Vector2 r = Vector2.Rotate(Vector2.right, eulerAngles.z); return new Vector3(r.x, r.y, 0); } }
         public Vector3 up { get { Vector2 r = Vector2.Rotate(Vector2.up, eulerAngles.z); return new Vector3(r.x, r.y, 0); } }

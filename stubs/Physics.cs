@@ -46,10 +46,8 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit2D
@@ -116,7 +114,7 @@ namespace UnityEngine
         static void Send(Collider2D self, Collider2D other, string message, bool trigger)
         {
             if (self.destroyed || other.destroyed) return;
-            object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+            object arg = trigger ? (object)other : new Collision2D { collider = other };
             List<GameObject> targets = new List<GameObject> { self.gameObject };
             Rigidbody2D body = self.attachedRigidbody;
             if (body != null && body.gameObject != self.gameObject) targets.Add(body.gameObject);
@@ -143,8 +141,6 @@ namespace UnityEngine
             return Vector2.Distance(nearest, cc) < c.world_radius;
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, float.PositiveInfinity, -1); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, -1); }
         /// <summary>The nearest collider on the mask's layers that the ray meets within the distance.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {

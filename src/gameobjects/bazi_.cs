@@ -7,12 +7,10 @@ namespace gameobjects
     /// </summary>
     public class bazi_
     {
-        public GameObject bazi_gameobject;
         public float hp;
 
         public bazi_(GameObject _bazi_gameobject)
         {
-            bazi_gameobject = _bazi_gameobject;
         }
     }
 }
