@@ -23,12 +23,15 @@ public class player : MonoBehaviour
         SceneManager.LoadScene("通关房");
     }
 
-    //进入休息房间的过场：选择上一关的强化
+    //进入休息房间的过场：选择刚过的那一关的强化（进铁门时关卡数已经加一）
     public void start_iron_comeover()
     {
-        GameObject.Find("player").transform.position = new Vector3(0, 0, 0);
+        player_s p = GameObject.Find("player").GetComponent<player_s>();
+        p.transform.position = new Vector3(0, 0, 0);
         SceneManager.LoadScene("iron_room");
-        GameObject.Find("player").GetComponent<skill>().open_select();
+        p.now_guanqia -= 1;
+        p.GetComponent<skill>().open_select();
+        p.now_guanqia += 1;
     }
 
     //出发的过场：生成新的一层，去它的起始房间

@@ -115,14 +115,20 @@ public class player_s : MonoBehaviour
         game_modes mode = data.game_mode;
         this_player = new playerclass();
         can_get_chest_fall = true;
-        //继续上一局：存档里的人物id先写回data_transf
+        //继续上一局：先按存档里的人物设好主角，再把存档里的物品用到他身上
+        last_game_data save = null;
         if (mode == game_modes.load_game)
         {
-            last_game_data.load_data_to_player(last_game_data.load_last_game_data());
-            GetComponentInChildren<select_map>().dual_eventtextasset();
+            save = last_game_data.load_last_game_data();
+            data.id = save.id;
         }
         id = data.id;
         this_player.dataset(id, GetComponentInChildren<player>().gameObject);
+        if (save != null)
+        {
+            last_game_data.load_data_to_player(save);
+            GetComponentInChildren<select_map>().dual_eventtextasset();
+        }
         //电脑上不显示摇杆
         if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -206,10 +212,10 @@ public class player_s : MonoBehaviour
         SceneManager.LoadScene("dead");
     }
 
-    //退出程序时保存本局（主线的一局）
+    //退出程序时保存本局（主线的一局，打完最后一关的不存）
     void OnApplicationQuit()
     {
-        if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().game_mode == game_modes.ordinary)
+        if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().game_mode == game_modes.ordinary && now_guanqia != 0)
         {
             last_game_data.save_last_game_data();
         }

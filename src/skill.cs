@@ -69,10 +69,10 @@ public class skill : MonoBehaviour
     public LayerMask map_layer;
     public player_s thisplayer_s;
 
-    //打开强化的选择面板：铁门后的休息房间里选刚过的那一关的强化，第n关后是第n层
+    //打开强化的选择面板：打开当前关卡数那一层的强化
     public void open_select()
     {
-        int n = thisplayer_s.now_guanqia - 1;
+        int n = thisplayer_s.now_guanqia;
         if (n < 1)
         {
             return;

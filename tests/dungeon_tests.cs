@@ -179,6 +179,8 @@ public class dungeon_tests : game_fixture
         Assert.Equal("通关房", scene);
         Assert.Equal(0, p.now_guanqia);
         Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
+        Engine.ApplicationQuit();                       // a finished run is not saved again
+        Assert.False(File.Exists(data_folder + "/game_data/last_game_data.bin"));
         stand_on("iron_door");
         Assert.Equal("Home", scene);
         Assert.Null(GameObject.Find("player"));
@@ -195,6 +197,23 @@ public class dungeon_tests : game_fixture
         Assert.Equal("通关房", scene);
         Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
         Assert.False(global_data.load_global_data().is_new_player);
+    }
+
+    [Fact]
+    public void a_room_gets_back_only_the_drops_left_in_it()
+    {
+        start_run();
+        // this floor has X10, X11 and X15; X15 becomes X1, whose name X10 and X11 hold
+        rooms one = sele.map_rooms.First(r => r.name.EndsWith("15"));
+        rooms one_more = sele.map_rooms.First(r => r.name.EndsWith("10"));
+        one.name = one_more.name.TrimEnd('0');
+        enter(one_more);
+        Object.Instantiate(p.accessorys_perfab[1], new Vector3(3, 3, 0), Quaternion.identity);
+        fall_gameobject_info.add_room_fall_gameobject_info();
+        enter(one);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("item"));
+        enter(one_more);
+        Assert.Single(GameObject.FindGameObjectsWithTag("item"));
     }
 
     [Fact]
@@ -303,6 +322,12 @@ public class dungeon_tests : game_fixture
         p.now_guanqia = 3;
         p.money = 42;
         bag.add_item_to_bag(p.real_bag.bag_item, 3, p.makings[2]);
+        float zengji = s.fengu_skill_attack_zengji;
+        foreach (int id in new[] { 5, 12 })
+        {
+            bag.add_item_to_bag(p.de_prop_bag.bag_item, 1, p.de_props[id]);
+            de_prop.get_de_prop(id);
+        }
         s.skill_left1 = s.player_right1 = s.arm_left1 = true;
         s.skill_right2 = s.player_left2 = s.arm_right2 = true;
         string[] names = sele.map_rooms.Select(r => r.name).ToArray();
@@ -322,6 +347,8 @@ public class dungeon_tests : game_fixture
         Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1 && s.skill_right2 && s.player_left2 && s.arm_right2);
         Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_left2 || s.player_right2 || s.arm_left2);
         Assert.Equal("焚谷", p.this_player.name);
+        // the passive items work on the hero again
+        Assert.Equal((2, zengji + 0.1f), (p.this_player.kill_recovery, s.fengu_skill_attack_zengji));
         Assert.Equal(game_modes.ordinary, find<datatransf_script>("data_transf").game_mode);
     }
 }

@@ -225,7 +225,7 @@ public class item_tests : game_fixture
             run("call 测试面板 test_UI " + b);
         player_data d = player_data.load_player_data();
         Assert.Equal((999, 9999, 9999, true), (p.kill_power, d.evidence_of_tiandi, d.huanshuyaojing_fragment, d.bone_head && d.fly_pig && d.snake));
-        Assert.Equal(new[] { true, true, true, true, false }, find<skill>("player").skill_canselect);
+        Assert.Equal(new[] { true, true, true, true, true }, find<skill>("player").skill_canselect);
         run("call 测试面板 test_UI next_map_select 3");
         Assert.All(find<select_map>("selectmap").map_type_read, t => Assert.Equal("bingchuan", t));
         arm_object next = a.this_armobject.next_arms[0];

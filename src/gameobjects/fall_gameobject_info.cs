@@ -85,8 +85,7 @@ namespace gameobjects
             for (int i = 0; i < fall_gameobject_infos.Count; i++)
             {
                 fall_gameobject_info f = fall_gameobject_infos[i];
-                // This is a substring match, so a room whose name holds this one also matches.
-                if (f.room_name.Contains(this_room_name))
+                if (f.room_name == this_room_name)
                 {
                     if (f.type == 1)//生成钞票
                     {
