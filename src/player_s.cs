@@ -235,7 +235,7 @@ public class player_s : MonoBehaviour
         now_prop_image.sprite = now_prop.item_image;
     }
 
-    //拾取：拾取范围里最先进来的物品，法宝和灵器拿在手上，配件放进背包，被动道具放进被动背包并生效
+    //拾取：拾取范围里最先进来的物品，法宝和灵器拿在手上并放进背包，配件放进背包，被动道具放进被动背包并生效
     public void pick_item()
     {
         if (can_pick_item_list.Count == 0)
@@ -252,6 +252,7 @@ public class player_s : MonoBehaviour
                 now_prop.charging_full(pick.id);
                 now_prop_image.sprite = now_prop.item_image;
                 now_prop_image.color = new Color(1, 1, 1, 1);
+                bag.add_item_to_bag(real_bag.bag_item, 1, now_prop);
                 break;
             case item_type.no_point_prop:
                 now_no_point_prop = no_point_props[pick.id];
@@ -260,6 +261,7 @@ public class player_s : MonoBehaviour
                 Destroy(now_no_point_prop_object);
                 now_no_point_prop_object = Instantiate(now_no_point_prop.no_point_prop_gameobject, GameObject.Find("arm").transform.position, Quaternion.identity, GameObject.Find("arm").transform);
                 now_no_point_prop_object.SetActive(is_use_no_point_prop);
+                bag.add_item_to_bag(real_bag.bag_item, 1, now_no_point_prop);
                 break;
             case item_type.accessory:
                 bag.add_item_to_bag(real_bag.bag_item, 1, accessorys[pick.id]);
@@ -271,6 +273,34 @@ public class player_s : MonoBehaviour
         }
         tanchuang_string_list.Add("获得一个<color=" + rank_color.get_rank_color_string_hexadecimal(pick.item_rank) + ">" + pick.name + "</color>" + item.get_item_type_str(pick));
         Destroy(pick_gameobject);
+    }
+
+    //灵器图标：在武器和手上的灵器之间切换，没有灵器时一直用武器
+    public void change_no_point_prop()
+    {
+        if (now_no_point_prop.id == 0)
+        {
+            return;
+        }
+        is_use_no_point_prop = !is_use_no_point_prop;
+        now_no_point_prop_object.SetActive(is_use_no_point_prop);
+        GameObject.Find("arm").GetComponent<arm>().this_arm_create_object.SetActive(!is_use_no_point_prop);
+    }
+
+    //出售：背包里点中的物品卖掉一个，卖完了隐藏出售选项
+    public void salt_item()
+    {
+        if (bag_item.now_click_item.num > 0)
+        {
+            money += bag_item.now_click_item.price;
+            bag_item.now_click_item.num--;
+        }
+        if (bag_item.now_click_item.num <= 0)
+        {
+            salt_button.SetActive(false);
+            item_price.SetActive(false);
+            bag_item.now_click_item = null;
+        }
     }
 
     //生成休息房间的商品：从被动道具里抽三个不同的，到了休息房间摆出来

@@ -94,6 +94,44 @@ public class item_tests : game_fixture
     }
 
     [Fact]
+    public void J24_a_picked_prop_and_no_point_prop_go_in_the_bag_too()
+    {
+        start_run();
+        run("release 测试按钮");
+        run("call 测试面板 test_UI add_item_button");
+        give("P-1");
+        give("N-1");
+        Engine.Frames(2);
+        for (int i = 0; i < 2; i++) run("release 拾取");
+        Assert.Equal(new item[] { p.props[1], p.no_point_props[1] }, p.real_bag.bag_item);
+        Engine.Frames(1);
+        run("press 格_灵器1");
+        Assert.Equal("灵器1的介绍当前数量:10", text("介绍"));
+    }
+
+    [Fact]
+    public void J25_sell_button_sells_one_at_a_time_and_hides_when_none_is_left()
+    {
+        start_run();
+        run("release 测试按钮");
+        run("call 测试面板 test_UI add_item_button");
+        give("M-1");
+        give("M-1");
+        give("M-2");
+        Engine.Frames(2);
+        run("press 格_材料1");
+        run("release 出售");
+        Assert.Equal((4, 1, true), (p.money, p.makings[1].num, p.salt_button.activeSelf));
+        run("release 出售");
+        Assert.Equal((8, 0, false, false), (p.money, p.makings[1].num, p.salt_button.activeSelf, p.item_price.activeSelf));
+        run("press 格_材料2");
+        run("release 出售");
+        Engine.Frames(1);
+        Assert.Equal((13, 0), (p.money, p.makings[2].num));
+        Assert.Empty(p.real_bag.bag_item);
+    }
+
+    [Fact]
     public void J25_bag_tap_shows_the_item_and_double_tap_fits_and_removes_an_accessory()
     {
         start_run();
@@ -159,9 +197,15 @@ public class item_tests : game_fixture
     public void J28_no_point_prop_shoots_and_summons_with_its_cooldown()
     {
         start_run();
-        p.now_no_point_prop = p.no_point_props[1];
-        p.now_no_point_prop_object = Object.Instantiate(p.now_no_point_prop.no_point_prop_gameobject, a.transform.position, Quaternion.identity, a.transform);
-        p.is_use_no_point_prop = true;
+        run("release 灵器图标");
+        Assert.False(p.is_use_no_point_prop);
+        run("release 测试按钮");
+        run("call 测试面板 test_UI add_item_button");
+        give("N-1");
+        Engine.Frames(2);
+        run("release 拾取");
+        run("release 灵器图标");
+        Assert.Equal((true, true, false), (p.is_use_no_point_prop, p.now_no_point_prop_object.activeSelf, a.this_arm_create_object.activeSelf));
         no_point_prop.attack_speed_time = 999;
         run("mouse down 960 540");
         Engine.Frames(1);
@@ -172,12 +216,16 @@ public class item_tests : game_fixture
         Assert.Equal(0.96f, p.no_point_prop_cd_image.fillAmount, 3);
         Engine.Frames(25);
         Assert.Equal((0f, 9), (p.no_point_prop_cd_image.fillAmount, p.now_no_point_prop.now_count));
-        p.now_no_point_prop = p.no_point_props[3];
+        give("N-3");
+        Engine.Frames(2);
+        run("release 拾取");
         xiaoshuyao.summon_num = 0;
         run("mouse down 960 540");
         Engine.Frames(1);
         Assert.Equal(9, p.now_no_point_prop.now_count);
         Assert.Contains(Engine.Objects(), g => g.GetComponent<summon>() != null);
+        run("release 灵器图标");
+        Assert.Equal((false, false, true), (p.is_use_no_point_prop, p.now_no_point_prop_object.activeSelf, a.this_arm_create_object.activeSelf));
     }
 
     [Fact]

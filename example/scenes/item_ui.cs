@@ -157,7 +157,7 @@ public static class item_ui
         text("介绍名称", panel);
         text("介绍", panel);
         p.salt_button = make("出售", panel, false);
-        add<Button>(p.salt_button);
+        add<Button>(p.salt_button).onClick.AddListener(p.salt_item);
         p.item_price = make("价格", panel, false);
         image("十位", p.item_price.transform);
         image("个位", p.item_price.transform);
@@ -213,6 +213,7 @@ public static class item_ui
         p.now_prop_image = add<Image>(button);
         add<prop_button>(button);
         p.now_no_point_prop_image = image("灵器图标", ui);
+        add<Button>(p.now_no_point_prop_image.gameObject).onClick.AddListener(p.change_no_point_prop);
         p.no_point_prop_cd_image = image("灵器冷却", p.now_no_point_prop_image.transform);
     }
 
