@@ -14,6 +14,7 @@ public class enemy : MonoBehaviour
     public extra_attack this_extra_attack = new extra_attack();
     //状态图标的标志位，1-7见buff.cs
     public bool[] buffs_bool = new bool[8];
+    public GameObject buff_gameobject;      //状态图标（this_enemybuff）
     [Header("攻击物")]
     public bool huayao_attack_bool;
     public GameObject[] huayao_attack_launchers;
@@ -67,6 +68,15 @@ public class enemy : MonoBehaviour
             return;
         }
         buff.run_buff(this_enemy, gameObject);
+        //身上的状态还没有图标时在敌人下生成一个，槽位同玩家
+        for (int i = 1; i < 8; i++)
+        {
+            if (!buffs_bool[i] && buff.exist_buff(this_enemy.buff_list, (buff_type)(i - 1)))
+            {
+                buffs_bool[i] = true;
+                Instantiate(buff_gameobject, transform).GetComponent<this_enemybuff>().bufftype = (buff_type)(i - 1);
+            }
+        }
         //受伤变红一下
         this_enemy.creature_gameobject.GetComponent<SpriteRenderer>().color = this_enemy.is_blink_bool ? Color.red : Color.white;
         this_enemy.is_blink_bool = false;

@@ -86,6 +86,7 @@ public class player_s : MonoBehaviour
     public extra_attack this_extra_attack = new extra_attack();
     //状态图标的标志位，1-7见buff.cs
     public bool[] buffs_bool = new bool[8];
+    public GameObject buff_gameobject;      //状态图标（this_buff）
     [Header("击杀和金钱")]
     public int kill_power;
     public int kill_elite_num;
@@ -152,6 +153,15 @@ public class player_s : MonoBehaviour
     void FixedUpdate()
     {
         buff.run_buff(this_player, gameObject);
+        //身上的状态还没有图标时在Canvas下生成一个，槽位i是第i-1种状态
+        for (int i = 1; i < 8; i++)
+        {
+            if (!buffs_bool[i] && buff.exist_buff(this_player.buff_list, (buff_type)(i - 1)))
+            {
+                buffs_bool[i] = true;
+                Instantiate(buff_gameobject, transform.Find("Canvas")).GetComponent<this_buff>().bufftype = (buff_type)(i - 1);
+            }
+        }
         //受伤时镜头抖动、屏幕泛红
         if (this_player.is_blink_bool)
         {

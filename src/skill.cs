@@ -87,8 +87,8 @@ public class skill : MonoBehaviour
         select_color_start();
     }
 
-    //使用人物技能：冷却好了才能用（第一次随时能用），按人物放出各自的技能
-    //焚谷：拿斧时扔出战斧，否则5秒内射火箭并加攻击；万华：一圈木属性飞弹；神机：飞剑（3号）或灵石衍生物（5号）；葵：旋刃分身或召唤祸斗
+    //使用人物技能：冷却好了才能用（第一次随时能用），按人物放出各自的技能，时间和冷却按人物的技能说明
+    //焚谷：拿斧时减2血扔出战斧，拿旋刃时5秒内攻击发出两个旋刃，否则10秒内射火箭并加攻击；万华：一圈木属性飞弹；神机：飞剑（3号）或两个灵石衍生物（5号）；葵：召唤祸斗
     public void click_skill()
     {
         if (skill_bool || skill_cd_time < this_skill.cd)
@@ -99,21 +99,28 @@ public class skill : MonoBehaviour
         float angle = arm_object.get_arm_launcher_angle_platform(thisplayer_s.right_handle);
         this_skill.id = thisplayer_s.this_player.id;
         this_skill.time = 1;
-        this_skill.cd = 10;
+        this_skill.cd = 20;
         switch (thisplayer_s.this_player.player_type)
         {
             case player_types.fengu:
-                this_skill.cd = 15;
                 if (this_arm.this_armobject.arm_type == arm_types.axe)
                 {
+                    this_skill.cd = 10;
+                    thisplayer_s.this_player.hp -= 2;
                     GameObject zhanfu = Instantiate(fengu_axe_skillobject, this_arm.transform.position, Quaternion.identity);
                     zhanfu.GetComponent<skill_object>().id = 4;
                     zhanfu.GetComponent<skill_object>().fengu_skill_zhanfu_speed = 30;
                     zhanfu.transform.eulerAngles = new Vector3(0, 0, angle);
                 }
-                else
+                else if (this_arm.this_armobject.arm_type == arm_types.boomerang_blade)
                 {
                     this_skill.time = 250;
+                    this_skill.cd = 25;
+                    this_arm.boomerang_blade_is_skill = true;
+                }
+                else
+                {
+                    this_skill.time = 500;
                     this_arm.this_zengyi.attack += fengu_skill_attack_zengji;
                 }
                 break;
@@ -138,6 +145,7 @@ public class skill : MonoBehaviour
                 if (thisplayer_s.this_player.id == 5)
                 {
                     summon.summon_creat(1);
+                    summon.summon_creat(1);
                 }
                 else
                 {
@@ -156,16 +164,8 @@ public class skill : MonoBehaviour
                 }
                 break;
             case player_types.kui:
-                this_skill.cd = 15;
-                if (this_arm.this_armobject.arm_type == arm_types.boomerang_blade)
-                {
-                    this_skill.time = 400;
-                    this_arm.boomerang_blade_is_skill = true;
-                }
-                else
-                {
-                    summon.summon_creat(3);
-                }
+                this_skill.cd = 9;
+                summon.summon_creat(3);
                 break;
         }
         skill_bool = true;
@@ -185,11 +185,11 @@ public class skill : MonoBehaviour
                 skill_bool = false;
                 skill_time = 0;
                 arm this_arm = GameObject.Find("arm").GetComponent<arm>();
-                this_arm.boomerang_blade_is_skill = false;
-                if (thisplayer_s.this_player.player_type == player_types.fengu && this_skill.time > 1)
+                if (thisplayer_s.this_player.player_type == player_types.fengu && this_skill.time > 1 && !this_arm.boomerang_blade_is_skill)
                 {
                     this_arm.this_zengyi.attack -= fengu_skill_attack_zengji;
                 }
+                this_arm.boomerang_blade_is_skill = false;
             }
         }
     }
@@ -220,6 +220,21 @@ public class skill : MonoBehaviour
                 }
             }
         }
+    }
+
+    //选择面板的按钮（如"skill_left"）：选这一行第一个可选的层（如"left2"），没有可选的层时不变
+    public void select_button(string button_name)
+    {
+        string[] kinds = { "skill", "player", "arm" };
+        bool[][] canselects = { skill_canselect, player_canselect, arm_canselect };
+        string[] kind_side = button_name.Split('_');
+        int n = System.Array.IndexOf(canselects[System.Array.IndexOf(kinds, kind_side[0])], true);
+        if (n < 0)
+        {
+            return;
+        }
+        GetType().GetField(kind_side[0] + "_select").SetValue(this, kind_side[1] + (n + 1));
+        select_color_start();
     }
 
     //确认选择：三样都选了才确认，打开所选层的强化（如"left2"打开skill_left2），那一层不再可选

@@ -411,4 +411,67 @@ public class combat_tests : game_fixture
         Assert.True(Vector3.Distance(p.transform.position + new Vector3(-2, 1, 0), f.transform.position) < 0.1f);
         Assert.True(f.transform.GetChild(0).GetComponent<Animator>().GetBool("wait"));
     }
+
+    // 谷神令：焚谷拿旋刃时5秒内每次攻击发出两个旋刃，冷却25秒
+    [Fact]
+    public void fengu_with_the_boomerang_throws_two_blades_for_five_seconds()
+    {
+        room(6, arm_types.boomerang_blade);
+        run("release player/Canvas/技能");
+        Assert.True(a.boomerang_blade_is_skill);
+        Assert.Equal(25, find<skill>("player").this_skill.cd);
+        aim("down", 4, 0);
+        run("frames 30");
+        Assert.Equal(2, Engine.Objects().Count(g => g.GetComponent<boomerang_blade_object>()?.boomerang_blade_is_fly == true));
+        run("frames 250");
+        Assert.False(a.boomerang_blade_is_skill);
+    }
+
+    // 强化选择：按钮选这一行第一个可选的层，没有可选的层时什么都不变
+    [Fact]
+    public void a_choice_button_picks_the_first_open_tier_of_its_row()
+    {
+        room(1, arm_types.bow);
+        skill s = find<skill>("player");
+        run("release player/Canvas/强化选择面板/arm_left");
+        Assert.True(string.IsNullOrEmpty(s.arm_select));
+        s.arm_canselect[1] = s.arm_canselect[3] = true;
+        run("release player/Canvas/强化选择面板/arm_right");
+        Assert.Equal("right2", s.arm_select);
+    }
+
+    // 状态图标：带毒的箭射中的敌人身上、被树精的木属性飞弹打中的玩家Canvas下各有一个毒的图标，毒结束后图标和标志都去掉
+    [Fact]
+    public void poison_shows_an_icon_on_the_enemy_and_the_player_until_it_ends()
+    {
+        GameObject[] e = room(1, arm_types.bow, 17);
+        e[0].transform.position = new Vector3(3, 0, 0);
+        a.this_zengyi.poison = 1;
+        aim("down", 3, 0);
+        run("frames 40");
+        aim("up", 3, 0);
+        run("frames 200");
+        Assert.Equal(buff_type.poison, e[0].GetComponentInChildren<this_enemybuff>().bufftype);
+        Assert.Equal(buff_type.poison, p.transform.Find("Canvas").GetComponentInChildren<this_buff>().bufftype);
+        Assert.True(p.buffs_bool[1]);
+        run("frames 100");
+        Assert.False(e[0].GetComponentInChildren<this_enemybuff>());
+        Assert.False(e[0].GetComponent<enemy>().buffs_bool[1]);
+    }
+
+    // 选了第四个宠物小蛇，进地牢时它跟着主角
+    [Fact]
+    public void the_fourth_pet_chosen_in_character_select_follows()
+    {
+        load(0);
+        load(1);
+        run("call Canvas UI_script button_click1");
+        run("call Canvas UI_script armselect1");
+        run("call Canvas UI_script select_follower_pet 4");
+        run("call Canvas UI_script button_yesselect");
+        run("frames 2");
+        GameObject.Find("player_role").transform.position = new Vector3(9.5f, 0, 0);
+        run("frames 10");
+        Assert.Equal("宠物4(Clone)", GameObject.Find("跟随宠物").transform.GetChild(0).name);
+    }
 }

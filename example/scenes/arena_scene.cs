@@ -20,6 +20,9 @@ public static class arena_scene
         add<BoxCollider2D>(door_object).isTrigger = true;
         add<door>(door_object);
 
+        // where the bosses' herds come out, as in the boss rooms
+        for (int i = 0; i < 2; i++) make("召唤点" + i, null, true, "enemy_summon_point").transform.position = new Vector3(-6 + 12 * i, 3, 0);
+
         huanshuyaojing_map_manager manager = add<huanshuyaojing_map_manager>(make("map_manager"));
         manager.transform_door = door_object;
         manager.enemy_perfab = enemy_perfab;

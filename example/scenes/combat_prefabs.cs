@@ -20,6 +20,10 @@ public static class combat_prefabs
         if (p.money_gameobject == null) p.money_gameobject = money();
         Transform ui = player.transform.Find("Canvas") ?? player.transform;
         p.update_boomerang_blade_button = make("升级旋刃", ui, false);
+        GameObject icon = make("状态图标");
+        add<Image>(icon);
+        add<this_buff>(icon);
+        p.buff_gameobject = prefab(icon);
 
         // 武器：下标就是武器id，开局的武器按data_transf的first_arm取（arm.Start）
         GameObject g = make("arm", player.transform);
@@ -161,6 +165,10 @@ public static class combat_prefabs
         e.x = e.y = 1;
         e.money_gameobject = money_gameobject;
         e.extra_pain_UI_position = positions(g.transform);
+        GameObject icon = make("敌人状态图标");
+        add<SpriteRenderer>(icon);
+        add<this_enemybuff>(icon);
+        e.buff_gameobject = prefab(icon);
         GameObject ball = shot("敌人飞弹");
         e.enemy_launchergameobjects = new GameObject[42];
         for (int i = 0; i < e.enemy_launchergameobjects.Length; i++) e.enemy_launchergameobjects[i] = ball;
@@ -207,8 +215,8 @@ public static class combat_prefabs
     {
         if (GameObject.Find("data_transf")?.GetComponent<datatransf_script>().follower_pet_id is null or 0) return;
         fllower_pet_script f = add<fllower_pet_script>(make("跟随宠物"));
-        f.follower_pets = new GameObject[4];
-        for (int i = 1; i < 4; i++)
+        f.follower_pets = new GameObject[5];
+        for (int i = 1; i < 5; i++)
         {
             GameObject c = make("宠物" + i);
             add<SpriteRenderer>(c).sprite = asset<Sprite>("宠物" + i);

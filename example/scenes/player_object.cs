@@ -104,25 +104,17 @@ public static class player_object
         add<Button>(make("下一句", box.transform)).onClick.AddListener(t.display_talkstring_button);
     }
 
-    /// <summary>The upgrade panel: each choice sets the first open tier's string of its row.</summary>
+    /// <summary>The upgrade panel: each choice button passes its name (row_side) to skill.select_button.</summary>
     static void select_panel(Transform ui, skill s)
     {
         GameObject panel = make("强化选择面板", ui, false);
         foreach (string kind in new[] { "skill", "player", "arm" })
             foreach (string side in new[] { "left", "right" })
             {
-                string k = kind, d = side;
-                GameObject b = make(kind + "_" + side, panel.transform);
+                string name = kind + "_" + side;
+                GameObject b = make(name, panel.transform);
                 add<Image>(b);
-                add<Button>(b).onClick.AddListener(() =>
-                {
-                    bool[] open = k == "skill" ? s.skill_canselect : k == "player" ? s.player_canselect : s.arm_canselect;
-                    string chosen = d + (System.Array.IndexOf(open, true) + 1);
-                    if (k == "skill") s.skill_select = chosen;
-                    else if (k == "player") s.player_select = chosen;
-                    else s.arm_select = chosen;
-                    s.select_color_start();
-                });
+                add<Button>(b).onClick.AddListener(() => s.select_button(name));
             }
         add<Button>(make("确认", panel.transform)).onClick.AddListener(s.sure_button);
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace gameobjects
 {
-    //灵石衍生物（灵生术）：跟在玩家身边，持续攻击最近的敌人，攻速不受加成
+    //灵石衍生物（灵生术）：生成在玩家旁边不动，持续攻击最近的敌人，攻速不受加成
     public class yanshenglingshi : summonclass
     {
         public yanshenglingshi(int _id, GameObject summon_gameobject)
@@ -20,7 +20,7 @@ namespace gameobjects
             maxhp = 10;
             hp = maxhp;
             detection_range = 20;
-            is_follow_player = true;
+            is_follow_player = false;
         }
 
         public override void behaviour(GameObject this_gameobject, summonzengyi this_zengyi, GameObject target, GameObject luancher_gameobject)
