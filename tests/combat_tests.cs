@@ -201,7 +201,7 @@ public class combat_tests : game_fixture
         Assert.True(a.now_launcher_count > 0);
     }
 
-    // 带毒的箭：每层毒每秒掉1点血，5秒后毒结束
+    // 带毒的箭：每层毒每秒掉1点血，5秒后毒结束，图标和标志随之去掉
     [Fact]
     public void a_poisoned_enemy_loses_hp_over_time_until_the_poison_ends()
     {
@@ -217,8 +217,13 @@ public class combat_tests : game_fixture
         float hp = en.hp;
         run("frames 100");
         Assert.Equal(hp - 4, en.hp, 3);
+        // 状态图标：敌人身上一个毒的图标，被树精的木属性飞弹打中的玩家Canvas下也有一个
+        Assert.Equal(buff_type.poison, e[0].GetComponentInChildren<this_enemybuff>().bufftype);
         run("frames 200");
+        Assert.Equal(buff_type.poison, p.transform.Find("Canvas").GetComponentInChildren<this_buff>().bufftype);
+        Assert.True(p.buffs_bool[1]);
         Assert.False(buff.exist_buff(en.buff_list, buff_type.poison));
+        Assert.False(e[0].GetComponentInChildren<this_enemybuff>() || e[0].GetComponent<enemy>().buffs_bool[1]);
         hp = en.hp;
         run("frames 100");
         Assert.Equal(hp, en.hp);
@@ -438,25 +443,6 @@ public class combat_tests : game_fixture
         s.arm_canselect[1] = s.arm_canselect[3] = true;
         run("release player/Canvas/强化选择面板/arm_right");
         Assert.Equal("right2", s.arm_select);
-    }
-
-    // 状态图标：带毒的箭射中的敌人身上、被树精的木属性飞弹打中的玩家Canvas下各有一个毒的图标，毒结束后图标和标志都去掉
-    [Fact]
-    public void poison_shows_an_icon_on_the_enemy_and_the_player_until_it_ends()
-    {
-        GameObject[] e = room(1, arm_types.bow, 17);
-        e[0].transform.position = new Vector3(3, 0, 0);
-        a.this_zengyi.poison = 1;
-        aim("down", 3, 0);
-        run("frames 40");
-        aim("up", 3, 0);
-        run("frames 200");
-        Assert.Equal(buff_type.poison, e[0].GetComponentInChildren<this_enemybuff>().bufftype);
-        Assert.Equal(buff_type.poison, p.transform.Find("Canvas").GetComponentInChildren<this_buff>().bufftype);
-        Assert.True(p.buffs_bool[1]);
-        run("frames 100");
-        Assert.False(e[0].GetComponentInChildren<this_enemybuff>());
-        Assert.False(e[0].GetComponent<enemy>().buffs_bool[1]);
     }
 
     // 选了第四个宠物小蛇，进地牢时它跟着主角
