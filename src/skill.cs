@@ -73,10 +73,6 @@ public class skill : MonoBehaviour
     public void open_select()
     {
         int n = thisplayer_s.now_guanqia;
-        if (n < 1)
-        {
-            return;
-        }
         skill_canselect[n - 1] = true;
         player_canselect[n - 1] = true;
         arm_canselect[n - 1] = true;
