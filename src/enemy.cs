@@ -52,10 +52,27 @@ public class enemy : MonoBehaviour
             case 12: this_enemy = new bailangwang(id, body); break;
             case 13: this_enemy = new langduhuayao(id, body); break;
             case 14: this_enemy = new huayao(id, body); break;
+            case 15: this_enemy = new jingjishizhe(id, body); break;
             case 17: this_enemy = new shujing(id, body); break;
+            case 18: this_enemy = new huoshan_enemy18(id, body); break;
             case 19: this_enemy = new lvyaowa(id, body); break;
             case 20: this_enemy = new shilonghua(id, body); break;
+            case 21: this_enemy = new caoyuan_enemy21(id, body); break;
+            case 23: this_enemy = new huoshan_enemy23(id, body); break;
+            case 24: this_enemy = new huoshan_enemy24(id, body); break;
+            case 25: this_enemy = new huoshan_enemy25(id, body); break;
+            case 26: this_enemy = new huoshan_enemy26(id, body); break;
+            case 27: this_enemy = new huoshan_enemy27(id, body); break;
+            case 28: this_enemy = new duanjianshanzhuang_enemy28(id, body); break;
+            case 29: this_enemy = new duanjianshanzhuang_enemy29(id, body); break;
+            case 30: this_enemy = new duanjianshanzhuang_enemy30(id, body); break;
+            case 31: this_enemy = new duanjianshanzhuang_enemy31(id, body); break;
+            case 32: this_enemy = new senlin_enemy32(id, body); break;
+            case 33: this_enemy = new senlin_enemy33(id, body); break;
             case 34: this_enemy = new zhaohunlinghua(id, body); break;
+            case 35: this_enemy = new huangye_enemy35(id, body); break;
+            case 36: this_enemy = new shapipa(id, body); break;
+            case 37: this_enemy = new huangye_enemy37(id, body); break;
             case 41: this_enemy = new shuyao(id, body); break;
         }
     }

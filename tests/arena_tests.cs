@@ -13,10 +13,10 @@ public class arena_tests : game_fixture
     static string get(string what) { return run("get " + what).Split(" = ")[1]; }
 
     /// <summary>From Home through the illusion gate into the arena, with hero 1; drawn again until
-    /// it is bingchuan with the boss bailangwang (12), ids that all have an enemy class.</summary>
-    void enter_arena()
+    /// it is the area's arena with that boss.</summary>
+    void enter_arena(string area = "bingchuan", string boss = "bailangwang")
     {
-        for (int seed = 1; scene != "bingchuan_huanshuyaojing" || find<select_map>("selectmap").boss_name != "bailangwang"; seed++)
+        for (int seed = 1; scene != area + "_huanshuyaojing" || find<select_map>("selectmap").boss_name != boss; seed++)
         {
             Engine.Reset();
             load(0);
@@ -47,8 +47,8 @@ public class arena_tests : game_fixture
     [Fact]
     public void J17_the_arena_from_home_to_the_boss_and_back_with_fragments()
     {
-        enter_arena();
-        Assert.EndsWith("_huanshuyaojing", scene);
+        // the volcano's enemies (18, 23-27) and 荆棘使者 (15)
+        enter_arena("huoshan", "jingjishizhe");
         // 11 groups then the boss; the test panel's kill all ends each wave
         for (int i = 0; i < 40 && GameObject.Find("transform_door") == null; i++)
         {
@@ -135,10 +135,28 @@ public class arena_tests : game_fixture
         {
             SceneManager.LoadScene(a.area + "_huanshuyaojing");
             Engine.Frames(1);
-            // stops at the spawn, before enemies without an enemy class would run
             spawned();
             Assert.NotEmpty(enemies);
             Assert.All(enemies, e => Assert.Contains(e.GetComponentInParent<enemy>().id, a.ids));
         }
+    }
+
+    [Fact]
+    public void jingjishizhe_skill_raises_four_thorns_five_and_ten_to_each_side()
+    {
+        load(0);
+        find<datatransf_script>("data_transf").id = 1;
+        find<datatransf_script>("data_transf").first_arm = arm_types.bow;
+        load(5);
+        rooms.find_bossroom(find<select_map>("selectmap").map_rooms).name = "jingjishizhe_boss";
+        run("call player/Canvas/测试面板 test_UI go_to_testroom");
+        Engine.Frames(2);
+        enemy boss = Assert.Single(enemies).GetComponentInParent<enemy>();
+        Assert.Equal((15, "荆棘使者"), (boss.id, boss.this_enemy.name));
+        boss.this_enemy.skillcd_time = boss.this_enemy.skillcd;
+        Engine.Frames(1);
+        skill_object[] thorns = boss.GetComponentsInChildren<skill_object>();
+        Assert.All(thorns, t => Assert.Equal(15, t.id));
+        Assert.Equal(new float[] { 10, 5, -5, -10 }, thorns.Select(t => t.transform.position.x - boss.transform.position.x));
     }
 }

@@ -71,7 +71,7 @@ public static class combat_prefabs
         pet();
     }
 
-    /// <summary>An enemy of the id at the position, as a room places it. enemy builds ids 1-6, 8-14, 17, 19, 20, 34, 41;
+    /// <summary>An enemy of the id at the position, as a room places it. enemy builds ids 1-6, 8-15, 17-21, 23-37, 41;
     /// bosses 2, 4 and 12 summon their herd at objects tagged enemy_summon_point (a room needs one per summon).</summary>
     public static GameObject enemy(int id, Vector3 position)
     {
@@ -176,6 +176,22 @@ public static class combat_prefabs
         e.ordinary_launcher_red = new[] { ball, shot("红色飞弹") };
         e.ordinary_launcher_yellow = new[] { shot("黄色飞弹"), shot("黄色小飞弹") };
         e.biger_red_ball = shot("大红球");
+        // 荆棘使者的技能：荆棘（skill_object id 15）升起后在玩家下方1.6处生成锁链（id 14，高到碰着玩家就束缚），
+        // 第二个子物体是打在玩家身上的飞弹；锁链标为tree，这飞弹才不会一碰到锁链就没了
+        GameObject chain = body("锁链", "tree", true);
+        chain.GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
+        add<skill_object>(chain);
+        make("锁链图", chain.transform);
+        GameObject chain_shot = body("锁链飞弹", "launcher", true);
+        chain_shot.transform.SetParent(chain.transform, false);
+        chain_shot.transform.localPosition = new Vector3(0, 1.6f, 0);
+        add<Rigidbody2D>(chain_shot);
+        add<launcher>(chain_shot);
+        GameObject jingji = make("荆棘");
+        add<SpriteRenderer>(jingji);
+        add<Animator>(jingji);
+        add<skill_object>(jingji).jingji_skill_attack_object = prefab(chain);
+        e.jingji_skill_attack_gameobject = prefab(jingji);
         return enemy_prefab = prefab(g);
     }
 

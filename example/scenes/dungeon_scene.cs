@@ -6,14 +6,13 @@ using static scene_builder;
 
 public static class dungeon_scene
 {
-    // the enemies of each area (from huanshuyaojing_creat_enemy_manager's lists where enemy builds the id, else its
-    // kin: fire foxes for the volcano, wolves and boars for the villa) and each boss's id (jingjishizhe has no class)
+    // the enemies of each area (huanshuyaojing_creat_enemy_manager's lists) and each boss's id
     static readonly (string area, int[] ids)[] area_enemies =
     {
-        ("senlin", new[] { 34, 3 }), ("duanjianshanzhuang", new[] { 11, 3 }), ("bingchuan", new[] { 13, 11 }),
-        ("huoshan", new[] { 1, 6 }), ("huangye", new[] { 17, 3 }), ("caoyuan", new[] { 17, 19 }),
+        ("senlin", new[] { 32, 33, 34, 3 }), ("duanjianshanzhuang", new[] { 30, 31, 28, 29 }), ("bingchuan", new[] { 13, 11, 14, 3 }),
+        ("huoshan", new[] { 18, 23, 24, 25, 26, 27 }), ("huangye", new[] { 35, 36, 37, 17 }), ("caoyuan", new[] { 17, 19, 20, 21 }),
     };
-    static readonly (string boss, int id)[] bosses = { ("bailangwang", 12), ("huodou", 5), ("yezhuwang", 4), ("wannianshuyao", 41) };
+    static readonly (string boss, int id)[] bosses = { ("bailangwang", 12), ("huodou", 5), ("yezhuwang", 4), ("jingjishizhe", 15), ("wannianshuyao", 41) };
 
     public static void build(string name)
     {
@@ -74,7 +73,7 @@ public static class dungeon_scene
         else if (!name.Contains("_first"))
             foreach (var a in area_enemies)
                 if (name.StartsWith(a.area))
-                    for (int i = 0; i < 2; i++) combat_prefabs.enemy(a.ids[i], new Vector3(-4 + 8 * i, 5, 0));
+                    for (int i = 0; i < 2; i++) combat_prefabs.enemy(a.ids[Random.Range(0, a.ids.Length)], new Vector3(-4 + 8 * i, 5, 0));
     }
 
     /// <summary>A way into the next room: a trigger the hero walks into.</summary>

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+namespace gameobjects
+{
+    /// <summary>
+    /// Volcano (huoshan) arena enemy. It fires aimed shots and never uses a skill.
+    /// </summary>
+    public class huoshan_enemy18 : enemyclass
+    {
+        public huoshan_enemy18(int _id, GameObject enemy_gameobjects)
+        {
+            creature_gameobject = enemy_gameobjects;
+            id = _id;
+            can_move_in_game = true;
+            name = "huoshan_enemy18";
+            enemy_type = enemy_types.ordinary;
+            attack = 6;
+            attackspeed = 4;
+            ballspeed = 20;
+            duringtime = 2;
+            movespeed = 20;
+            maxhp = 25;
+            hp = maxhp;
+            element = elements.fire;
+            can_near_attack = false;
+            detection_range = 20;
+            this_race = races.beast;
+        }
+
+        public override void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)
+        {
+            ordinary_attack(this_object, launcher_object, player, thiszengyi);
+        }
+
+        public override void to_skill(enemy this_enemy_script)
+        {
+        }
+
+        public override void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object)
+        {
+            if (player != null && Vector2.Distance(this_gameobject.transform.position, player.transform.position) < detection_range)
+            {
+                attackspeed_time += 0.02f;
+                if (attackspeed_time > attackspeed - this_enemyzengyi.attackspeed * attackspeed)
+                {
+                    to_attack(this_gameobject, launcher_object, player, this_enemyzengyi);
+                    attackspeed_time = 0;
+                }
+            }
+            if (!bool_shackles)
+                this_gameobject.GetComponent<enemy>().move();
+        }
+    }
+}

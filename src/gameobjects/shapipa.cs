@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace gameobjects
+{
+    /// <summary>
+    /// 砂砒, a wasteland (huangye) arena enemy. Its shots home on the player and break into fragments
+    /// after 4.9 s (launcher's id-36 rules), so they live 5 s; it never uses a skill.
+    /// </summary>
+    public class shapipa : enemyclass
+    {
+        public shapipa(int _id, GameObject enemy_gameobjects)
+        {
+            creature_gameobject = enemy_gameobjects;
+            id = _id;
+            can_move_in_game = true;
+            name = "砂砒";
+            enemy_type = enemy_types.ordinary;
+            attack = 8;
+            attackspeed = 5;
+            ballspeed = 10;
+            duringtime = 5;
+            movespeed = 20;
+            maxhp = 30;
+            hp = maxhp;
+            element = elements.wood;
+            can_near_attack = false;
+            detection_range = 25;
+            this_race = races.plant;
+        }
+
+        public override void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)
+        {
+            ordinary_attack(this_object, launcher_object, player, thiszengyi);
+        }
+
+        public override void to_skill(enemy this_enemy_script)
+        {
+        }
+
+        public override void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object)
+        {
+            if (player != null && Vector2.Distance(this_gameobject.transform.position, player.transform.position) < detection_range)
+            {
+                attackspeed_time += 0.02f;
+                if (attackspeed_time > attackspeed - this_enemyzengyi.attackspeed * attackspeed)
+                {
+                    to_attack(this_gameobject, launcher_object, player, this_enemyzengyi);
+                    attackspeed_time = 0;
+                }
+            }
+            if (!bool_shackles)
+                this_gameobject.GetComponent<enemy>().move();
+        }
+    }
+}
