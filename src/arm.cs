@@ -408,9 +408,9 @@ public class arm : MonoBehaviour
         {
             if (this_armobject.arm_type == gameobjects.arm_types.fast_sword)
             {
-                // One hit is queued per press. can_add_combo is cleared here, so no further hit is
-                // queued until it is set true again, and it is never set true here while combo is
-                // 1–3. After the fourth hit the combo wraps to 0 and input is re-enabled.
+                // One hit is queued per press. can_add_combo is cleared here and set true again
+                // when the swing's clip ends (player.fast_sword_attack_end). After the fourth hit
+                // the combo wraps to 0.
                 if(can_add_combo && (!play_s_script.GetComponent<skill>().skill_bool))
                 {
                     can_add_combo = false;
@@ -433,7 +433,6 @@ public class arm : MonoBehaviour
                     if (combo > 3)
                     {
                         combo = 0;
-                        can_add_combo = true;
                         combo_reset_timer = 0f;
                     }
                 }
@@ -513,6 +512,38 @@ public class arm : MonoBehaviour
         }
 
     }
+    //战斧挥砍的一击（动画事件）：战斧碰到的每个敌人受一次伤
+    public void axe_attack_pain()
+    {
+        near_attack_pain(this_arm_create_object.GetComponent<Collider2D>());
+    }
+
+    //近战武器的一击：碰到reach的每个敌人受一次伤，伤害和武器的飞弹一样算（增益、暴击、元素）
+    public void near_attack_pain(Collider2D reach)
+    {
+        foreach (GameObject enemy_body in GameObject.FindGameObjectsWithTag("Enemy"))
+        {
+            Collider2D enemy_collider = enemy_body.GetComponent<Collider2D>();
+            if (!reach.IsTouching(enemy_collider))
+            {
+                continue;
+            }
+            gameobjects.launcherclass near_attack = new gameobjects.launcherclass();
+            near_attack.attacker = GameObject.Find("player");
+            near_attack.id = this_armobject.id;
+            near_attack.attack = this_armobject.attack + this_zengyi.attack * this_armobject.attack;
+            near_attack.crit = crit;
+            near_attack.crit_probability = crit_probability;
+            near_attack.element = this_armobject.element;
+            near_attack.launcherform = gameobjects.launcher_form.player;
+            float pain = near_attack.pain(enemy_collider);
+            if (pain > -1f)
+            {
+                launcher.pain_UI(enemy_body, pain, near_attack.element);
+            }
+        }
+    }
+
     IEnumerator near_attack_animation_reset()
     {
         // The animation hold shortens with attack speed. A bonus of 0.2 gives 0.4 s, and a bonus

@@ -9,6 +9,18 @@ public class player : MonoBehaviour
 {
     public SpriteRenderer fast_sword_sprite_re;
 
+    //武刃挥砍的一击（动画事件）：武刃碰到的每个敌人受一次伤
+    public void fast_sword_attack_pain()
+    {
+        GameObject.Find("arm").GetComponent<arm>().near_attack_pain(fast_sword_sprite_re.GetComponent<Collider2D>());
+    }
+
+    //武刃挥砍完（动画事件）：可以接下一击
+    public void fast_sword_attack_end()
+    {
+        GameObject.Find("arm").GetComponent<arm>().can_add_combo = true;
+    }
+
     //通关第0关后的胜利过场：回到家园
     public void start_win_comeover()
     {

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's art, sound and camera (Sprite, Material, Font, TextAsset,
 // AudioClip, RuntimeAnimatorController, Renderer, SpriteRenderer, LineRenderer, AudioSource,
 // Animator, Camera). Art and sound are blank: an asset is an empty object with a name, an
-// Animator keeps its parameters and plays nothing, an AudioSource plays nothing.
+// Animator keeps its parameters and plays nothing but its clip events, an AudioSource plays nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -68,10 +68,26 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public void SetBool(string name, bool value) { parameters[name] = value; }
+        // the clips' events: (parameter, time, method); copied with the object as a prefab's clips are
+        List<(string parameter, float time, string method)> clip_events = new List<(string, float, string)>();
+        /// <summary>Host (not Unity's API): a placeholder clip's event, called by name on this object's scripts time seconds
+        /// (of game time, at speed 1) after the bool parameter turns true or the trigger is set.</summary>
+        public void AddClipEvent(string parameter, float time, string method) { clip_events.Add((parameter, time, method)); }
+        public void SetBool(string name, bool value)
+        {
+            bool was = GetBool(name);
+            parameters[name] = value;
+            if (value && !was) Play(name);
+        }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetTrigger(string name) { parameters[name] = true; }
+        public void SetTrigger(string name) { parameters[name] = true; Play(name); }
+        void Play(string parameter)
+        {
+            foreach (var e in clip_events)
+                if (e.parameter == parameter)
+                    foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) m.Invoke(e.method, e.time / speed);
+        }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
     }

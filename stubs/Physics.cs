@@ -19,6 +19,7 @@ namespace UnityEngine
         public Vector2 offset;
         public Rigidbody2D attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody2D>(); } }
         public Bounds bounds { get { return new Bounds(center, Extent() * 2); } }
+        public bool IsTouching(Collider2D collider) { return Physics2D.Overlap(this, collider); }
         internal Vector2 center
         {
             get { Vector3 s = transform.lossyScale; return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y); }

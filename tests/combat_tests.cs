@@ -136,7 +136,7 @@ public class combat_tests : game_fixture
         Assert.Equal(weapon, a.this_armobject.arm_type);
     }
 
-    // 战斧：没有动画就只有每7下放出的战斧技能（arm_left5）伤到敌人
+    // 战斧：够不着的敌人只被每7下放出的战斧技能（arm_left5）伤到
     [Fact]
     public void axe_every_seventh_swing_throws_the_skill_axe()
     {
@@ -148,15 +148,48 @@ public class combat_tests : game_fixture
         Assert.Equal(1, p.kill_ordinary_num);
     }
 
-    // 武刃：按下去连击加一，下一击要等动画事件，这里停在第一击
+    // 武刃：按住鼠标，每一下挥完（动画事件）接下一击，1、2、3、4后回到0再来；每一下砍中够得着的敌人
     [Fact]
-    public void fast_sword_starts_its_combo()
+    public void fast_sword_held_runs_its_combo_and_hits()
     {
-        room(7, arm_types.fast_sword, 1);
-        aim("down", 4, 0);
+        GameObject[] e = room(7, arm_types.fast_sword, 41);
+        e[0].transform.position = new Vector3(1.5f, 0, 0);
+        aim("down", 1.5f, 0);
+        string combos = "";
+        int hits = 0;
+        float hp = of(e[0]).hp;
+        for (int n = 0; n < 200; n++)
+        {
+            run("frames 1");
+            if (!combos.EndsWith(a.combo.ToString())) combos += a.combo;
+            if (of(e[0]).hp < hp) { hits++; hp = of(e[0]).hp; }
+        }
+        Assert.Equal("1230123012301", combos);
+        Assert.Equal(combos.Length, hits);
+    }
+
+    // 战斧：按住鼠标每挥一下（动画事件）砍中够得着的敌人一次
+    [Fact]
+    public void axe_swings_hit_the_enemy_in_reach()
+    {
+        GameObject[] e = room(4, arm_types.axe, 41);
+        e[0].transform.position = new Vector3(1.5f, 0, 0);
+        aim("down", 1.5f, 0);
+        run("frames 100");
+        Assert.Equal(800 - 2 * 15, of(e[0]).hp);
+    }
+
+    // 绿妖蛙：跳的动画事件让它走一段，跳完停下
+    [Fact]
+    public void lvyaowa_moves_in_a_hop()
+    {
+        Transform frog = room(1, arm_types.bow, 19)[0].transform;
+        Vector3 from = frog.position;
+        run("frames 40");
+        Assert.NotEqual(from, frog.position);
+        from = frog.position;
         run("frames 20");
-        Assert.Equal(1, a.combo);
-        Assert.False(a.can_add_combo);
+        Assert.Equal(from, frog.position);
     }
 
     // 弓的蓄力：右摇杆推着蓄力，松开射出，按蓄力时间分档（攻速0.5秒内不蓄力）

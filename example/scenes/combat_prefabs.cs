@@ -30,6 +30,9 @@ public static class combat_prefabs
         g.transform.localPosition = new Vector3(0.3f, 0, 0);
         arm a = add<arm>(g);
         add<AudioSource>(g);
+        // 战斧没有自己的动画，挥的是arm的（arm_animator）；挥到一半那一刻砍中
+        a.arm_animator = add<Animator>(g);
+        a.arm_animator.AddClipEvent("attack", 0.2f, "axe_attack_pain");
         a.play_s_script = p;
         a.bow_storage_clip = asset<AudioClip>("蓄力");
         a.fastsword_ex_clip = asset<AudioClip>("武刃重击");
@@ -78,6 +81,18 @@ public static class combat_prefabs
         GameObject e = Object.Instantiate(enemy_prefab, position, Quaternion.identity);
         e.GetComponent<enemy>().id = id;
         e.name = "enemy" + id;
+        // 预制体给所有id共用，动画事件（enemy_childobject）按id加：绿妖蛙跳的动画里能移动的一段；万年树妖的手打到的那一刻、技能放完
+        Animator body = e.transform.GetChild(0).GetComponent<Animator>();
+        if (id == 19)
+        {
+            body.AddClipEvent("walk_bool", 0.2f, "lvyaowa_move_start");
+            body.AddClipEvent("walk_bool", 0.6f, "lvyaowa_move_reset");
+        }
+        if (id == 41)
+        {
+            body.AddClipEvent("attack_bool", 0.5f, "shuyao_attack_set");
+            body.AddClipEvent("longattack_bool", 1.5f, "shuyao_skill_end");
+        }
         return e;
     }
 
@@ -132,6 +147,9 @@ public static class combat_prefabs
         // 武器物体：第一个子物体是发射点
         GameObject g = body(name, "arm_ob", true);
         make("发射点", g.transform).transform.localPosition = new Vector3(0.5f, 0, 0);
+        // 近战武器：碰撞盒是挥砍够得着的范围
+        if (type == arm_types.fast_sword || type == arm_types.axe) g.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
+        if (type == arm_types.axe) Object.DestroyImmediate(g.GetComponent<Animator>());  // 挥arm的动画（见attach）
         if (type == arm_types.boomerang_blade) add<boomerang_blade_object>(g);
         o.arm_gameobject = prefab(g);
         return o;
@@ -170,6 +188,8 @@ public static class combat_prefabs
         add<this_enemybuff>(icon);
         e.buff_gameobject = prefab(icon);
         GameObject ball = shot("敌人飞弹");
+        // 狼毒花药打中玩家炸开后的动画事件
+        ball.GetComponent<Animator>().AddClipEvent("bomb", 0.3f, "langduhuayao_bomb_after");
         e.enemy_launchergameobjects = new GameObject[42];
         for (int i = 0; i < e.enemy_launchergameobjects.Length; i++) e.enemy_launchergameobjects[i] = ball;
         e.huayao_attack_launchers = new[] { ball, ball, ball, ball };

@@ -20,7 +20,10 @@ public static class player_object
         // the hero sprite (creature_gameobject): the trigger box that launchers, drops and doors meet
         GameObject body = make("人物", player.transform, true, "Player");
         add<SpriteRenderer>(body);
-        add<Animator>(body);
+        // 武刃连击的每一下（arm设attack）：挥到一半砍中，挥完可以接下一击
+        Animator body_animator = add<Animator>(body);
+        body_animator.AddClipEvent("attack", 0.15f, "fast_sword_attack_pain");
+        body_animator.AddClipEvent("attack", 0.3f, "fast_sword_attack_end");
         add<BoxCollider2D>(body).isTrigger = true;
         add<player>(body);
 
