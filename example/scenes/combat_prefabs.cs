@@ -30,6 +30,9 @@ public static class combat_prefabs
         g.transform.localPosition = new Vector3(0.3f, 0, 0);
         arm a = add<arm>(g);
         add<AudioSource>(g);
+        // 战斧没有自己的动画，挥的是arm的（arm_animator）；挥到一半那一刻砍中
+        a.arm_animator = add<Animator>(g);
+        a.arm_animator.AddClipEvent("attack", 0.2f, "axe_attack_pain");
         a.play_s_script = p;
         a.bow_storage_clip = asset<AudioClip>("蓄力");
         a.fastsword_ex_clip = asset<AudioClip>("武刃重击");
@@ -132,6 +135,9 @@ public static class combat_prefabs
         // 武器物体：第一个子物体是发射点
         GameObject g = body(name, "arm_ob", true);
         make("发射点", g.transform).transform.localPosition = new Vector3(0.5f, 0, 0);
+        // 近战武器：碰撞盒是挥砍够得着的范围
+        if (type == arm_types.fast_sword || type == arm_types.axe) g.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
+        if (type == arm_types.axe) Object.DestroyImmediate(g.GetComponent<Animator>());  // 挥arm的动画（见attach）
         if (type == arm_types.boomerang_blade) add<boomerang_blade_object>(g);
         o.arm_gameobject = prefab(g);
         return o;
@@ -162,6 +168,12 @@ public static class combat_prefabs
         GameObject b = body("enemy_body", "Enemy", true);
         b.transform.SetParent(g.transform, false);
         add<enemy_childobject>(b);
+        // 预制体给所有id共用，动画事件（enemy_childobject）只在这个id的敌人身上调：绿妖蛙跳的动画里能移动的一段；万年树妖的手打到的那一刻、技能放完
+        Animator body_animator = b.GetComponent<Animator>();
+        body_animator.AddClipEvent("walk_bool", 0.2f, "lvyaowa_move_start", o => o.GetComponentInParent<enemy>().id == 19);
+        body_animator.AddClipEvent("walk_bool", 0.6f, "lvyaowa_move_reset", o => o.GetComponentInParent<enemy>().id == 19);
+        body_animator.AddClipEvent("attack_bool", 0.5f, "shuyao_attack_set", o => o.GetComponentInParent<enemy>().id == 41);
+        body_animator.AddClipEvent("longattack_bool", 1.5f, "shuyao_skill_end", o => o.GetComponentInParent<enemy>().id == 41);
         e.x = e.y = 1;
         e.money_gameobject = money_gameobject;
         e.extra_pain_UI_position = positions(g.transform);
@@ -170,6 +182,8 @@ public static class combat_prefabs
         add<this_enemybuff>(icon);
         e.buff_gameobject = prefab(icon);
         GameObject ball = shot("敌人飞弹");
+        // 狼毒花药打中玩家炸开后的动画事件
+        ball.GetComponent<Animator>().AddClipEvent("bomb", 0.3f, "langduhuayao_bomb_after");
         e.enemy_launchergameobjects = new GameObject[42];
         for (int i = 0; i < e.enemy_launchergameobjects.Length; i++) e.enemy_launchergameobjects[i] = ball;
         e.huayao_attack_launchers = new[] { ball, ball, ball, ball };
