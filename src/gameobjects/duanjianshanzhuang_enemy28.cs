@@ -35,20 +35,5 @@ namespace gameobjects
         public override void to_skill(enemy this_enemy_script)
         {
         }
-
-        public override void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object)
-        {
-            if (player != null && Vector2.Distance(this_gameobject.transform.position, player.transform.position) < detection_range)
-            {
-                attackspeed_time += 0.02f;
-                if (attackspeed_time > attackspeed - this_enemyzengyi.attackspeed * attackspeed)
-                {
-                    to_attack(this_gameobject, launcher_object, player, this_enemyzengyi);
-                    attackspeed_time = 0;
-                }
-            }
-            if (!bool_shackles)
-                this_gameobject.GetComponent<enemy>().move();
-        }
     }
 }

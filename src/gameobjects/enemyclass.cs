@@ -41,7 +41,21 @@ namespace gameobjects
         }
         public abstract void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi);      //攻击方式
 
-        public abstract void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object);
+        //没有技能的敌人的行为：玩家在范围内时按攻速攻击，没被束缚就移动
+        public virtual void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object)
+        {
+            if (player != null && Vector2.Distance(this_gameobject.transform.position, player.transform.position) < detection_range)
+            {
+                attackspeed_time += 0.02f;
+                if (attackspeed_time > attackspeed - this_enemyzengyi.attackspeed * attackspeed)
+                {
+                    to_attack(this_gameobject, launcher_object, player, this_enemyzengyi);
+                    attackspeed_time = 0;
+                }
+            }
+            if (!bool_shackles)
+                this_gameobject.GetComponent<enemy>().move();
+        }
 
         public abstract void to_skill(enemy this_enemy_script);
 
