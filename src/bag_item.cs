@@ -373,6 +373,8 @@ public class bag_item : Button
         }
         else
         {
+            // The tens digit shows again as the ones digit does.
+            shi_num.color = ge_num.color;
             shi_num.sprite = this_playerscript.blod_numbers[now / 10];
             ge_num.sprite = this_playerscript.blod_numbers[now - now / 10 * 10];
         }

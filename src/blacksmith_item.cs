@@ -312,12 +312,12 @@ public class blacksmith_item : Button {
             for(int nn=3;nn<6;nn++){
                 _b3.transform.GetChild(nn).gameObject.SetActive(true);
             }
-            // Counts the red-rank making entries in the bag, not their num amounts. The total must
+            // Adds up the num amounts of the red-rank making entries in the bag. The total must
             // stay within the length of numbers.
             int num=0;
             foreach(item i in this_playerscript.real_bag.bag_item){//获取红色材料数量
                 if(i.itemtype==item_type.making&&i.item_rank==ranks.red){
-                    num+=1;
+                    num+=i.num;
                 }
             }
             _b3.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[num];//数量
@@ -325,8 +325,9 @@ public class blacksmith_item : Button {
             
     }
     /// <summary>
-    /// Splits the count into two bold digits, for example 37 gives 3 and 7. The tens digit stays
-    /// hidden below 10. Counts of 100 or more index past a ten-digit table.
+    /// Splits the count into two bold digits, for example 37 gives 3 and 7. The tens digit is
+    /// hidden below 10 and shown like the ones digit from 10 on. Counts of 100 or more index past
+    /// a ten-digit table.
     /// </summary>
     void display_num(){
         int num=this_item.num;
@@ -334,6 +335,7 @@ public class blacksmith_item : Button {
             shi_num.color=new Color(1,1,1,0);
             ge_num.sprite=this_playerscript.blod_numbers[num];
         }else{
+            shi_num.color=ge_num.color;//十位和个位一样显示
             shi_num.sprite=this_playerscript.blod_numbers[(num/10)];
             ge_num.sprite=this_playerscript.blod_numbers[num-(num/10)*10];
         }

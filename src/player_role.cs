@@ -1269,9 +1269,10 @@ public class player_role : MonoBehaviour
    /// </summary>
     public void wanhua_talk()
     {
-        // The list is cleared before each conversation so index positions always refer to this
-        // conversation's pairs.
+        // The list is cleared and index goes back to its first line before each conversation, so
+        // index positions always refer to this conversation's pairs.
         talk_text_list.Clear();
+        index = 1;
         talk_text_box.SetActive(true);
         talk_text_list.Add("wanhua");
         // Range(0, 3) yields 0 to 2, matching the three cases.
@@ -1295,14 +1296,15 @@ public class player_role : MonoBehaviour
         }
         talk_text_list.Add("end");
         talk_text_list.Add("end");
-        // The first line is shown at once, so index must already be 1 here; pressing the button
-        // afterwards advances through the rest.
+        // The first line is shown at once, at index 1; pressing the button afterwards advances
+        // through the rest.
         display_talkstring_button();
     }
     //神机对话
     public void shenji_talk()
     {
         talk_text_list.Clear();
+        index = 1;
         talk_text_box.SetActive(true);
         talk_text_list.Add("shenji");
         // Range(0, 4) yields 0 to 3, one per case below; widening the range without a matching
@@ -1344,6 +1346,7 @@ public class player_role : MonoBehaviour
     public void fengu_talk()
     {
         talk_text_list.Clear();
+        index = 1;
         talk_text_box.SetActive(true);
         talk_text_list.Add("fengu");
         switch (UnityEngine.Random.Range(0,4))
@@ -1379,6 +1382,7 @@ public class player_role : MonoBehaviour
     public void kui_talk()
     {
         talk_text_list.Clear();
+        index = 1;
         talk_text_box.SetActive(true);
         talk_text_list.Add("kui");
         switch (UnityEngine.Random.Range(0, 3))
@@ -1411,6 +1415,7 @@ public class player_role : MonoBehaviour
         string player_name = global_data.load_global_data().player_name;
 
         talk_text_list.Clear();
+        index = 1;
         talk_text_box.SetActive(true);
         // The player's name is used as the speaker key; it matches no case in get_player_name or
         // change_head_image, so it is shown plain and the head image keeps its previous sprite.

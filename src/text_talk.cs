@@ -55,10 +55,10 @@ public class text_talk : MonoBehaviour
             // wraps or trims.
             talk_string.text = talk_string.text.Replace(" ", "\u00A0");
 
-            // Reads index + 2, the next line entry, so the list must hold at least two more
-            // entries after any line that is not itself "end", or this throws. The reward fires on
-            // the line just before the closing "end".
-            if (GameObject.Find("data_transf").GetComponent<datatransf_script>().game_mode != game_modes.first_player && now_talk_string[index + 2].Contains("end"))
+            // Reads index + 2, the next line entry, only on a line that is not itself "end", so the
+            // closing "end" may be the last entry of the list. The reward fires on the line just
+            // before the closing "end".
+            if (GameObject.Find("data_transf").GetComponent<datatransf_script>().game_mode != game_modes.first_player && !now_talk_string[index].Contains("end") && now_talk_string[index + 2].Contains("end"))
             {
                 if (GameObject.Find("selectmap").GetComponent<select_map>().now_event.Contains("event_spider")
                     && GameObject.Find("selectmap").GetComponent<select_map>().event_progress == 0)
@@ -262,8 +262,7 @@ public class text_talk : MonoBehaviour
         talk_string.text = talk_string.text.Replace(" ", "\u00A0");
     }
     /// <summary>
-    /// Returns null for any player type not listed, including kui, which then prints as an empty
-    /// name.
+    /// Returns null for any player type not listed, which then prints as an empty name.
     /// </summary>
     string get_player_name()
     {
@@ -279,6 +278,10 @@ public class text_talk : MonoBehaviour
         else if (GameObject.Find("player").GetComponent<player_s>().this_player.player_type == player_types.shenji)
         {
             return_text = "<color=#5ee6fc>神机</color>";
+        }
+        else if (GameObject.Find("player").GetComponent<player_s>().this_player.player_type == player_types.kui)
+        {
+            return_text = "<color=#5ee6fc>葵</color>";
         }
         return return_text;
     }

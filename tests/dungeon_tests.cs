@@ -315,6 +315,22 @@ public class dungeon_tests : game_fixture
     }
 
     [Fact]
+    public void the_event_talk_closes_on_the_last_end_of_its_list()
+    {
+        start_run();
+        sele.now_event = "event_spider";
+        sele.dual_eventtextasset();
+        // four stages, each from where the last one ended; the fourth is the list's last "end"
+        for (int stage = 0; stage < 4; stage++)
+        {
+            run("call selectmap select_map send_event_string");
+            for (int i = 0; i < 3 && GameObject.Find("对话框") != null; i++) run("release player/Canvas/对话框/下一句");
+        }
+        Assert.Null(GameObject.Find("对话框"));
+        Assert.Equal((4, 15), (sele.event_progress, sele.stringlist_index));
+    }
+
+    [Fact]
     public void a_run_stopped_on_a_later_floor_continues_from_the_title_with_its_bag_money_and_upgrades()
     {
         start_run();

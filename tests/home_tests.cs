@@ -227,6 +227,12 @@ public class home_tests : game_fixture
         Assert.Contains("守护妖魔肆虐下的众生", get("talk_string my_text text"));
         call("display_talkstring_button");
         Assert.False(shown("Canvas/talk_text_box"));
+        // a talk left on its second page: the next one still starts at its own first line
+        call("zhujue_talk");
+        call("display_talkstring_button");
+        call("shenji_talk");
+        Assert.StartsWith("<color=#5ee6fc>神机</color>", get("talk_string my_text text"));
+        Assert.True(shown("Canvas/talk_text_box"));
         run("axis 0 -1");
         run("frames 3");
         Assert.False(shown("Canvas/shenji_talk_button"));
