@@ -151,8 +151,8 @@ public class huanshuyaojing_map_manager : MonoBehaviour
             }
             else
             {
-                // After the boss dies wave_num becomes 13, which leaves this branch and opens the
-                // door in display_wave_UI.
+                // After the boss dies wave_num becomes 13, which opens the door in display_wave_UI,
+                // and the room stops running.
                 if (now_enemy_num == 0)
                 {
                     wave_num++;
@@ -164,6 +164,7 @@ public class huanshuyaojing_map_manager : MonoBehaviour
                         player_data.save_player_data(data);
                     }
                     rooms.set_noenemy(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms, new Vector2Int(0, 0));
+                    room_state = false;
                 }
             }
         }

@@ -10,6 +10,7 @@ public class my_slider : Slider{
     /// </summary>
     public int slide_type;//1=配置选择器
     public override void OnPointerUp(PointerEventData eventData){
+        base.OnPointerUp(eventData);
         player_s player_script=GameObject.Find("player").GetComponent<player_s>();
         player_script.setting_plan.GetComponent<Image>().color=new Color(1,1,1,1);
         player_script.setting_plan.transform.GetChild(0).GetComponent<Image>().color=new Color(1,1,1,1);

@@ -26,6 +26,10 @@ public class prop_button : Button {
             prop_on = true;
             GetComponentInParent<Animator>().speed = 1;
         }
+    }
+    private void Update()
+    {
+        // A click is down for one frame only, so it is read every frame, not every physics step.
         if (Input.GetMouseButtonDown(0) && prop_on)
         {
             prop_on = false;
@@ -33,9 +37,10 @@ public class prop_button : Button {
     }
     public override void OnPointerUp(PointerEventData eventData)
     {
-        // A release before 25 held steps is a tap and uses the item; longer holds only open the
+        base.OnPointerUp(eventData);
+        // A release within 25 held steps is a tap and uses the item; longer holds only open the
         // menu.
-        if (click_time < 25)
+        if (click_time <= 25)
         {
             this_playerscript.use_prop();
         }
@@ -44,6 +49,7 @@ public class prop_button : Button {
     }
     public override void OnPointerDown(PointerEventData eventData)
     {
+        base.OnPointerDown(eventData);
         is_click_up = true;
     }
 }

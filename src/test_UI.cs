@@ -193,12 +193,13 @@ public class test_UI : MonoBehaviour
             try
             {
                 // Everything after the first two characters must be the index, as in "P-3"; on a
-                // parse failure id stays 0 and item 0 is spawned.
+                // parse failure the error is shown and nothing is spawned.
                 id = int.Parse(input.Remove(0, 2));
             }
             catch
             {
                 additem_text.text = "序号错误";
+                return;
             }
         }
         else

@@ -421,7 +421,7 @@ public class item_tests : game_fixture
         give("M-x");
         Assert.Equal("序号错误", text("物品代码"));
         Engine.Frames(1);
-        Assert.Equal(1, p.makings[0].num);
+        Assert.Equal(0, p.makings[0].num);
         run("call 物品数量 Slider set_value 3");
         Assert.Equal("3", text("物品数量文本"));
         give("M-4");
