@@ -105,29 +105,22 @@ public class arm_object : ScriptableObject//定义武器对象
             {
                 obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
                 launcher_script = obj.GetComponent<launcher>();
-                // This branch reads the joystick directly on every platform. A mouse aim is not
-                // used here.
-                float angle = Vector2.Angle(handle.Direction, Vector2.right);
-                if (handle.Direction.y < 0)
-                {
-                    // Vector2.Angle is unsigned (0..180), so aiming below the x axis is negated to
-                    // give a signed -180..180 rotation.
-                    angle = -angle;
-                }
+                // Aims as the odd branch does: the joystick on Android, the mouse on Windows.
+                float angle = get_arm_launcher_angle_platform(handle);
                 obj.transform.eulerAngles = new Vector3(0, 0, angle);
                 launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
                 if (times % 2 == 1)
                 {
                     // With an even count, shot 1 sits half a step (0.32) above the line. Later odd
-                    // shots add 0.64 per pair plus 0.32. For example, shot 3 gets 2/2*0.64+0.32 =
-                    // 0.96, so it lands 0.64 beyond shot 1.
-                    obj.transform.Translate(0, (times + 1) / 2 * (times == 1 ? 0.32f : 0.64f) + (times == 1 ? 0 : 1) * 0.32f, 0, Space.Self);
+                    // shots add 0.64 per pair. For example, shot 3 gets 2/2*0.64+0.32 = 0.96, so
+                    // it lands 0.64 beyond shot 1.
+                    obj.transform.Translate(0, (times - 1) / 2 * 0.64f + 0.32f, 0, Space.Self);
                 }
                 else
                 {
                     // Mirror of the odd case. Shot 2 gets -0.32 and shot 4 gets -(0.64+0.32) =
                     // -0.96.
-                    obj.transform.Translate(0, -(times / 2 * (times == 2 ? 0.32f : 0.64f)) - (times == 2 ? 0 : 1) * 0.32f, 0, Space.Self);
+                    obj.transform.Translate(0, -((times - 2) / 2 * 0.64f + 0.32f), 0, Space.Self);
                 }
             }
             launcher_script.this_launcher.attacker = GameObject.Find("player");

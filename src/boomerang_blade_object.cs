@@ -114,6 +114,8 @@ public class boomerang_blade_object : MonoBehaviour
         {
             arm_object this_armobject = arm_script.this_armobject;
             gameobjects.enemyclass this_enemy = collision.GetComponentInParent<enemy>().this_enemy;
+            // Each hit starts from the blade's attack; the multipliers below apply to this hit only.
+            float attack = this.attack;
             //陷阱无敌
             if (this_enemy.invincible || collision.GetComponentInParent<enemy>().deboomerang_blade_attack == true)
             { return; }
@@ -128,8 +130,6 @@ public class boomerang_blade_object : MonoBehaviour
                 {
                     add_power = 10;
                 }
-                // attack is a field and is multiplied in place, so each bonus here carries over to
-                // every later hit in the same flight.
                 attack *= (1 + 0.08f * add_power);
             }
 
@@ -478,8 +478,8 @@ public class boomerang_blade_object : MonoBehaviour
             boomerang_blade_about_arm_right4_times += 1;
             int time_num = 25;
             // Attack speed shortens the interval. Example: attackspeed 0.2 gives 25 - 5 = 20
-            // steps. At attackspeed 1 or more, time_num is zero or less and the remainder throws.
-            time_num = 25 - (int)(25 * arm_script.this_zengyi.attackspeed);
+            // steps. It is at least 1 step, so at attackspeed 1 or more the burst fires every step.
+            time_num = Mathf.Max(1, 25 - (int)(25 * arm_script.this_zengyi.attackspeed));
             if (boomerang_blade_about_arm_right4_times % time_num == 0)
             {
                 float angle_z = transform.eulerAngles.z;

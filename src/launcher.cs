@@ -375,9 +375,9 @@ public class launcher : MonoBehaviour
         yield return new WaitForSeconds(0.48f);
         for (int i = 0; i < 6; i++)
         {
-            // Fragment prefabs come from whichever Enemy is found first, so an Enemy must exist
-            // when the burst fires.
-            GameObject extra_attack_object = Instantiate(GameObject.FindGameObjectWithTag("Enemy").GetComponentInParent<enemy>().ordinary_launcher_yellow[0], this.transform.position, Quaternion.identity);
+            // Fragment prefabs come from the enemy prefab the player holds, so the burst fires
+            // even when no enemy is left.
+            GameObject extra_attack_object = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab.GetComponent<enemy>().ordinary_launcher_yellow[0], this.transform.position, Quaternion.identity);
             launcher extra_attack_object_script = extra_attack_object.GetComponent<launcher>();
             extra_attack_object.GetComponent<SpriteRenderer>().material = this.gameObject.GetComponent<SpriteRenderer>().material;
             // Six fragments 60 degrees apart starting at 30: 30, 90, 150, 210, 270, 330.
@@ -407,7 +407,7 @@ public class launcher : MonoBehaviour
             yield return new WaitForSeconds(0.48f);
             for (int j = 0; j < 6; j++)
             {
-                GameObject extra_attack_object = Instantiate(GameObject.FindGameObjectWithTag("Enemy").GetComponentInParent<enemy>().ordinary_launcher_yellow[0], this.transform.position, Quaternion.identity);
+                GameObject extra_attack_object = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab.GetComponent<enemy>().ordinary_launcher_yellow[0], this.transform.position, Quaternion.identity);
                 launcher extra_attack_object_script = extra_attack_object.GetComponent<launcher>();
                 extra_attack_object.GetComponent<SpriteRenderer>().material = this.gameObject.GetComponent<SpriteRenderer>().material;
                 if (this.transform.position.x < 0f) {
@@ -433,7 +433,7 @@ public class launcher : MonoBehaviour
     private IEnumerator shapipa_launcher_break(GameObject attacker) {
         yield return new WaitForSeconds(4.9f);
         for (int i = 0; i < 3; i++) {
-            GameObject extra_attack_object = Instantiate(GameObject.FindGameObjectWithTag("Enemy").GetComponentInParent<enemy>().ordinary_launcher_yellow[1], this.transform.position, Quaternion.identity);
+            GameObject extra_attack_object = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab.GetComponent<enemy>().ordinary_launcher_yellow[1], this.transform.position, Quaternion.identity);
             launcher extra_attack_object_script = extra_attack_object.GetComponent<launcher>();
             extra_attack_object.GetComponent<SpriteRenderer>().material = this.gameObject.GetComponent<SpriteRenderer>().material;
             if (i == 0) {
@@ -468,7 +468,7 @@ public class launcher : MonoBehaviour
         float this_rotate_z = UnityEngine.Random.Range(0f, 90f);
         for (int i = 0; i < 4; i++)
         {
-            GameObject extra_attack_object = Instantiate(GameObject.FindGameObjectWithTag("Enemy").GetComponentInParent<enemy>().ordinary_launcher_red[1], this.transform.position, Quaternion.identity);
+            GameObject extra_attack_object = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab.GetComponent<enemy>().ordinary_launcher_red[1], this.transform.position, Quaternion.identity);
             launcher extra_attack_object_script = extra_attack_object.GetComponent<launcher>();
             extra_attack_object.GetComponent<SpriteRenderer>().material = this.gameObject.GetComponent<SpriteRenderer>().material;
             extra_attack_object.transform.eulerAngles = new Vector3(0f, 0f, this_rotate_z);

@@ -109,13 +109,13 @@ public class skill_object : MonoBehaviour
                     if (enemies == null)
                         return;
                     int enemy = 0;
-                    // distance starts at 0 and the test is strictly less than, so the loop never
-                    // picks a closer enemy and index 0 is always used.
-                    float distance = 0;
+                    // The nearest enemy other than the killed one, which is still tagged until the
+                    // end of the frame; with no other enemy index 0 is used.
+                    float distance = float.MaxValue;
                     float rotate;
                     for (int i2 = 0; i2 < enemies.Length; i2++)
                     {
-                        if (Vector2.Distance(collision.gameObject.transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position) < distance)
+                        if (enemies[i2] != collision.gameObject && Vector2.Distance(collision.gameObject.transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position) < distance)
                         {
                             distance = Vector2.Distance(collision.gameObject.transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position);
                             enemy = i2;

@@ -70,7 +70,7 @@ public class summon : MonoBehaviour
     private void OnDestroy()
     {
         // Value 1 runs the cleanup without destroying again; a summon killed by low hp also
-        // reaches here, so its count decrement and heal run twice.
+        // reaches here, and this is the only place its count decrement and heal run.
         dead(1);
     }
 
@@ -193,9 +193,9 @@ public class summon : MonoBehaviour
 	void life_time_run()
 	{
 		life_time += 0.02f;
-		// The 1.3333334 second window lets the death animation play before the timed Destroy; the
-		// flat lifetime bonus is not in this check.
-		if (this_summon.id == 3 && this_summon.life_time * (1 + this_summon_zengyi.lifetime) - life_time < 1.3333334f)
+		// The 1.3333334 second window lets the death animation play before the timed Destroy, with
+		// the same percent and flat lifetime bonuses as the Destroy in Start.
+		if (this_summon.id == 3 && this_summon.life_time * (1 + this_summon_zengyi.lifetime) + this_summon_zengyi.lifetime_value - life_time < 1.3333334f)
 		{
 			this_summon.creature_gameobject.GetComponent<Animator>().SetBool("dead", true);
 			((gameobjects.huodou_summon)this_summon).can_move = false;
@@ -206,8 +206,9 @@ public class summon : MonoBehaviour
 	{
 		if ((value == 0&&this_summon.hp < 0.1f) || value == 1)
 		{
-			remove_summon_num();
-			if (player.GetComponent<player_s>().id == 7 && player.GetComponent<skill>().player_left3 == true)
+			if (value == 1)
+				remove_summon_num();
+			if (value == 1 && player.GetComponent<player_s>().id == 7 && player.GetComponent<skill>().player_left3 == true)
 			{
 				player.GetComponent<player_s>().this_player.hp += 5;
 			}
@@ -240,16 +241,15 @@ public class summon : MonoBehaviour
 		Vector3 recoard_position = creat_position;
 		RaycastHit2D ray = new RaycastHit2D();
 		ray = Physics2D.Raycast(creat_position, new Vector3(1, 0, 0), 100, GameObject.Find("player").GetComponent<skill>().map_layer);
-		// A ray that hits nothing leaves its point at zero, so this test then depends on the
-		// player's x position.
-		if (ray.point.x - creat_position.x > 3.2f)
+		// A ray that hits nothing leaves its point at zero, so it counts as free space.
+		if (!ray || ray.point.x - creat_position.x > 3.2f)
 		{
 			recoard_position += new Vector3(3.2f, 0, 0);
 		}
 		else
 		{
 			ray = Physics2D.Raycast(creat_position, new Vector3(-1, 0, 0), 100, GameObject.Find("player").GetComponent<skill>().map_layer);
-			if (creat_position.x - ray.point.x > 3.2f)
+			if (!ray || creat_position.x - ray.point.x > 3.2f)
 			{
 				recoard_position += new Vector3(-3.2f, 0, 0);
 			}

@@ -88,6 +88,55 @@ public class combat_tests : game_fixture
         Assert.Empty(Engine.Errors);
     }
 
+    // 花枝的偶数发：arm_left5的两发朝鼠标；四发在瞄准线两边各隔0.64（±0.32、±0.96）
+    [Fact]
+    public void magic_plant_even_volley_aims_at_the_mouse_and_keeps_its_spacing()
+    {
+        room(2, arm_types.magic_plant);
+        Vector3 from = a.launcher_create_point.transform.position;
+        aim("up", 4, from.y);
+        arm_object.magic_plant_attack(a.this_armobject, a.launcher_create_point, a.this_zengyi, p.right_handle, a.crit, 0, 4);
+        float[] y = Engine.Objects().Where(g => g.name == "花枝飞弹(Clone)").Select(g => g.transform.position.y - from.y).OrderBy(v => v).ToArray();
+        Assert.Equal(new[] { -0.96f, -0.32f, 0.32f, 0.96f }, y.Select(v => (float)System.Math.Round(v, 3)));
+        foreach (GameObject g in Engine.Objects().Where(g => g.name == "花枝飞弹(Clone)").ToArray()) Object.DestroyImmediate(g);
+        find<skill>("player").arm_left5 = true;
+        aim("down", a.transform.position.x, 4);
+        run("frames 30");
+        Assert.True(GameObject.Find("花枝飞弹(Clone)").GetComponent<launcher>().this_launcher.direction.y > 0.99f);
+    }
+
+    // 旋刃穿过两个远处的敌人（through_num 1）：杀戮之力的加成每一击只乘一次
+    [Fact]
+    public void a_blade_through_two_enemies_deals_each_the_same_bonus_hit()
+    {
+        GameObject[] e = room(7, arm_types.boomerang_blade, 1, 1);
+        e[0].transform.position = new Vector3(8, 0, 0);
+        e[1].transform.position = new Vector3(10, 0, 0);
+        float hp = of(e[0]).hp;
+        a.this_zengyi.through_num = 1;
+        find<skill>("player").arm_right5 = true;
+        p.kill_power = 10;
+        aim("down", 6, 0);
+        run("frames 30");
+        aim("up", 6, 0);
+        run("frames 30");
+        Assert.Equal(hp - 8 * 1.08f, of(e[0]).hp, 3);
+        Assert.Equal(hp - 8 * 1.08f, of(e[1]).hp, 3);
+    }
+
+    // 旋刃的arm_right4：攻速加成1时每一步都发三发，不出错
+    [Fact]
+    public void the_arm_right4_burst_at_attack_speed_1_fires_every_step()
+    {
+        room(7, arm_types.boomerang_blade);
+        find<skill>("player").arm_right4 = true;
+        a.this_zengyi.attackspeed = 1;
+        aim("down", 6, 0);
+        run("frames 5");
+        Assert.Empty(Engine.Errors);
+        Assert.True(Engine.Objects().Count(g => g.name == "旋刃飞弹(Clone)") >= 9);
+    }
+
     // 每种敌人的攻击打到玩家
     [Theory]
     [InlineData(17)]  // 树精：瞄准的一发
@@ -146,6 +195,24 @@ public class combat_tests : game_fixture
         run("frames 400");
         Assert.False(e[0]);
         Assert.Equal(1, p.kill_ordinary_num);
+    }
+
+    // 战斧技能（skill_left4）杀死敌人后，下一把战斧飞向离它最近的另一个敌人
+    [Fact]
+    public void the_chained_skill_axe_flies_at_the_nearest_other_enemy()
+    {
+        GameObject[] e = room(4, arm_types.axe, 1, 1, 1);
+        e[1].transform.position = new Vector3(-6, 0, 0);
+        e[2].transform.position = new Vector3(4, 2, 0);
+        of(e[0]).hp = 1;
+        find<skill>("player").skill_left4 = true;
+        aim("up", 4, 0);
+        run("call player skill click_skill");
+        run("frames 11");
+        Assert.False(e[0]);
+        Assert.Equal(90, Engine.Objects().Last(g => g.name == "战斧技能(Clone)").transform.eulerAngles.z, 3);
+        run("frames 10");
+        Assert.False(e[2]);
     }
 
     // 武刃：按住鼠标，每一下挥完（动画事件）接下一击，1、2、3、4后回到0再来；每一下砍中够得着的敌人
@@ -297,6 +364,37 @@ public class combat_tests : game_fixture
         run("frames 500");
         Assert.Null(GameObject.Find("summon(Clone)"));
         Assert.Equal(0, huodou_summon.summon_num - summons);
+    }
+
+    // 祸斗血量过低死去：场上数量只减一次，葵的player_left3只回一次5血
+    [Fact]
+    public void a_summon_dying_of_low_hp_counts_down_and_heals_once()
+    {
+        room(7, arm_types.fast_sword);
+        find<skill>("player").player_left3 = true;
+        int summons = huodou_summon.summon_num;
+        run("call player skill click_skill");
+        run("frames 2");
+        p.this_player.hp = 50;
+        find<summon>("summon(Clone)").this_summon.hp = 0;
+        run("frames 2");
+        Assert.Null(GameObject.Find("summon(Clone)"));
+        Assert.Equal(summons, huodou_summon.summon_num);
+        Assert.Equal(55, p.this_player.hp);
+    }
+
+    // 召唤时间的固定加成（+4秒）：祸斗到最后1.33秒才停下放死亡动画
+    [Fact]
+    public void a_flat_lifetime_bonus_delays_the_summons_death_animation()
+    {
+        room(7, arm_types.fast_sword);
+        p.player_summonzengyi.lifetime_value = 4;
+        run("call player skill click_skill");
+        run("frames 800");
+        summon su = find<summon>("summon(Clone)");
+        Assert.True(((huodou_summon)su.this_summon).can_move);
+        run("frames 100");
+        Assert.False(((huodou_summon)su.this_summon).can_move);
     }
 
     static launcherclass shot(launcher_form form, float attack, elements element = elements.physical)
