@@ -24,26 +24,34 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            FileStream bf_file;
+            FileStream bf_file = null;
             BinaryFormatter bf = new BinaryFormatter();
             string local_json;
-            if (File.Exists(Application.persistentDataPath + "/game_data/global_data.bin"))
+            try
             {
-                // Deleting before rewriting means a failed write leaves no file.
-                File.Delete(Application.persistentDataPath + "/game_data/global_data.bin");
-                local_json = JsonUtility.ToJson(data_global_data);
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
-                bf.Serialize(bf_file, local_json);
+                if (File.Exists(Application.persistentDataPath + "/game_data/global_data.bin"))
+                {
+                    // The new file is written beside the old one and only then takes its place,
+                    // so a failed write keeps the old file.
+                    local_json = JsonUtility.ToJson(data_global_data);
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin.tmp");
+                    bf.Serialize(bf_file, local_json);
+                    bf_file.Close();
+                    File.Replace(Application.persistentDataPath + "/game_data/global_data.bin.tmp", Application.persistentDataPath + "/game_data/global_data.bin", null);
+                }
+                else
+                {
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
+                    local_json = JsonUtility.ToJson(data_global_data);
+                    bf.Serialize(bf_file, local_json);
+                }
             }
-            else
+            finally
             {
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
-                local_json = JsonUtility.ToJson(data_global_data);
-                bf.Serialize(bf_file, local_json);
+                // Closed after a failed write too, so the file is not left open.
+                if (bf_file != null)
+                    bf_file.Close();
             }
-
-            // Reached only if serialization did not throw.
-            bf_file.Close();
         }
         public static global_data load_global_data()
         {
@@ -55,21 +63,28 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            if (File.Exists(Application.persistentDataPath + "/game_data/global_data.bin"))
+            try
             {
-                file = File.Open(Application.persistentDataPath + "/game_data/global_data.bin", FileMode.Open);
-                // Keys absent from the file keep the constructor defaults.
-                JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                if (File.Exists(Application.persistentDataPath + "/game_data/global_data.bin"))
+                {
+                    file = File.Open(Application.persistentDataPath + "/game_data/global_data.bin", FileMode.Open);
+                    // Keys absent from the file keep the constructor defaults.
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                }
+                else
+                {
+                    // If no file exists yet, the defaults are saved and returned.
+                    file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
+                    string local_json = JsonUtility.ToJson(local_playerdata);
+                    bf.Serialize(file, local_json);
+                }
             }
-            else
+            finally
             {
-                // If no file exists yet, the defaults are saved and returned.
-                file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
-                string local_json = JsonUtility.ToJson(local_playerdata);
-                bf.Serialize(file, local_json);
+                // Closed when the file cannot be read too, so it is not left locked.
+                if (file != null)
+                    file.Close();
             }
-
-            file.Close();
             return local_playerdata;
         }
     }

@@ -75,18 +75,27 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/" + "game_data");
             }
+            // The run is written to a new file first; the old save is deleted only after that
+            // write, so a failed write keeps it.
+            FileStream file = File.Create(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin.tmp");//建立数据储存文件
+            try
+            {
+                // BinaryWriter.Write(string) stores a length prefix and then the UTF-8 text, so the
+                // file is JSON framed for BinaryReader.ReadString.
+                string JsonObject = JsonUtility.ToJson(this_last_game_data);//以json为媒介，将上局游戏数据信息储存到文件中
+                BinaryWriter bw = new BinaryWriter(file);
+                bw.Write(JsonObject);
+                bw.Flush();
+            }
+            finally
+            {
+                file.Close();
+            }
             if (File.Exists(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin"))//判断之前是否保存过该类，如果有则删除再保存
             {
                 File.Delete(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin");
             }
-            FileStream file = File.Create(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin");//建立数据储存文件
-            // BinaryWriter.Write(string) stores a length prefix and then the UTF-8 text, so the
-            // file is JSON framed for BinaryReader.ReadString.
-            string JsonObject = JsonUtility.ToJson(this_last_game_data);//以json为媒介，将上局游戏数据信息储存到文件中
-            BinaryWriter bw = new BinaryWriter(file);
-            bw.Write(JsonObject);
-            bw.Flush();
-            file.Close();
+            File.Move(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin.tmp", Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin");
         }
         /// <summary>
         /// Copies live game state into ss; the three bool lists and two text lists are assigned by
@@ -212,17 +221,24 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/" + "game_data");
             }
-            if (File.Exists(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin"))
+            try
             {
-                file = File.Open(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin", FileMode.Open);//打开文档
-                BinaryReader br = new BinaryReader(file);
-                // FromJsonOverwrite only sets fields present in the JSON, so absent ones keep the
-                // initializer values above.
-                JsonUtility.FromJsonOverwrite(br.ReadString(), last_game_data1);//读取二进制文件流获得游戏数据，json转化为数据格式
+                if (File.Exists(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin"))
+                {
+                    file = File.Open(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin", FileMode.Open);//打开文档
+                    BinaryReader br = new BinaryReader(file);
+                    // FromJsonOverwrite only sets fields present in the JSON, so absent ones keep the
+                    // initializer values above.
+                    JsonUtility.FromJsonOverwrite(br.ReadString(), last_game_data1);//读取二进制文件流获得游戏数据，json转化为数据格式
+                }
             }
-            if (file != null)
+            finally
             {
-                file.Close();
+                // Closed when the file cannot be read too, so it is not left locked.
+                if (file != null)
+                {
+                    file.Close();
+                }
             }
             return last_game_data1;
         }

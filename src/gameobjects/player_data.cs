@@ -99,28 +99,35 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            FileStream bf_file;
+            FileStream bf_file = null;
             BinaryFormatter bf = new BinaryFormatter();
             string local_json;
-            if (File.Exists(Application.persistentDataPath + "/game_data/player_data.bin"))
+            try
             {
-                // The old file is deleted before the new one is written. A failure in between
-                // leaves no save.
-                File.Delete(Application.persistentDataPath + "/game_data/player_data.bin");
-                local_json = JsonUtility.ToJson(data_player_data);
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin");
-                // The JSON text is wrapped as a serialized string, not written as raw text.
-                bf.Serialize(bf_file, local_json);
+                if (File.Exists(Application.persistentDataPath + "/game_data/player_data.bin"))
+                {
+                    // The new save is written beside the old file and only then takes its place,
+                    // so a failed write keeps the old save.
+                    local_json = JsonUtility.ToJson(data_player_data);
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin.tmp");
+                    // The JSON text is wrapped as a serialized string, not written as raw text.
+                    bf.Serialize(bf_file, local_json);
+                    bf_file.Close();
+                    File.Replace(Application.persistentDataPath + "/game_data/player_data.bin.tmp", Application.persistentDataPath + "/game_data/player_data.bin", null);
+                }
+                else
+                {
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin");
+                    local_json = JsonUtility.ToJson(data_player_data);
+                    bf.Serialize(bf_file, local_json);
+                }
             }
-            else
+            finally
             {
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin");
-                local_json = JsonUtility.ToJson(data_player_data);
-                bf.Serialize(bf_file, local_json);
+                // Closed after a failed write too, so the file is not left open.
+                if (bf_file != null)
+                    bf_file.Close();
             }
-
-            // Closed only after a successful write. An exception above skips this.
-            bf_file.Close();
         }
         public static player_data load_player_data()
         {
@@ -133,21 +140,28 @@ namespace gameobjects
             {
                 Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            if (File.Exists(Application.persistentDataPath + "/game_data/player_data.bin"))
+            try
             {
-                file = File.Open(Application.persistentDataPath + "/game_data/player_data.bin", FileMode.Open);
-                // FromJsonOverwrite keeps the constructor defaults for any key the file lacks.
-                JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                if (File.Exists(Application.persistentDataPath + "/game_data/player_data.bin"))
+                {
+                    file = File.Open(Application.persistentDataPath + "/game_data/player_data.bin", FileMode.Open);
+                    // FromJsonOverwrite keeps the constructor defaults for any key the file lacks.
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                }
+                else
+                {
+                    // On first run, the defaults are written to disk and returned.
+                    file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin");
+                    string local_json = JsonUtility.ToJson(local_playerdata);
+                    bf.Serialize(file, local_json);
+                }
             }
-            else
+            finally
             {
-                // On first run, the defaults are written to disk and returned.
-                file = File.Create(Application.persistentDataPath + "/game_data/player_data.bin");
-                string local_json = JsonUtility.ToJson(local_playerdata);
-                bf.Serialize(file, local_json);
+                // Closed when the file cannot be read too, so it is not left locked.
+                if (file != null)
+                    file.Close();
             }
-
-            file.Close();
             return local_playerdata;
         }
     }

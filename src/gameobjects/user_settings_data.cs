@@ -62,26 +62,34 @@ namespace gameobjects
             {
                 System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            FileStream bf_file;
+            FileStream bf_file = null;
             BinaryFormatter bf = new BinaryFormatter();
             string local_json;
-            if (File.Exists(Application.persistentDataPath + "/game_data/user_settings_data.bin"))
+            try
             {
-                // The old file is removed first, so a failed write leaves no settings file.
-                File.Delete(Application.persistentDataPath + "/game_data/user_settings_data.bin");
-                local_json = JsonUtility.ToJson(data_user_settings_data);
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
-                bf.Serialize(bf_file, local_json);
+                if (File.Exists(Application.persistentDataPath + "/game_data/user_settings_data.bin"))
+                {
+                    // The new file is written beside the old one and only then takes its place,
+                    // so a failed write keeps the old file.
+                    local_json = JsonUtility.ToJson(data_user_settings_data);
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin.tmp");
+                    bf.Serialize(bf_file, local_json);
+                    bf_file.Close();
+                    File.Replace(Application.persistentDataPath + "/game_data/user_settings_data.bin.tmp", Application.persistentDataPath + "/game_data/user_settings_data.bin", null);
+                }
+                else
+                {
+                    bf_file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
+                    local_json = JsonUtility.ToJson(data_user_settings_data);
+                    bf.Serialize(bf_file, local_json);
+                }
             }
-            else
+            finally
             {
-                bf_file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
-                local_json = JsonUtility.ToJson(data_user_settings_data);
-                bf.Serialize(bf_file, local_json);
+                // Closed after a failed write too, so the file is not left open.
+                if (bf_file != null)
+                    bf_file.Close();
             }
-
-            // Closed only when serialization succeeds.
-            bf_file.Close();
         }
         public static user_settings_data load_user_settings_data()
         {
@@ -93,22 +101,29 @@ namespace gameobjects
             {
                 System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/game_data");
             }
-            if (File.Exists(Application.persistentDataPath + "/game_data/user_settings_data.bin"))
+            try
             {
-                file = File.Open(Application.persistentDataPath + "/game_data/user_settings_data.bin", FileMode.Open);
-                // Missing keys keep the constructor defaults, so newly added settings load with
-                // their default values.
-                JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                if (File.Exists(Application.persistentDataPath + "/game_data/user_settings_data.bin"))
+                {
+                    file = File.Open(Application.persistentDataPath + "/game_data/user_settings_data.bin", FileMode.Open);
+                    // Missing keys keep the constructor defaults, so newly added settings load with
+                    // their default values.
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                }
+                else
+                {
+                    // The first load creates the file from defaults.
+                    file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
+                    string local_json = JsonUtility.ToJson(local_playerdata);
+                    bf.Serialize(file, local_json);
+                }
             }
-            else
+            finally
             {
-                // The first load creates the file from defaults.
-                file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
-                string local_json = JsonUtility.ToJson(local_playerdata);
-                bf.Serialize(file, local_json);
+                // Closed when the file cannot be read too, so it is not left locked.
+                if (file != null)
+                    file.Close();
             }
-
-            file.Close();
             return local_playerdata;
         }
     }
