@@ -339,6 +339,10 @@ public class combat_tests : game_fixture
         Assert.Equal(3, shot(launcher_form.enemy, 15).pain(body));
         Assert.Equal(0, p.this_player.gang_air);
         Assert.Equal(97, p.this_player.hp);
+        // 敌人的额外物理伤害也一样先被刚气吸收
+        p.this_player.gang_air = 20;
+        launcherclass.extra_pain(body.gameObject, new extra_attack { physical_attack = 5 }, launcher_form.enemy);
+        Assert.Equal((15f, 97f), (p.this_player.gang_air, p.this_player.hp));
         p.this_player.gang_air = 20;
         Assert.Equal(6, shot(launcher_form.enemy, 6, elements.fire).pain(body));
         Assert.Equal(20, p.this_player.gang_air);

@@ -513,15 +513,18 @@ namespace gameobjects
                         // first.
                         if (Default_extra_attack.physical_attack > 0)
                         {
-                            // If gang_air stays at or above zero, physical_attack keeps its full
-                            // value. It is still applied below, unlike pain(), which stops at
-                            // -500.
+                            // If gang_air stays at or above zero, the physical hit is fully
+                            // absorbed, as in pain(); only the overflow below zero is applied.
                             gameObject.GetComponentInParent<player_s>().this_player.gang_air -= Default_extra_attack.physical_attack / (1 + gameObject.GetComponentInParent<player_s>().this_zengyi.gang_air_remove_attack);
                             //如果攻擊小於0說明還在剛氣的保護下無byd(不掉血)
                             if (gameObject.GetComponentInParent<player_s>().this_player.gang_air < 0)
                             {
                                 Default_extra_attack.physical_attack = -gameObject.GetComponentInParent<player_s>().this_player.gang_air;
                                 gameObject.GetComponentInParent<player_s>().this_player.gang_air = 0;
+                            }
+                            else
+                            {
+                                Default_extra_attack.physical_attack = 0;
                             }
                         }
                     }
