@@ -192,6 +192,16 @@ public class combat_tests : game_fixture
         Assert.Equal(from, frog.position);
     }
 
+    // 蜘蛛首领：玩家在它近战够不着的地方，它走过去
+    [Fact]
+    public void zhizhushouling_walks_to_a_player_out_of_its_reach()
+    {
+        Transform boss = room(1, arm_types.bow, 9)[0].transform;
+        boss.position = new Vector3(12, 0, 0);
+        run("frames 20");
+        Assert.True(boss.position.x < 11, "x " + boss.position.x);
+    }
+
     // 弓的蓄力：右摇杆推着蓄力，松开射出，按蓄力时间分档（攻速0.5秒内不蓄力）
     [Theory]
     [InlineData(26, 2.5f)]     // 0.25秒以下：0.25倍

@@ -82,6 +82,8 @@ namespace gameobjects
                     to_skill(this_gameobject.GetComponent<enemy>());
                 }
             }
+            if (!bool_shackles)
+                this_gameobject.GetComponent<enemy>().move();
         }
     }
 }
