@@ -80,10 +80,10 @@ namespace gameobjects
 
                 if (id == 14)//如果是化妖，生成化妖的不同种攻击物件
                 {
-                    // For id 14 the prefab is taken by index from huayao_attack_launchers on the
-                    // first "Enemy"-tagged object's enemy, so that list must hold at least
-                    // attack_times entries.
-                    launcher_1 = Instantiate(GameObject.FindGameObjectWithTag("Enemy").GetComponentInParent<enemy>().huayao_attack_launchers[i], this_object.transform.position, Quaternion.identity);
+                    // For id 14 the prefab is taken by index from the caster's own
+                    // huayao_attack_launchers, so that list must hold at least attack_times
+                    // entries.
+                    launcher_1 = Instantiate(this_object.GetComponentInParent<enemy>().huayao_attack_launchers[i], this_object.transform.position, Quaternion.identity);
                 }
                 else//否则根据传进来的攻击物件生成
                 {
@@ -460,11 +460,10 @@ namespace gameobjects
                     // line even if the enemy moves.
                     direction = new Vector2(player_position.x - launcher_1.transform.position.x, player_position.y - launcher_1.transform.position.y);
                 }
-                // The sign still uses the fixed player_position against each new spawn point, so
-                // if the enemy crosses that y during the burst, later shots can point the mirrored
-                // way.
+                // The sign is taken from the fixed direction too, so every shot of the burst
+                // keeps the first shot's line even if the enemy crosses the player's height.
                 float angle = Vector2.Angle(direction, Vector2.right);
-                if (player_position.y < launcher_1.transform.position.y)
+                if (direction.y < 0)
                 {
                     angle = -angle;
                 }
@@ -636,9 +635,9 @@ namespace gameobjects
             GameObject[] enemy_list = GameObject.FindGameObjectsWithTag("Enemy");
             foreach (GameObject i in enemy_list)
             {
-                // Heals with no cap at maxhp. The popup always shows 5 whatever recovery_num is.
+                // Heals with no cap at maxhp. The popup shows the amount healed.
                 i.GetComponentInParent<enemy>().this_enemy.hp += recovery_num;
-                launcher.pain_UI(i.GetComponentInParent<enemy>().gameObject, 5*-1, elements.wood);//在怪物上显示数字                
+                launcher.pain_UI(i.GetComponentInParent<enemy>().gameObject, recovery_num*-1, elements.wood);//在怪物上显示数字                
             }
         }
 

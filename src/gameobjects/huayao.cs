@@ -57,10 +57,8 @@ namespace gameobjects
                     this_gameobject.GetComponent<enemy>().StartCoroutine(set_attack_bool_false(1f));
                     attackspeed_time = 0;
                 }
-                // While the player is in range, this increment and the one below both run. The
-                // timer gains 0.04 per call, so the 10-unit cooldown takes 250 calls instead of
-                // 500.
-                skillcd_time += 0.02f;
+                // The timer is advanced once per call, below, in range or not, so the 10-unit
+                // cooldown takes 500 calls.
                 if (skillcd_time > skillcd && player != null)
                 {
                     skillcd_time = 0;

@@ -159,7 +159,7 @@ namespace gameobjects
                     }
 
                     //暫時 增加束縛狀態,這個已經在其他地方實現過了 重複
-                    if (id == 8 && id == 9 && UnityEngine.Random.Range(0f, 1f) < 0.2f) shackles = true;
+                    if ((id == 8 || id == 9) && UnityEngine.Random.Range(0f, 1f) < 0.2f) shackles = true;
 
                     // debuff_enable gates every status effect on the player, including the element
                     // roll below.

@@ -172,17 +172,19 @@ namespace gameobjects
                         // For example, direction (1,-1) gives 45, which becomes -45.
                         float rotation_z_angle = Vector2.Angle(right.Direction, Vector2.right);
 
-                        if (right.Direction.y < 0 && right.Direction.x > 0)
+                        // Straight down (x == 0) counts as the right half while the body faces
+                        // right, so it gives -90 there.
+                        if (right.Direction.y < 0 && (right.Direction.x > 0 || right.Direction.x == 0 && playertransform.localScale.x > 0))
                         {
                             rotation_z_angle = -rotation_z_angle;
                         }
                         // On the left half the angle is mirrored, because the body is already
                         // flipped by a scale of -1. For example, (-1,-1) gives 135, which becomes
-                        // 45, and (-1,1) gives 135, which becomes -45. A direction of y == 0 keeps
-                        // 180.
+                        // 45, and (-1,1) gives 135, which becomes -45. A direction of y == 0 gives
+                        // 0.
                         if (right.Direction.x < 0)
                         {
-                            if (right.Direction.y < 0)
+                            if (right.Direction.y <= 0)
                             {
                                 rotation_z_angle = 180 - rotation_z_angle;
                             }
@@ -283,13 +285,13 @@ namespace gameobjects
                         // Uses the same signed-angle rule as the joystick branch, measured from
                         // the arm position to the mouse.
                         float a = Vector2.Angle(ppp - armtransform.position, Vector2.right);
-                        if ((ppp - armtransform.position).y < 0 && (ppp - armtransform.position).x > 0)
+                        if ((ppp - armtransform.position).y < 0 && ((ppp - armtransform.position).x > 0 || (ppp - armtransform.position).x == 0 && playertransform.localScale.x > 0))
                         {
                             a = -a;
                         }
                         if ((ppp - armtransform.position).x < 0)
                         {
-                            if ((ppp - armtransform.position).y < 0)
+                            if ((ppp - armtransform.position).y <= 0)
                             {
                                 a = 180 - a;
                             }
