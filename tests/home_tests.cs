@@ -369,6 +369,9 @@ public class home_tests : game_fixture
         Assert.Equal(0.6f, user_settings_data.load_user_settings_data().music_volume);
         call("continue_game");
         Assert.False(shown("Canvas/setting_plan"));
+        call("setting_button");                         // one press opens it again
+        Assert.True(shown("Canvas/setting_plan"));
+        call("continue_game");
         SceneManager.LoadScene(2);
         Engine.Frames(2);
         call("setting_button");
