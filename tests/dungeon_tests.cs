@@ -359,6 +359,12 @@ public class dungeon_tests : game_fixture
         Assert.Equal(3, p.now_guanqia);
         Assert.Equal(42, p.money);
         Assert.Equal(3, p.real_bag.bag_item.Single().num);
+        // its bag slot shows the count at once, and the tens digit again from 10 on
+        bag_item slot = find<bag_item>("格_材料2");
+        Assert.Equal((1f, 0f), (slot.ge_num.color.a, slot.shi_num.color.a));
+        bag.add_item_to_bag(p.real_bag.bag_item, 18, p.makings[2]);
+        Engine.Frames(1);
+        Assert.Equal(("粗数字2", "粗数字1", 1f), (slot.shi_num.sprite.name, slot.ge_num.sprite.name, slot.shi_num.color.a));
         s = find<skill>("player");
         Assert.True(s.skill_left1 && s.player_right1 && s.arm_left1 && s.skill_right2 && s.player_left2 && s.arm_right2);
         Assert.False(s.skill_right1 || s.player_left1 || s.arm_right1 || s.skill_left2 || s.player_right2 || s.arm_left2);

@@ -332,26 +332,6 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void a_bag_count_back_at_ten_or_more_shows_its_tens_digit_again()
-    {
-        // a saved run with 5 of 材料1 continues from the title: its slot shows them at once
-        start_run();
-        bag.add_item_to_bag(p.real_bag.bag_item, 5, p.makings[1]);
-        Engine.ApplicationQuit();
-        Engine.Reset();
-        scene_builder.register();
-        load(0);
-        run("call Canvas UI_script continue_game");
-        Engine.Frames(3);
-        p = find<player_s>("player");
-        bag_item slot = find<bag_item>("格_材料1");
-        Assert.Equal((5, 1f, 0f), (p.makings[1].num, slot.ge_num.color.a, slot.shi_num.color.a));
-        bag.add_item_to_bag(p.real_bag.bag_item, 18, p.makings[1]);
-        Engine.Frames(1);
-        Assert.Equal(("粗数字2", "粗数字3", 1f), (slot.shi_num.sprite.name, slot.ge_num.sprite.name, slot.shi_num.color.a));
-    }
-
-    [Fact]
     public void each_accessory_comes_off_as_it_went_on_and_a_third_does_not_fit()
     {
         start_run();

@@ -39,7 +39,10 @@ namespace gameobjects
         {
             skillcd = 100;//刚开局技能不会立刻释放，给玩家适应时间
         }
-        public abstract void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi);      //攻击方式
+        public virtual void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)      //攻击方式，默认是普通攻击
+        {
+            ordinary_attack(this_object, launcher_object, player, thiszengyi);
+        }
 
         //没有技能的敌人的行为：玩家在范围内时按攻速攻击，没被束缚就移动
         public virtual void behaviour(GameObject player, enemyzengyi this_enemyzengyi, GameObject this_gameobject, GameObject launcher_object)
@@ -57,7 +60,9 @@ namespace gameobjects
                 this_gameobject.GetComponent<enemy>().move();
         }
 
-        public abstract void to_skill(enemy this_enemy_script);
+        public virtual void to_skill(enemy this_enemy_script)      //默认没有技能
+        {
+        }
 
         /// <summary>
         /// 环状攻击

@@ -32,9 +32,5 @@ namespace gameobjects
         {
             ordinary_attack(this_object, launcher_object, player, thiszengyi, player.transform.position - this_object.transform.position);
         }
-
-        public override void to_skill(enemy this_enemy_script)
-        {
-        }
     }
 }

@@ -26,14 +26,5 @@ namespace gameobjects
             detection_range = 20;
             this_race = races.plant;
         }
-
-        public override void to_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)
-        {
-            ordinary_attack(this_object, launcher_object, player, thiszengyi);
-        }
-
-        public override void to_skill(enemy this_enemy_script)
-        {
-        }
     }
 }
