@@ -296,7 +296,7 @@ public class text_talk : MonoBehaviour
             //更换角色头像
             talk_head_image.sprite = GameObject.Find("player").GetComponent<player_s>().jingjishizhe_head_picture;
             //缩放
-            talk_head_image.transform.localScale = new Vector3((float)1.08, (float)1.32, 1);
+            talk_head_image.transform.localScale = new Vector3(1.08f, 1.32f, 1);
 
         }
         else if (name.Contains("player"))
