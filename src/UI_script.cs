@@ -349,7 +349,7 @@ public class UI_script : MonoBehaviour
             return;
         }
         //为0则无武器
-        if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().first_arm == 0)
+        if (GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().first_arm == arm_types.none)
         {
             select_text.text = "请选择武器";
             return;
