@@ -1421,8 +1421,7 @@ public class player_role : MonoBehaviour
         // change_head_image, so it is shown plain and the head image keeps its previous sprite.
         talk_text_list.Add(player_name);
         // Range with an int upper bound excludes it, so this always yields 2 and only case 2 runs.
-        int num = UnityEngine.Random.Range(2, 3);
-        switch (num)
+        switch (UnityEngine.Random.Range(2, 3))
         {
             case 2:
                 {
