@@ -557,9 +557,9 @@ public class UI_script : MonoBehaviour
     {
         // The encyclopedia tabs are exclusive: all pages are hidden, then one is shown by index.
         // fumolu_small_tag_scroll needs at least seven entries (indexes 0 to 6).
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[0].SetActive(true);
     }
@@ -568,9 +568,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_arm_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[1].SetActive(true);
     }
@@ -579,9 +579,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_deskill_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[2].SetActive(true);
     }
@@ -590,9 +590,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_skill_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[3].SetActive(true);
     }
@@ -601,9 +601,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_map_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[4].SetActive(true);
     }
@@ -612,9 +612,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_monster_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[5].SetActive(true);
     }
@@ -623,9 +623,9 @@ public class UI_script : MonoBehaviour
     /// </summary>
     public void fumolu_system_button()
     {
-        foreach (GameObject a in fumolu_small_tag_scroll)
+        foreach (GameObject tag_scroll in fumolu_small_tag_scroll)
         {
-            a.SetActive(false);
+            tag_scroll.SetActive(false);
         }
         fumolu_small_tag_scroll[6].SetActive(true);
     }

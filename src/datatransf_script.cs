@@ -161,16 +161,16 @@ public class datatransf_script : MonoBehaviour
     /// <summary>
     /// 获得空闲效果音播放器
     /// </summary>
-    public static void effect_audio_play(AudioClip a)
+    public static void effect_audio_play(AudioClip clip)
     {
         // Plays the clip on the first idle source. If all sources are busy, the sound is dropped.
         for (int i = 0; i < GameObject.Find("data_transf").GetComponent<datatransf_script>().effect_audios.Length; i++)
         {
             if(GameObject.Find("data_transf").GetComponent<datatransf_script>().effect_audios[i].isPlaying == false)
             {
-                GameObject.Find("data_transf").GetComponent<datatransf_script>().effect_audios[i].clip = a;
+                GameObject.Find("data_transf").GetComponent<datatransf_script>().effect_audios[i].clip = clip;
                 GameObject.Find("data_transf").GetComponent<datatransf_script>().effect_audios[i].Play();
-                Debug.Log(a.name);
+                Debug.Log(clip.name);
                 break;
             }
         }

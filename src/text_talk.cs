@@ -67,11 +67,11 @@ public class text_talk : MonoBehaviour
                     var accessorys = GameObject.Find("player").GetComponent<player_s>().accessorys;
                     // Random.Range with ints excludes the upper bound, so this picks
                     // accessorys[1]..[4] and never [0]; accessorys needs at least 5 entries.
-                    var tem = accessorys[UnityEngine.Random.Range(1, 5)];
-                    bag.add_item_to_bag(GameObject.Find("player").GetComponent<player_s>().real_bag.bag_item, 1, tem);
+                    var reward_accessory = accessorys[UnityEngine.Random.Range(1, 5)];
+                    bag.add_item_to_bag(GameObject.Find("player").GetComponent<player_s>().real_bag.bag_item, 1, reward_accessory);
                     // The reward message replaces the dialogue line just set, so that line is not
                     // seen.
-                    talk_string.text = "得到了一个" + tem.name;
+                    talk_string.text = "得到了一个" + reward_accessory.name;
                 }
 
             }
