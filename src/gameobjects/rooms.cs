@@ -33,12 +33,12 @@ namespace gameobjects
         }
 
         //判断是否有该房间
-        public static bool exist_room(List<rooms> list_rooms, Vector2Int ss)
+        public static bool exist_room(List<rooms> list_rooms, Vector2Int room_position)
         {
             // Linear scan comparing grid positions only.
-            foreach (var ee in list_rooms)
+            foreach (var room in list_rooms)
             {
-                if (ee.position == ss)
+                if (room.position == room_position)
                 {
                     return true;
                 }
@@ -48,12 +48,12 @@ namespace gameobjects
         //找boss房间
         public static rooms find_bossroom(List<rooms> list_rooms)
         {
-            foreach (var ee in list_rooms)
+            foreach (var room in list_rooms)
             {
                 // Returns the first room whose name contains "boss".
-                if (ee.name.Contains("boss"))
+                if (room.name.Contains("boss"))
                 {
-                    return ee;
+                    return room;
                 }
             }
             // On a miss this returns a new room at (0,0), not null. A miss therefore looks like a
@@ -63,57 +63,57 @@ namespace gameobjects
         //找chest房间
         public static rooms find_chestroom(List<rooms> list_rooms)
         {
-            foreach (var ee in list_rooms)
+            foreach (var room in list_rooms)
             {
-                if (ee.name.Contains("chest"))
+                if (room.name.Contains("chest"))
                 {
-                    return ee;
+                    return room;
                 }
             }
             // On a miss this returns the same (0,0) default as find_bossroom.
             return new rooms(new Vector2Int(0, 0));
         }
         //判断是否有怪物
-        public static bool room_haveenemy(List<rooms> list_rooms, Vector2Int ss)
+        public static bool room_haveenemy(List<rooms> list_rooms, Vector2Int room_position)
         {
-            bool now;
+            bool haveenemy;
             // A position with no room counts as having no enemy.
-            now = false;
+            haveenemy = false;
             for (int n = 0; n < list_rooms.Count; n++)
             {
-                if (list_rooms[n].position == ss)
+                if (list_rooms[n].position == room_position)
                 {
-                    now = list_rooms[n].have_enemy;
+                    haveenemy = list_rooms[n].have_enemy;
                     break;
                 }
             }
-            return now;
+            return haveenemy;
         }
 
         //找到该房间
-        public static rooms find_room(List<rooms> list_rooms, Vector2Int ss)
+        public static rooms find_room(List<rooms> list_rooms, Vector2Int room_position)
         {
             // Returns the same (0,0) default when nothing matches.
-            rooms find_s = new rooms(new Vector2Int(0, 0));
-            foreach (var ee in list_rooms)
+            rooms found_room = new rooms(new Vector2Int(0, 0));
+            foreach (var room in list_rooms)
             {
-                if (ee.position == ss)
+                if (room.position == room_position)
                 {
-                    find_s = ee;
+                    found_room = room;
                     break;
                 }
             }
-            return find_s;
+            return found_room;
         }
         //设置该房间无怪物
-        public static void set_noenemy(List<rooms> list_rooms, Vector2Int ss)
+        public static void set_noenemy(List<rooms> list_rooms, Vector2Int room_position)
         {
             // Clears every room at that position, not only the first.
-            foreach (var ee in list_rooms)
+            foreach (var room in list_rooms)
             {
-                if (ee.position == ss)
+                if (room.position == room_position)
                 {
-                    ee.have_enemy = false;
+                    room.have_enemy = false;
                 }
             }
         }
@@ -123,7 +123,7 @@ namespace gameobjects
         /// the order 0 up, 1 down, 2 left, 3 right, 4 current marker. Sprite arrays use 0 for
         /// enemies present, 1 for cleared and 2 for current.
         /// </summary>
-        public static Sprite get_room_sprite(List<rooms> list_rooms, Vector2Int ss, GameObject this_object)
+        public static Sprite get_room_sprite(List<rooms> list_rooms, Vector2Int room_position, GameObject this_object)
         {
             Sprite[] target_map_sprites = GameObject.Find("player").GetComponent<player_s>().default_map_sprites;
             Sprite[] boss_map_sprites = GameObject.Find("player").GetComponent<player_s>().boss_map_sprites;
@@ -131,7 +131,7 @@ namespace gameobjects
             Sprite[] chest_map_sprites = GameObject.Find("player").GetComponent<player_s>().chest_map_sprites;
             Sprite[] small_map_way_sprite = GameObject.Find("player").GetComponent<player_s>().small_map_way_sprite;
             Sprite return_sprite = null;
-            if (!exist_room(list_rooms, ss))
+            if (!exist_room(list_rooms, room_position))
             {
                 //没有则透明
                 this_object.GetComponent<Image>().color = new Color(1, 1, 1, 0);
@@ -143,15 +143,15 @@ namespace gameobjects
                 bool up = false, down = false;
                 // A door is shown only toward an existing neighbour. Doors are only switched on
                 // here, never off.
-                up = exist_room(list_rooms, new Vector2Int(ss.x, ss.y + 1));
-                down = exist_room(list_rooms, new Vector2Int(ss.x, ss.y - 1));
-                left = exist_room(list_rooms, new Vector2Int(ss.x - 1, ss.y));
-                right = exist_room(list_rooms, new Vector2Int(ss.x + 1, ss.y));
+                up = exist_room(list_rooms, new Vector2Int(room_position.x, room_position.y + 1));
+                down = exist_room(list_rooms, new Vector2Int(room_position.x, room_position.y - 1));
+                left = exist_room(list_rooms, new Vector2Int(room_position.x - 1, room_position.y));
+                right = exist_room(list_rooms, new Vector2Int(room_position.x + 1, room_position.y));
                 if (up)
                 {
                     this_object.transform.GetChild(0).gameObject.SetActive(true);
                     // The door sprite follows this room's enemy state, not the neighbour's.
-                    if (room_haveenemy(list_rooms, ss))
+                    if (room_haveenemy(list_rooms, room_position))
                     {
                         this_object.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = small_map_way_sprite[0];
                     }
@@ -164,7 +164,7 @@ namespace gameobjects
                 if (down)
                 {
                     this_object.transform.GetChild(1).gameObject.SetActive(true);
-                    if (room_haveenemy(list_rooms, ss))
+                    if (room_haveenemy(list_rooms, room_position))
                     {
                         this_object.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = small_map_way_sprite[0];
                     }
@@ -177,7 +177,7 @@ namespace gameobjects
                 if (left)
                 {
                     this_object.transform.GetChild(2).gameObject.SetActive(true);
-                    if (room_haveenemy(list_rooms, ss))
+                    if (room_haveenemy(list_rooms, room_position))
                     {
                         this_object.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = small_map_way_sprite[0];
                     }
@@ -190,7 +190,7 @@ namespace gameobjects
                 if (right)
                 {
                     this_object.transform.GetChild(3).gameObject.SetActive(true);
-                    if (room_haveenemy(list_rooms, ss))
+                    if (room_haveenemy(list_rooms, room_position))
                     {
                         this_object.transform.GetChild(3).gameObject.GetComponent<Image>().sprite = small_map_way_sprite[0];
                     }
@@ -201,14 +201,14 @@ namespace gameobjects
                 }
                 // This is the base sprite. The boss, chest and event checks below override it in
                 // that order, so a later match wins.
-                if (ss == GameObject.Find("player").GetComponent<player_s>().now_position)
+                if (room_position == GameObject.Find("player").GetComponent<player_s>().now_position)
                 {
                     return_sprite = target_map_sprites[2];
                     this_object.transform.GetChild(4).gameObject.SetActive(true);
                 }
                 else
                 {
-                    if (!room_haveenemy(list_rooms, ss))
+                    if (!room_haveenemy(list_rooms, room_position))
                     {
                         return_sprite = target_map_sprites[1];
                     }
@@ -218,15 +218,15 @@ namespace gameobjects
                     }
                 }
 
-                if (find_room(list_rooms, ss).name.Contains("boss"))
+                if (find_room(list_rooms, room_position).name.Contains("boss"))
                 {
-                    if (ss == GameObject.Find("player").GetComponent<player_s>().now_position)
+                    if (room_position == GameObject.Find("player").GetComponent<player_s>().now_position)
                     {
                         return_sprite = boss_map_sprites[2];
                     }
                     else
                     {
-                        if (!room_haveenemy(list_rooms, ss))
+                        if (!room_haveenemy(list_rooms, room_position))
                         {
                             return_sprite = boss_map_sprites[1];
                         }
@@ -239,15 +239,15 @@ namespace gameobjects
                 }
 
                 // An uncleared chest room that is not the current room keeps the base sprite.
-                if (find_room(list_rooms, ss).name.Contains("chest"))
+                if (find_room(list_rooms, room_position).name.Contains("chest"))
                 {
-                    if (ss == GameObject.Find("player").GetComponent<player_s>().now_position)
+                    if (room_position == GameObject.Find("player").GetComponent<player_s>().now_position)
                     {
                         return_sprite = chest_map_sprites[2];
                     }
                     else
                     {
-                        if (!room_haveenemy(list_rooms, ss))
+                        if (!room_haveenemy(list_rooms, room_position))
                         {
                             return_sprite = chest_map_sprites[1];
                         }
@@ -255,15 +255,15 @@ namespace gameobjects
                 }
                 // The event sprite applies when the room name contains the current event name from
                 // selectmap.
-                if (find_room(list_rooms, ss).name.Contains(GameObject.Find("selectmap").GetComponent<select_map>().now_event))
+                if (find_room(list_rooms, room_position).name.Contains(GameObject.Find("selectmap").GetComponent<select_map>().now_event))
                 {
-                    if (ss == GameObject.Find("player").GetComponent<player_s>().now_position)
+                    if (room_position == GameObject.Find("player").GetComponent<player_s>().now_position)
                     {
                         return_sprite = event_map_sprites[2];
                     }
                     else
                     {
-                        if (!room_haveenemy(list_rooms, ss))
+                        if (!room_haveenemy(list_rooms, room_position))
                         {
                             return_sprite = event_map_sprites[1];
                         }
