@@ -224,7 +224,7 @@ public class select_map : MonoBehaviour
         }
         else { up = 0; }
         
-        Vector2Int position1 = new Vector2Int(0, 0);
+        Vector2Int next_position = new Vector2Int(0, 0);
         Vector2Int position = new Vector2Int(0, 0);
         map_rooms.Clear();
         // Index 0 is always the starting room at the origin. The naming, chest and event draws
@@ -257,12 +257,12 @@ public class select_map : MonoBehaviour
                     int horvertical = UnityEngine.Random.Range(0, 2);
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x + 1, position.y);
+                        next_position = new Vector2Int(position.x + 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2(0, 0))
@@ -278,11 +278,11 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x - 1, position.y);
+                        next_position = new Vector2Int(position.x - 1, position.y);
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2(0, 0))
@@ -302,11 +302,11 @@ public class select_map : MonoBehaviour
 
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x, position.y + 1);
+                        next_position = new Vector2Int(position.x, position.y + 1);
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -321,12 +321,12 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x, position.y - 1);
+                        next_position = new Vector2Int(position.x, position.y - 1);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -346,8 +346,8 @@ public class select_map : MonoBehaviour
                 if (havethisroom)
                 {
                     i++;
-                    map_rooms.Add(new gameobjects.rooms(position1));
-                    position = new Vector2Int(position1.x, position1.y);
+                    map_rooms.Add(new gameobjects.rooms(next_position));
+                    position = new Vector2Int(next_position.x, next_position.y);
                 }
 
 
@@ -377,12 +377,12 @@ public class select_map : MonoBehaviour
                     int horvertical = UnityEngine.Random.Range(0, 2);
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x + 1, position.y);
+                        next_position = new Vector2Int(position.x + 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2(0, 0))
@@ -397,11 +397,11 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x - 1, position.y);
+                        next_position = new Vector2Int(position.x - 1, position.y);
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -421,11 +421,11 @@ public class select_map : MonoBehaviour
 
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x, position.y + 1);
+                        next_position = new Vector2Int(position.x, position.y + 1);
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -441,11 +441,11 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x, position.y - 1);
+                        next_position = new Vector2Int(position.x, position.y - 1);
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -463,8 +463,8 @@ public class select_map : MonoBehaviour
                 if (havethisroom)
                 {
                     i++;
-                    map_rooms.Add(new gameobjects.rooms(position1));
-                    position = new Vector2Int(position1.x, position1.y);
+                    map_rooms.Add(new gameobjects.rooms(next_position));
+                    position = new Vector2Int(next_position.x, next_position.y);
                 }
 
 
@@ -496,12 +496,12 @@ public class select_map : MonoBehaviour
                     int horvertical = UnityEngine.Random.Range(0, 2);
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x + 1, position.y);
+                        next_position = new Vector2Int(position.x + 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -516,12 +516,12 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x - 1, position.y);
+                        next_position = new Vector2Int(position.x - 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -541,12 +541,12 @@ public class select_map : MonoBehaviour
 
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x, position.y + 1);
+                        next_position = new Vector2Int(position.x, position.y + 1);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -562,12 +562,12 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x, position.y - 1);
+                        next_position = new Vector2Int(position.x, position.y - 1);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -586,8 +586,8 @@ public class select_map : MonoBehaviour
                 if (havethisroom)
                 {
                     i++;
-                    map_rooms.Add(new gameobjects.rooms(position1));
-                    position = new Vector2Int(position1.x, position1.y);
+                    map_rooms.Add(new gameobjects.rooms(next_position));
+                    position = new Vector2Int(next_position.x, next_position.y);
                 }
 
 
@@ -620,12 +620,12 @@ public class select_map : MonoBehaviour
                     int horvertical = UnityEngine.Random.Range(0, 2);
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x + 1, position.y);
+                        next_position = new Vector2Int(position.x + 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                           if(roomit.position==position1)
+                           if(roomit.position==next_position)
                             {
                                 havethisroom =false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -640,12 +640,12 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x - 1, position.y);
+                        next_position = new Vector2Int(position.x - 1, position.y);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -665,12 +665,12 @@ public class select_map : MonoBehaviour
 
                     if (horvertical == 1)
                     {
-                        position1 = new Vector2Int(position.x, position.y + 1);
+                        next_position = new Vector2Int(position.x, position.y + 1);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -686,12 +686,12 @@ public class select_map : MonoBehaviour
                     }
                     else
                     {
-                        position1 = new Vector2Int(position.x, position.y - 1);
+                        next_position = new Vector2Int(position.x, position.y - 1);
 
 
                         foreach (gameobjects.rooms roomit in map_rooms)
                         {
-                            if (roomit.position == position1)
+                            if (roomit.position == next_position)
                             {
                                 havethisroom = false;
                                 if (roomit.position != new Vector2Int(0, 0))
@@ -710,8 +710,8 @@ public class select_map : MonoBehaviour
                 if (havethisroom)
                 {
                     i++;
-                    map_rooms.Add(new gameobjects.rooms(position1));
-                    position = new Vector2Int(position1.x, position1.y);
+                    map_rooms.Add(new gameobjects.rooms(next_position));
+                    position = new Vector2Int(next_position.x, next_position.y);
                 }
 
                 
@@ -732,12 +732,12 @@ public class select_map : MonoBehaviour
         // The boss room is the room with the greatest Manhattan distance from the origin. The
         // comparison is strict, so on a tie the room added earliest keeps the boss slot. The
         // origin itself can never win, because every other room is at distance 1 or more.
-        Vector2 maxdistance = new Vector2(0, 0);//boss房间的坐标
+        Vector2 boss_position = new Vector2(0, 0);//boss房间的坐标
         foreach (gameobjects.rooms roomit in map_rooms)
         {
-            if (Mathf.Abs(roomit.position.x) + Mathf.Abs( roomit.position.y) >  Mathf.Abs(maxdistance.x)+ Mathf.Abs( maxdistance.y))
+            if (Mathf.Abs(roomit.position.x) + Mathf.Abs( roomit.position.y) >  Mathf.Abs(boss_position.x)+ Mathf.Abs( boss_position.y))
             {
-                maxdistance = roomit.position;
+                boss_position = roomit.position;
             }
         }
         string this_boss=null;
@@ -749,7 +749,7 @@ public class select_map : MonoBehaviour
         boss_pool.RemoveAt(boss_chouqian);
         foreach (gameobjects.rooms roomit in map_rooms)
         {
-            if (roomit.position== maxdistance )
+            if (roomit.position== boss_position )
             {
                 roomit.name = this_boss+"_boss";
             }
