@@ -166,8 +166,8 @@ public class help_line : MonoBehaviour
     /// </summary>
     public void help_heart_open(bool value)
     {
-        user_settings_data xx = user_settings_data.load_user_settings_data();
-        xx.open_helpheart = value;
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.open_helpheart = value;
         can_help_heart = value;
         if (can_help_heart)
         {
@@ -175,52 +175,52 @@ public class help_line : MonoBehaviour
             // Sets the line toggle off; if its change event calls help_line_open, that runs before
             // this save and is then overwritten.
             this.thisplayer_script.helpline_toggle.isOn = false;
-            xx.open_helpline = false;
+            settings_data.open_helpline = false;
         }
-        this.transform.GetChild(0).localPosition = new Vector3(xx.length_helpheart, 0, 0);
-        user_settings_data.save_user_settings_data(xx);
+        this.transform.GetChild(0).localPosition = new Vector3(settings_data.length_helpheart, 0, 0);
+        user_settings_data.save_user_settings_data(settings_data);
     }
     public void help_width_set(float value)
     {
         this_line.startWidth = value;
         this_line.endWidth = value;
-        user_settings_data xx = user_settings_data.load_user_settings_data();
-        xx.width_helpline = value;
-        user_settings_data.save_user_settings_data(xx);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.width_helpline = value;
+        user_settings_data.save_user_settings_data(settings_data);
     }
     public void help_length_set(float value)
     {
         this.transform.GetChild(0).localPosition = new Vector3(value, 0, 0);
-        user_settings_data xx = user_settings_data.load_user_settings_data();
-        xx.length_helpline = value;
-        user_settings_data.save_user_settings_data(xx);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.length_helpline = value;
+        user_settings_data.save_user_settings_data(settings_data);
     }
     public void helpheart_length_set(float value)
     {
         this.transform.GetChild(0).localPosition = new Vector3(value, 0, 0);
-        user_settings_data xx = user_settings_data.load_user_settings_data();
-        xx.length_helpheart = value;
-        user_settings_data.save_user_settings_data(xx);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.length_helpheart = value;
+        user_settings_data.save_user_settings_data(settings_data);
     }
     public void help_line_open(bool value)
     {
-        user_settings_data xx = user_settings_data.load_user_settings_data();
-        xx.open_helpline = value;
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.open_helpline = value;
         can_help_line = value;
         if (can_help_line)
         {
             can_help_heart = false;
             this.thisplayer_script.helpheart_toggle.isOn = false;
-            xx.open_helpheart = false;
+            settings_data.open_helpheart = false;
         }
-        this.transform.GetChild(0).localPosition = new Vector3(xx.length_helpline, 0, 0);
-        user_settings_data.save_user_settings_data(xx);
+        this.transform.GetChild(0).localPosition = new Vector3(settings_data.length_helpline, 0, 0);
+        user_settings_data.save_user_settings_data(settings_data);
     }
     //------------------------------------------------辅助线颜色相关
-    private void color_set(user_settings_data cc)
+    private void color_set(user_settings_data settings_data)
     {
-        this_line.endColor = new Color(cc.red_helpline, cc.green_helpline, cc.blue_helpline, 1);
-        this_line.startColor = new Color(cc.red_helpline, cc.green_helpline, cc.blue_helpline, 1);
+        this_line.endColor = new Color(settings_data.red_helpline, settings_data.green_helpline, settings_data.blue_helpline, 1);
+        this_line.startColor = new Color(settings_data.red_helpline, settings_data.green_helpline, settings_data.blue_helpline, 1);
     }
     /// <summary>
     /// Public overload loads the saved colour itself; the private one reuses settings already in
@@ -228,29 +228,29 @@ public class help_line : MonoBehaviour
     /// </summary>
     public void color_set()
     {
-        user_settings_data cc = user_settings_data.load_user_settings_data();
-        this_line.endColor = new Color(cc.red_helpline, cc.green_helpline, cc.blue_helpline, 1);
-        this_line.startColor = new Color(cc.red_helpline, cc.green_helpline, cc.blue_helpline, 1);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        this_line.endColor = new Color(settings_data.red_helpline, settings_data.green_helpline, settings_data.blue_helpline, 1);
+        this_line.startColor = new Color(settings_data.red_helpline, settings_data.green_helpline, settings_data.blue_helpline, 1);
     }
     public void color_red_set(float value)
     {
-        user_settings_data cc = user_settings_data.load_user_settings_data();
-        cc.red_helpline = value;
-        user_settings_data.save_user_settings_data(cc);
-        color_set(cc);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.red_helpline = value;
+        user_settings_data.save_user_settings_data(settings_data);
+        color_set(settings_data);
     }
     public void color_blue_set(float value)
     {
-        user_settings_data cc = user_settings_data.load_user_settings_data();
-        cc.blue_helpline = value;
-        user_settings_data.save_user_settings_data(cc);
-        color_set(cc);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.blue_helpline = value;
+        user_settings_data.save_user_settings_data(settings_data);
+        color_set(settings_data);
     }
     public void color_green_set(float value)
     {
-        user_settings_data cc = user_settings_data.load_user_settings_data();
-        cc.green_helpline = value;
-        user_settings_data.save_user_settings_data(cc);
-        color_set(cc);
+        user_settings_data settings_data = user_settings_data.load_user_settings_data();
+        settings_data.green_helpline = value;
+        user_settings_data.save_user_settings_data(settings_data);
+        color_set(settings_data);
     }
 }

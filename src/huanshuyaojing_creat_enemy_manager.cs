@@ -45,7 +45,7 @@ public class huanshuyaojing_creat_enemy_manager : MonoBehaviour
         for (int i = 0; i < this.transform.childCount; i++)
         {
 
-            GameObject xx = Instantiate(enemy_perfab, this.transform.GetChild(i).position, Quaternion.identity); 
+            GameObject new_enemy = Instantiate(enemy_perfab, this.transform.GetChild(i).position, Quaternion.identity); 
             int creat_id = 0;
             if (room_name.Contains("huangye"))
             {
@@ -71,7 +71,7 @@ public class huanshuyaojing_creat_enemy_manager : MonoBehaviour
             {
                 creat_id = senlin[Random.Range(0, senlin.Length)];
             }
-            xx.GetComponent<enemy>().id = creat_id;
+            new_enemy.GetComponent<enemy>().id = creat_id;
         }
     }
 }

@@ -130,8 +130,8 @@ public class huanshuyaojing_map_manager : MonoBehaviour
                     id = 41;
                     break;
             }
-            GameObject xx = Instantiate(enemy_perfab, new Vector3(0f, 0f, 0f), Quaternion.identity);
-            xx.GetComponent<enemy>().id= id;
+            GameObject boss_enemy = Instantiate(enemy_perfab, new Vector3(0f, 0f, 0f), Quaternion.identity);
+            boss_enemy.GetComponent<enemy>().id= id;
             now_enemy_num++;
         }
         wave_num++;

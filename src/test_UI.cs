@@ -54,11 +54,11 @@ public class test_UI : MonoBehaviour
     public void update_thisarm()
     {
         select_update_arm_plan.SetActive(!select_update_arm_plan.activeSelf);
-        int a = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms.Length;
+        int next_arm_count = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms.Length;
         // Six buttons are shown; more than six next arms would leave the extras unreachable.
         for (int i = 0; i < 6; i++)
         {
-            if (i < a)
+            if (i < next_arm_count)
             {
                 update_arm_buttons[i].SetActive(true);
                 update_arm_buttons[i].transform.GetChild(0).GetComponent<Text>().text = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[i].name;
@@ -68,11 +68,11 @@ public class test_UI : MonoBehaviour
         }
     }
 
-    public void update_arm_button(int a)
+    public void update_arm_button(int next_arm_index)
     {
         // The old arm object is destroyed and the new one created under the arm transform so only
         // one exists.
-        GameObject.Find("arm").GetComponent<arm>().this_armobject = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[a];
+        GameObject.Find("arm").GetComponent<arm>().this_armobject = GameObject.Find("arm").GetComponent<arm>().this_armobject.next_arms[next_arm_index];
         Destroy(GameObject.Find("arm").GetComponent<arm>().this_arm_create_object);
         GameObject.Find("arm").GetComponent<arm>().this_arm_create_object = Instantiate(GameObject.Find("arm").GetComponent<arm>().this_armobject.arm_gameobject, GameObject.Find("arm").transform.position, Quaternion.identity, GameObject.Find("arm").transform);
         GameObject.Find("arm").GetComponent<arm>().launcher_create_point = GameObject.Find("arm").GetComponent<arm>().this_arm_create_object.transform.GetChild(0).gameObject;
@@ -94,11 +94,11 @@ public class test_UI : MonoBehaviour
         item_text_list.text = "";
         // The prefix typed here tells add_item which prefab list to read.
         additem_text.text = "P-";
-        foreach (prop a in GameObject.Find("player").GetComponent<player_s>().props)
+        foreach (prop this_prop in GameObject.Find("player").GetComponent<player_s>().props)
         {
-            if (a != null)
+            if (this_prop != null)
             {
-                item_text_list.text += a.id + " " + a.name + "\n";
+                item_text_list.text += this_prop.id + " " + this_prop.name + "\n";
             }
         }
     }
@@ -107,11 +107,11 @@ public class test_UI : MonoBehaviour
     {
         item_text_list.text = "";
         additem_text.text = "N-";
-        foreach (no_point_prop a in GameObject.Find("player").GetComponent<player_s>().no_point_props)
+        foreach (no_point_prop this_no_point_prop in GameObject.Find("player").GetComponent<player_s>().no_point_props)
         {
-            if (a != null)
+            if (this_no_point_prop != null)
             {
-                item_text_list.text += a.id + " " + a.name + "\n";
+                item_text_list.text += this_no_point_prop.id + " " + this_no_point_prop.name + "\n";
             }
         }
     }
@@ -120,11 +120,11 @@ public class test_UI : MonoBehaviour
     {
         item_text_list.text = "";
         additem_text.text = "D-";
-        foreach (de_prop a in GameObject.Find("player").GetComponent<player_s>().de_props)
+        foreach (de_prop this_de_prop in GameObject.Find("player").GetComponent<player_s>().de_props)
         {
-            if (a != null)
+            if (this_de_prop != null)
             {
-                item_text_list.text += a.id + " " + a.name + "\n";
+                item_text_list.text += this_de_prop.id + " " + this_de_prop.name + "\n";
             }
         }
     }
@@ -133,11 +133,11 @@ public class test_UI : MonoBehaviour
     {
         item_text_list.text = "";
         additem_text.text = "M-";
-        foreach (making a in GameObject.Find("player").GetComponent<player_s>().makings)
+        foreach (making this_making in GameObject.Find("player").GetComponent<player_s>().makings)
         {
-            if (a != null)
+            if (this_making != null)
             {
-                item_text_list.text += a.id + " " + a.name + "\n";
+                item_text_list.text += this_making.id + " " + this_making.name + "\n";
             }
         }
     }
@@ -146,11 +146,11 @@ public class test_UI : MonoBehaviour
     {
         item_text_list.text = "";
         additem_text.text = "A-";
-        foreach (accessory a in GameObject.Find("player").GetComponent<player_s>().accessorys)
+        foreach (accessory this_accessory in GameObject.Find("player").GetComponent<player_s>().accessorys)
         {
-            if (a != null)
+            if (this_accessory != null)
             {
-                item_text_list.text += a.id + " " + a.name + "\n";
+                item_text_list.text += this_accessory.id + " " + this_accessory.name + "\n";
             }
         }
     }
@@ -240,35 +240,35 @@ public class test_UI : MonoBehaviour
 
     public void next_map_select(int value)
     {
-        string s = "";
+        string maptype_name = "";
         switch (value)
         {
             case 1:
-                s = "senlin";
+                maptype_name = "senlin";
                 break;
 
             case 2:
-                s = "caoyuan";
+                maptype_name = "caoyuan";
                 break;
 
             case 3:
-                s = "bingchuan";
+                maptype_name = "bingchuan";
                 break;
 
             case 4:
-                s = "huangye";
+                maptype_name = "huangye";
                 break;
 
             case 5:
-                s = "duanjianshanzhuang";
+                maptype_name = "duanjianshanzhuang";
                 break;
 
             case 6:
-                s = "huoshan";
+                maptype_name = "huoshan";
                 break;
         }
         // An unlisted value passes an empty string.
-        GameObject.Find("selectmap").GetComponent<select_map>().change_this_maptype_array(s);
+        GameObject.Find("selectmap").GetComponent<select_map>().change_this_maptype_array(maptype_name);
     }
 
     public void deskill_all_open()
@@ -292,11 +292,11 @@ public class test_UI : MonoBehaviour
     public void all_follow_pet_get()
     {
         // Loaded, changed and saved again so other saved fields are kept.
-        gameobjects.player_data a = gameobjects.player_data.load_player_data();
-        a.bone_head = true;
-        a.fly_pig = true;
-        a.snake = true;
-        gameobjects.player_data.save_player_data(a);
+        gameobjects.player_data data = gameobjects.player_data.load_player_data();
+        data.bone_head = true;
+        data.fly_pig = true;
+        data.snake = true;
+        gameobjects.player_data.save_player_data(data);
     }
 
     public void max_kill_power()
@@ -306,23 +306,23 @@ public class test_UI : MonoBehaviour
 
     public void max_evdience_of_tiandi()
     {
-        gameobjects.player_data a = gameobjects.player_data.load_player_data();
-        a.evidence_of_tiandi = 9999;
-        gameobjects.player_data.save_player_data(a);
+        gameobjects.player_data data = gameobjects.player_data.load_player_data();
+        data.evidence_of_tiandi = 9999;
+        gameobjects.player_data.save_player_data(data);
     }
 
     public void max_huanshuyaojing_fragment()
     {
-        gameobjects.player_data a = gameobjects.player_data.load_player_data();
-        a.huanshuyaojing_fragment = 9999;
-        gameobjects.player_data.save_player_data(a);
+        gameobjects.player_data data = gameobjects.player_data.load_player_data();
+        data.huanshuyaojing_fragment = 9999;
+        gameobjects.player_data.save_player_data(data);
     }
 
     public void go_to_testroom()
     {
-        string s = gameobjects.rooms.find_bossroom(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms).name;
+        string boss_room_name = gameobjects.rooms.find_bossroom(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms).name;
         GameObject.Find("player").GetComponent<player_s>().now_position = gameobjects.rooms.find_bossroom(GameObject.Find("selectmap").GetComponent<select_map>().map_rooms).position;
-        SceneManager.LoadScene(s);
+        SceneManager.LoadScene(boss_room_name);
         // Set right after the load call, which finishes in a later frame, so it acts on the camera
         // that is current now.
         Camera.main.orthographicSize = 21;
