@@ -104,26 +104,26 @@ public class help_line : MonoBehaviour
                 default:
                     if (launcher_create_transform != null)
                     {
-                        this_line.SetPosition(0, (Vector3)launcher_create_transform.position);
+                        this_line.SetPosition(0, launcher_create_transform.position);
                     }
                     break;
 
             }
-            this_line.SetPosition(1, ((Vector3)help_line_end.transform.position));
+            this_line.SetPosition(1, help_line_end.transform.position);
         }
         else
         {
             // Hides the line by moving both ends far off-screen instead of turning the renderer
             // off.
-            this_line.SetPosition(0, (Vector3)(new Vector2(0, 10001)));
-            this_line.SetPosition(1, (Vector3)(new Vector2(0, 10000)));
+            this_line.SetPosition(0, new Vector2(0, 10001));
+            this_line.SetPosition(1, new Vector2(0, 10000));
         }
         //显示精灵
         if (can_help_heart)
         {
             // In heart mode the line is always pushed off-screen, whatever the block above set.
-            this_line.SetPosition(0, (Vector3)(new Vector2(0, 10001)));
-            this_line.SetPosition(1, (Vector3)(new Vector2(0, 10000)));
+            this_line.SetPosition(0, new Vector2(0, 10001));
+            this_line.SetPosition(1, new Vector2(0, 10000));
             bool can_display = false;
             if (Application.platform == RuntimePlatform.Android)
             {
