@@ -216,7 +216,7 @@ public class test_UI : MonoBehaviour
                     Instantiate(GameObject.Find("player").GetComponent<player_s>().accessorys_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
                     break;
                 case item_type.making:
-                    GameObject temp = Instantiate(GameObject.Find("player").GetComponent<player_s>().makings_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
+                    Instantiate(GameObject.Find("player").GetComponent<player_s>().makings_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);
                     break;
                 case item_type.prop:
                     Instantiate(GameObject.Find("player").GetComponent<player_s>().props_perfab[id], GameObject.Find("player").transform.position, Quaternion.identity);

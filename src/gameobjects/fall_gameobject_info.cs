@@ -53,8 +53,7 @@ namespace gameobjects
         /// </summary>
         public static void add_room_fall_gameobject_info()//将此房间的掉落物品存储至表中
         {
-            var scene = SceneManager.GetActiveScene();
-            string this_room_name = scene.name;
+            string this_room_name = SceneManager.GetActiveScene().name;
             GameObject[] fall_gameobjects = GameObject.FindGameObjectsWithTag("item");
             GameObject[] money_gameobjects = GameObject.FindGameObjectsWithTag("money");
             if (fall_gameobjects != null && fall_gameobjects.Length != 0)
