@@ -76,7 +76,7 @@ public class huanshuyaojing_map_manager : MonoBehaviour
     {
         // Draws without repeats, so all_creat_enemy_gameobjects needs at least 11 entries and is
         // emptied of them in this scene.
-        for (int i =0; i < 11; i++)
+        for (int i =0; i < creat_enemy_gameobjects_array.Length; i++)
         {
             int number =Random.Range(0, all_creat_enemy_gameobjects.Count);
             creat_enemy_gameobjects_array[i] = all_creat_enemy_gameobjects[number];
