@@ -76,7 +76,7 @@ public class huanshuyaojing_map_manager : MonoBehaviour
     {
         // Draws without repeats, so all_creat_enemy_gameobjects needs at least 11 entries and is
         // emptied of them in this scene.
-        for (int i =0; i < 11; i++)
+        for (int i =0; i < creat_enemy_gameobjects_array.Length; i++)
         {
             int number =Random.Range(0, all_creat_enemy_gameobjects.Count);
             creat_enemy_gameobjects_array[i] = all_creat_enemy_gameobjects[number];
@@ -130,8 +130,8 @@ public class huanshuyaojing_map_manager : MonoBehaviour
                     id = 41;
                     break;
             }
-            GameObject xx = Instantiate(enemy_perfab, new Vector3(0f, 0f, 0f), Quaternion.identity);
-            xx.GetComponent<enemy>().id= id;
+            GameObject boss_enemy = Instantiate(enemy_perfab, new Vector3(0f, 0f, 0f), Quaternion.identity);
+            boss_enemy.GetComponent<enemy>().id= id;
             now_enemy_num++;
         }
         wave_num++;
