@@ -232,8 +232,7 @@ public class launcher : MonoBehaviour
             pain_text_object.GetComponent<Text>().color = Color.white;
         }
 
-        GameObject new_text = null;
-        new_text = Instantiate(pain_text_object, position_object.transform.position, Quaternion.identity, GameObject.Find("Canvas").transform);
+        GameObject new_text = Instantiate(pain_text_object, position_object.transform.position, Quaternion.identity, GameObject.Find("Canvas").transform);
         new_text.GetComponent<pain_num>().target_transform = position_object.transform;
 
         //改符号
@@ -399,10 +398,9 @@ public class launcher : MonoBehaviour
     }
 
     private IEnumerator wannianshuyao_launcher_break(GameObject attacker) {
-        int num = 10;
         // Ten volleys 0.48 s apart, each a six-shot fan from straight up in 15-degree steps,
         // turning one way left of x = 0 and the other way right of it.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < 10; i++)
         {
             yield return new WaitForSeconds(0.48f);
             for (int j = 0; j < 6; j++)
