@@ -349,10 +349,10 @@ public class launcher : MonoBehaviour
         }
     }
 
-    private IEnumerator bow_attack_animation(GameObject p) {
+    private IEnumerator bow_attack_animation(GameObject hit_object) {
         // Parenting to the hit object makes the arrow follow it; child 0 plays for 0.7 s, then
         // child 1 for 0.5 s.
-        this.transform.parent = p.transform;
+        this.transform.parent = hit_object.transform;
         this_launcher.speed = 0;
         this.transform.GetChild(0).gameObject.SetActive(true);
         yield return new WaitForSeconds(0.7f);

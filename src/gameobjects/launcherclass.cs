@@ -254,11 +254,11 @@ namespace gameobjects
                             {
                                 // Requires objects named arm and player in the scene. Find
                                 // returning null here throws.
-                                GameObject a = UnityEngine.Object.Instantiate(GameObject.Find("arm").GetComponent<arm>().baoyan_attack_bomb_perfab, collision.gameObject.transform.position, Quaternion.identity);
-                                a.GetComponent<water>().this_special_map_tag = special_map_tag.baoyan_attack_bomb;
+                                GameObject baoyan_bomb = UnityEngine.Object.Instantiate(GameObject.Find("arm").GetComponent<arm>().baoyan_attack_bomb_perfab, collision.gameObject.transform.position, Quaternion.identity);
+                                baoyan_bomb.GetComponent<water>().this_special_map_tag = special_map_tag.baoyan_attack_bomb;
                                 // The spawned effect is destroyed after 0.45 seconds regardless of
                                 // what it hits.
-                                UnityEngine.Object.Destroy(a, 0.45f);
+                                UnityEngine.Object.Destroy(baoyan_bomb, 0.45f);
                             }
                         }
                     }
@@ -466,9 +466,9 @@ namespace gameobjects
             // A null extra_attack means the projectile carries no extra damage.
             if (this_extra_attack == null) return;  //不需要額外攻擊就直接return不運行了
 
-            // num indexes extra_pain_UI_position. With all six elements positive it reaches 5, so
+            // pain_UI_index indexes extra_pain_UI_position. With all six elements positive it reaches 5, so
             // the target needs at least six positions.
-            int num = 0;
+            int pain_UI_index = 0;
             // Values are copied into a fresh object so the reductions below never write back into
             // the caller's extra_attack.
             extra_attack Default_extra_attack = new extra_attack();
@@ -538,10 +538,10 @@ namespace gameobjects
                         Default_extra_attack.physical_attack, elements.physical, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.physical_attack;  //受傷
-                        // num advances only for elements actually applied, so popups pack from
+                        // pain_UI_index advances only for elements actually applied, so popups pack from
                         // slot 0.
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.physical_attack, elements.physical);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.physical_attack, elements.physical);
+                        pain_UI_index += 1;
                     }
                     if (Default_extra_attack.fire_attack > 0)
                     {
@@ -549,8 +549,8 @@ namespace gameobjects
                         Default_extra_attack.fire_attack, elements.fire, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.fire_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.fire_attack, elements.fire);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.fire_attack, elements.fire);
+                        pain_UI_index += 1;
                         // The fire roll uses the damage after shields. A shield that zeroes it
                         // still triggers the roll.
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.fire_attack, elements.fire, 0.2f);
@@ -561,8 +561,8 @@ namespace gameobjects
                         Default_extra_attack.water_attack, elements.water, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.water_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.water_attack, elements.water);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.water_attack, elements.water);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.water_attack, elements.water, 0.2f);
                     }
                     if (Default_extra_attack.ice_attack > 0)
@@ -571,8 +571,8 @@ namespace gameobjects
                         Default_extra_attack.ice_attack, elements.ice, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.ice_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.ice_attack, elements.ice);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.ice_attack, elements.ice);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.ice_attack, elements.ice, 0.2f);
                     }
                     if (Default_extra_attack.thunder_attack > 0)
@@ -581,8 +581,8 @@ namespace gameobjects
                         Default_extra_attack.thunder_attack, elements.thunder, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.thunder_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.thunder_attack, elements.thunder);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.thunder_attack, elements.thunder);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.thunder_attack, elements.thunder, 0.2f);
                     }
                     // Wood has no immediate roll here; its roll is gated by the skill flags below.
@@ -592,8 +592,8 @@ namespace gameobjects
                         Default_extra_attack.wood_attack, elements.wood, launcher_form.enemy);  //護盾減傷
 
                         gameObject.GetComponentInParent<player_s>().this_player.hp -= Default_extra_attack.wood_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[num], Default_extra_attack.wood_attack, elements.wood);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<player_s>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.wood_attack, elements.wood);
+                        pain_UI_index += 1;
                     }
 
                     //狀態 有判定效果增加的都要檢查狀態是否已經全部清除
@@ -622,8 +622,8 @@ namespace gameobjects
                         Default_extra_attack.physical_attack, elements.physical, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.physical_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.physical_attack, elements.physical);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.physical_attack, elements.physical);
+                        pain_UI_index += 1;
                     }
                     if (Default_extra_attack.fire_attack > 0)
                     {
@@ -631,8 +631,8 @@ namespace gameobjects
                         Default_extra_attack.fire_attack, elements.fire, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.fire_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.fire_attack, elements.fire);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.fire_attack, elements.fire);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.fire_attack, elements.fire, 0.2f);
                     }
                     if (Default_extra_attack.water_attack > 0)
@@ -641,8 +641,8 @@ namespace gameobjects
                         Default_extra_attack.water_attack, elements.water, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.water_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.water_attack, elements.water);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.water_attack, elements.water);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.water_attack, elements.water, 0.2f);
                     }
                     if (Default_extra_attack.ice_attack > 0)
@@ -651,8 +651,8 @@ namespace gameobjects
                         Default_extra_attack.ice_attack, elements.ice, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.ice_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.ice_attack, elements.ice);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.ice_attack, elements.ice);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.ice_attack, elements.ice, 0.2f);
                     }
                     if (Default_extra_attack.thunder_attack > 0)
@@ -661,8 +661,8 @@ namespace gameobjects
                         Default_extra_attack.thunder_attack, elements.thunder, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.thunder_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.thunder_attack, elements.thunder);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.thunder_attack, elements.thunder);
+                        pain_UI_index += 1;
                         my_create_function.element_buff_detection(gameObject, Default_extra_attack.thunder_attack, elements.thunder, 0.2f);
                     }
                     if (Default_extra_attack.wood_attack > 0)
@@ -671,8 +671,8 @@ namespace gameobjects
                         Default_extra_attack.wood_attack, elements.wood, launcher_form.player);  //護盾減傷
 
                         gameObject.GetComponentInParent<enemy>().this_enemy.hp -= Default_extra_attack.wood_attack;  //受傷
-                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[num], Default_extra_attack.wood_attack, elements.wood);
-                        num += 1;
+                        launcher.pain_UI(gameObject.GetComponentInParent<enemy>().extra_pain_UI_position[pain_UI_index], Default_extra_attack.wood_attack, elements.wood);
+                        pain_UI_index += 1;
                     }
 
                     //狀態
