@@ -154,7 +154,7 @@ namespace gameobjects
                         // damage after shields.
                         if (GameObject.Find("player").GetComponent<skill>().player_right3 && attack > 0)
                         {
-                            GameObject.Find("player").GetComponent<player_s>().GetComponent<player_s>().this_player.gang_air += 2;  //成功命中後加2剛氣，原本是+1
+                            GameObject.Find("player").GetComponent<player_s>().this_player.gang_air += 2;  //成功命中後加2剛氣，原本是+1
                         }
                     }
 
