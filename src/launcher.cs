@@ -232,8 +232,7 @@ public class launcher : MonoBehaviour
             pain_text_object.GetComponent<Text>().color = Color.white;
         }
 
-        GameObject new_text = null;
-        new_text = Instantiate(pain_text_object, position_object.transform.position, Quaternion.identity, GameObject.Find("Canvas").transform);
+        GameObject new_text = Instantiate(pain_text_object, position_object.transform.position, Quaternion.identity, GameObject.Find("Canvas").transform);
         new_text.GetComponent<pain_num>().target_transform = position_object.transform;
 
         //改符号
@@ -350,10 +349,10 @@ public class launcher : MonoBehaviour
         }
     }
 
-    private IEnumerator bow_attack_animation(GameObject p) {
+    private IEnumerator bow_attack_animation(GameObject hit_object) {
         // Parenting to the hit object makes the arrow follow it; child 0 plays for 0.7 s, then
         // child 1 for 0.5 s.
-        this.transform.parent = p.transform;
+        this.transform.parent = hit_object.transform;
         this_launcher.speed = 0;
         this.transform.GetChild(0).gameObject.SetActive(true);
         yield return new WaitForSeconds(0.7f);
@@ -399,10 +398,9 @@ public class launcher : MonoBehaviour
     }
 
     private IEnumerator wannianshuyao_launcher_break(GameObject attacker) {
-        int num = 10;
         // Ten volleys 0.48 s apart, each a six-shot fan from straight up in 15-degree steps,
         // turning one way left of x = 0 and the other way right of it.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < 10; i++)
         {
             yield return new WaitForSeconds(0.48f);
             for (int j = 0; j < 6; j++)
