@@ -155,7 +155,6 @@ namespace gameobjects
                     attack_direction = new Vector2(0, 1);
                 }
                 GameObject this_gameobject = this_enemy_script.gameObject;
-                GameObject this_ball = GameObject.Find("player");
                 enemyzengyi thiszengyi = this_enemy_script.this_enemyzengyi;
                 GameObject this_launcher = GameObject.Instantiate(this_enemy_script.biger_red_ball, this_gameobject.transform.position + shift, Quaternion.identity);
                 launcher _launcher = this_launcher.GetComponent<launcher>();
