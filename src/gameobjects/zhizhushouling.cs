@@ -51,7 +51,7 @@ namespace gameobjects
         public override void to_skill(enemy this_enemy_script)
         {
             creature_gameobject.GetComponent<Animator>().SetBool("attack_bool", true);
-            this_enemy_script.GetComponent<enemy>().StartCoroutine(attack_set());
+            this_enemy_script.StartCoroutine(attack_set());
             this_enemy_script.StartCoroutine(set_attack_bool_false(45f / 60f));
             // The ring is 8 projectiles, 45 degrees apart, using this enemy's launcher slot and
             // the buff stored on the enemy script.
