@@ -78,24 +78,24 @@ namespace gameobjects
             // Returns one launcher per shot, in index order, so callers can change them
             // afterwards; with attack_times of zero or less the array is empty and nothing is
             // spawned.
-            GameObject[] _Gameobjects = new GameObject[attack_times];
+            GameObject[] launcher_instances = new GameObject[attack_times];
             for (int i = 0; i < attack_times; i++)
             {
-                GameObject launcher_1 = null;
+                GameObject launcher_instance = null;
 
                 if (id == 14)//如果是化妖，生成化妖的不同种攻击物件
                 {
                     // For id 14 the prefab is taken by index from the caster's own
                     // huayao_attack_launchers, so that list must hold at least attack_times
                     // entries.
-                    launcher_1 = Instantiate(this_object.GetComponentInParent<enemy>().huayao_attack_launchers[i], this_object.transform.position, Quaternion.identity);
+                    launcher_instance = Instantiate(this_object.GetComponentInParent<enemy>().huayao_attack_launchers[i], this_object.transform.position, Quaternion.identity);
                 }
                 else//否则根据传进来的攻击物件生成
                 {
-                    launcher_1 = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
+                    launcher_instance = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
                 }
 
-                launcher launcher_2 = launcher_1.GetComponent<launcher>();
+                launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
                 //设置攻击的方向
                 if (id != 14)//如果不是化妖，采用计算传进来的deviation后获得
@@ -104,60 +104,60 @@ namespace gameobjects
                     // 135, 225 and 315 degrees. i * 360 is an integer division before deviation is
                     // added, so counts that do not divide 360 are truncated, e.g. 7 shots give 51
                     // degrees of spacing, not 51.43.
-                    launcher_1.transform.eulerAngles = new Vector3(0, 0, i * 360 / attack_times + deviation);
-                    launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), i * 360 / attack_times + deviation);
+                    launcher_instance.transform.eulerAngles = new Vector3(0, 0, i * 360 / attack_times + deviation);
+                    launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), i * 360 / attack_times + deviation);
                 }                                  
 
                 //设置攻击力,攻击加成，速度，和属性
-                launcher_2.this_launcher.attacker = this_object.gameObject;
+                launcher_script.this_launcher.attacker = this_object.gameObject;
                 // The buff values are fractions of the base, so a buff of 0.5 on attack 10 gives
                 // 15.
-                launcher_2.this_launcher.attack = attack + thiszengyi.attack * attack;
-                launcher_2.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
-                launcher_2.this_launcher.id = id;
-                launcher_2.this_launcher.duringtime = duringtime;
-                launcher_2.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
-                launcher_2.this_launcher.launcherform = launcher_form.enemy;
+                launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+                launcher_script.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
+                launcher_script.this_launcher.id = id;
+                launcher_script.this_launcher.duringtime = duringtime;
+                launcher_script.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+                launcher_script.this_launcher.launcherform = launcher_form.enemy;
 
                 // Projectiles copy the player's sprite material so they match it; this relies on
                 // an object named "player" with player_s being present.
-                launcher_1.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+                launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
                 // Poison is copied only when the base value is non-zero, so a buff poison alone
                 // does nothing here, unlike in continues_attack.
                 if (poison != 0)
                 {
-                    launcher_2.this_launcher.poison = poison + thiszengyi.poison;
+                    launcher_script.this_launcher.poison = poison + thiszengyi.poison;
                 }
                 if (burn)
                 {
-                    launcher_2.this_launcher.burn = true;
+                    launcher_script.this_launcher.burn = true;
                 }
                 if (slow)
                 {
-                    launcher_2.this_launcher.slow = true;
+                    launcher_script.this_launcher.slow = true;
                 }
                 if (unstrong)
                 {
-                    launcher_2.this_launcher.unstrong = true;
+                    launcher_script.this_launcher.unstrong = true;
                 }
                 if (palsy)
                 {
-                    launcher_2.this_launcher.palsy = true;
+                    launcher_script.this_launcher.palsy = true;
                 }
                 if (shackles)
                 {
-                    launcher_2.this_launcher.shackles = true;
+                    launcher_script.this_launcher.shackles = true;
                 }
                 if (parasitic)
                 {
-                    launcher_2.this_launcher.parasitic = true;
+                    launcher_script.this_launcher.parasitic = true;
                 }
                 if (bleed)
                 {
-                    launcher_2.this_launcher.bleed = true;
+                    launcher_script.this_launcher.bleed = true;
                 }
-                launcher_2.this_launcher.element = element;
+                launcher_script.this_launcher.element = element;
 
                 //设置化妖每颗攻击的独特墙壁穿墙特性
                 if (id == 14)
@@ -167,20 +167,20 @@ namespace gameobjects
                     switch (i)
                     {
                         case 0:
-                            launcher_2.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_1;break;
+                            launcher_script.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_1;break;
                         case 1:
-                            launcher_2.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_2; break;
+                            launcher_script.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_2; break;
                         case 2:
-                            launcher_2.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_3; break;
+                            launcher_script.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_3; break;
                         case 3:
-                            launcher_2.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_4; break;
+                            launcher_script.this_launcher.this_launcher_my_tag = launcher_my_tag.huayao_4; break;
                     }
                 }
 
-                _Gameobjects[i] = launcher_1;
+                launcher_instances[i] = launcher_instance;
             }
 
-            return _Gameobjects;
+            return launcher_instances;
         }
 
         /// <summary>
@@ -195,82 +195,82 @@ namespace gameobjects
             // Always three shots, at the player angle and 20 degrees either side of it.
             for (int i = 0; i < 3; i++)
             {
-                GameObject launcher_1 = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
-                launcher launcher_2 = launcher_1.GetComponent<launcher>();
+                GameObject launcher_instance = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
+                launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
                 Vector2 vector2_player = player.transform.position;
                 float angle;
                 // Vector2.Angle returns only 0 to 180, so the sign is set from whether the player
                 // is above or below; a player below at 30 degrees gives -30.
-                if (vector2_player.y >= launcher_1.transform.position.y)
+                if (vector2_player.y >= launcher_instance.transform.position.y)
                 {
-                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
                 }
                 else
                 {
-                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
                     angle = -angle;
                 }
 
                 if (i == 0)
                 {
-                    launcher_1.transform.eulerAngles = new Vector3(0, 0, angle - 20.0f);
-                    launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle - 20.0f);
+                    launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle - 20.0f);
+                    launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle - 20.0f);
                 }
                 if (i == 1)
                 {
-                    launcher_1.transform.eulerAngles = new Vector3(0, 0, angle);
-                    launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+                    launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle);
+                    launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
                 }
                 if (i == 2)
                 {
-                    launcher_1.transform.eulerAngles = new Vector3(0, 0, angle + 20.0f);
-                    launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle + 20.0f);
+                    launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle + 20.0f);
+                    launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle + 20.0f);
                 }
 
-                launcher_2.this_launcher.attacker = this_object.gameObject;
-                launcher_2.this_launcher.attack = attack + thiszengyi.attack * attack;
-                launcher_2.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
-                launcher_2.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
-                launcher_2.this_launcher.id = id;
-                launcher_2.this_launcher.duringtime = duringtime;
-                launcher_2.this_launcher.launcherform = launcher_form.enemy;
+                launcher_script.this_launcher.attacker = this_object.gameObject;
+                launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+                launcher_script.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
+                launcher_script.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+                launcher_script.this_launcher.id = id;
+                launcher_script.this_launcher.duringtime = duringtime;
+                launcher_script.this_launcher.launcherform = launcher_form.enemy;
 
-                launcher_1.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+                launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
                 if (poison != 0)
                 {
-                    launcher_2.this_launcher.poison = poison + thiszengyi.poison;
+                    launcher_script.this_launcher.poison = poison + thiszengyi.poison;
                 }
                 if (burn)
                 {
-                    launcher_2.this_launcher.burn = true;
+                    launcher_script.this_launcher.burn = true;
                 }
                 if (slow)
                 {
-                    launcher_2.this_launcher.slow = true;
+                    launcher_script.this_launcher.slow = true;
                 }
                 if (unstrong)
                 {
-                    launcher_2.this_launcher.unstrong = true;
+                    launcher_script.this_launcher.unstrong = true;
                 }
                 if (palsy)
                 {
-                    launcher_2.this_launcher.palsy = true;
+                    launcher_script.this_launcher.palsy = true;
                 }
                 if (shackles)
                 {
-                    launcher_2.this_launcher.shackles = true;
+                    launcher_script.this_launcher.shackles = true;
                 }
                 if (parasitic)
                 {
-                    launcher_2.this_launcher.parasitic = true;
+                    launcher_script.this_launcher.parasitic = true;
                 }
                 if (bleed)
                 {
-                    launcher_2.this_launcher.bleed = true;
+                    launcher_script.this_launcher.bleed = true;
                 }
-                launcher_2.this_launcher.element = element;
+                launcher_script.this_launcher.element = element;
             }
         }
 
@@ -283,77 +283,77 @@ namespace gameobjects
         /// <param name="thiszengyi">发射者增益</param>
         public void ordinary_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi)
         {
-            GameObject launcher_1 = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
-            launcher launcher_2 = launcher_1.GetComponent<launcher>();
+            GameObject launcher_instance = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
+            launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
             // id 34 gets no angle or direction set, so it keeps the prefab's defaults.
             if (this_object.gameObject.GetComponentInParent<enemy>().this_enemy.id != 34)//如果不是蛇怪
             {
                 Vector2 vector2_player = new Vector2(player.transform.position.x, player.transform.position.y);
                 float angle;
-                if (vector2_player.y >= launcher_1.transform.position.y)//角度计算需要判断角度的正负是由玩家的y轴和物体的y轴高低决定的
+                if (vector2_player.y >= launcher_instance.transform.position.y)//角度计算需要判断角度的正负是由玩家的y轴和物体的y轴高低决定的
                 {
-                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
                 }
                 else
                 {
-                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                    angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
                     angle = -angle;
                 }
-                launcher_1.transform.eulerAngles = new Vector3(0, 0, angle);
-                launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+                launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle);
+                launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
             }
 
-            launcher_2.this_launcher.attacker = this_object.gameObject;
-            launcher_2.this_launcher.attack = attack + thiszengyi.attack * attack;
-            launcher_2.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
-            launcher_2.this_launcher.id = id;
-            launcher_2.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
-            launcher_2.this_launcher.duringtime = duringtime;
-            launcher_2.this_launcher.launcherform = launcher_form.enemy;
+            launcher_script.this_launcher.attacker = this_object.gameObject;
+            launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+            launcher_script.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
+            launcher_script.this_launcher.id = id;
+            launcher_script.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+            launcher_script.this_launcher.duringtime = duringtime;
+            launcher_script.this_launcher.launcherform = launcher_form.enemy;
 
-            launcher_1.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
             if (poison != 0)
             {
-                launcher_2.this_launcher.poison = poison + thiszengyi.poison;
+                launcher_script.this_launcher.poison = poison + thiszengyi.poison;
             }
             if (burn)
             {
-                launcher_2.this_launcher.burn = true;
+                launcher_script.this_launcher.burn = true;
             }
             if (slow)
             {
-                launcher_2.this_launcher.slow = true;
+                launcher_script.this_launcher.slow = true;
             }
             if (unstrong)
             {
-                launcher_2.this_launcher.unstrong = true;
+                launcher_script.this_launcher.unstrong = true;
             }
             if (palsy)
             {
-                launcher_2.this_launcher.palsy = true;
+                launcher_script.this_launcher.palsy = true;
             }
             if (shackles)
             {
-                launcher_2.this_launcher.shackles = true;
+                launcher_script.this_launcher.shackles = true;
             }
             if (parasitic)
             {
-                launcher_2.this_launcher.parasitic = true;
+                launcher_script.this_launcher.parasitic = true;
             }
             if (bleed)
             {
-                launcher_2.this_launcher.bleed = true;
+                launcher_script.this_launcher.bleed = true;
             }
-            launcher_2.this_launcher.element = element;
+            launcher_script.this_launcher.element = element;
 
             // For ids 13 and 10 the projectile takes the body's scale and deals double damage;
             // this doubling comes after the buff is applied.
             if (id == 13 || id == 10)
             {
-                launcher_1.transform.localScale = creature_gameobject.transform.localScale;
-                launcher_2.this_launcher.attack *= 2;
+                launcher_instance.transform.localScale = creature_gameobject.transform.localScale;
+                launcher_script.this_launcher.attack *= 2;
             }
 
         }
@@ -365,25 +365,25 @@ namespace gameobjects
         /// </summary>
         public void ordinary_attack(GameObject this_object, GameObject launcher_object, GameObject player, enemyzengyi thiszengyi, Vector3 attack_off)
         {
-            GameObject launcher_1 = Instantiate(launcher_object, this_object.transform.position + attack_off, Quaternion.identity);
-            launcher launcher_2 = launcher_1.GetComponent<launcher>();
+            GameObject launcher_instance = Instantiate(launcher_object, this_object.transform.position + attack_off, Quaternion.identity);
+            launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
             Vector2 vector2_player = new Vector2(player.transform.position.x, player.transform.position.y);
             float angle;
-            if (vector2_player.y >= launcher_1.transform.position.y)//角度计算需要判断角度的正负是由玩家的y轴和物体的y轴高低决定的
+            if (vector2_player.y >= launcher_instance.transform.position.y)//角度计算需要判断角度的正负是由玩家的y轴和物体的y轴高低决定的
             {
-                angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
             }
             else
             {
-                angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_1.transform.position.x, vector2_player.y - launcher_1.transform.position.y), Vector2.right);
+                angle = Vector2.Angle(new Vector2(vector2_player.x - launcher_instance.transform.position.x, vector2_player.y - launcher_instance.transform.position.y), Vector2.right);
                 angle = -angle;
             }
 
             // id 19 fires only straight left or right, dropping any vertical aim.
             if (id == 19)//如果是兰妖蛙
             {
-                if (vector2_player.x < launcher_1.transform.position.x)
+                if (vector2_player.x < launcher_instance.transform.position.x)
                 {
                     angle = 180;
                 }
@@ -392,57 +392,57 @@ namespace gameobjects
                     angle = 0;
                 }
             }
-            launcher_1.transform.eulerAngles = new Vector3(0, 0, angle);
-            launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+            launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle);
+            launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
 
-            launcher_2.this_launcher.attacker = this_object.gameObject;
-            launcher_2.this_launcher.attack = attack + thiszengyi.attack * attack;
-            launcher_2.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
-            launcher_2.this_launcher.id = id;
-            launcher_2.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
-            launcher_2.this_launcher.duringtime = duringtime;
-            launcher_2.this_launcher.launcherform = launcher_form.enemy;
+            launcher_script.this_launcher.attacker = this_object.gameObject;
+            launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+            launcher_script.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
+            launcher_script.this_launcher.id = id;
+            launcher_script.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+            launcher_script.this_launcher.duringtime = duringtime;
+            launcher_script.this_launcher.launcherform = launcher_form.enemy;
 
-            launcher_1.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
             if (poison != 0)
             {
-                launcher_2.this_launcher.poison = poison + thiszengyi.poison;
+                launcher_script.this_launcher.poison = poison + thiszengyi.poison;
             }
             if (burn)
             {
-                launcher_2.this_launcher.burn = true;
+                launcher_script.this_launcher.burn = true;
             }
             if (slow)
             {
-                launcher_2.this_launcher.slow = true;
+                launcher_script.this_launcher.slow = true;
             }
             if (unstrong)
             {
-                launcher_2.this_launcher.unstrong = true;
+                launcher_script.this_launcher.unstrong = true;
             }
             if (palsy)
             {
-                launcher_2.this_launcher.palsy = true;
+                launcher_script.this_launcher.palsy = true;
             }
             if (shackles)
             {
-                launcher_2.this_launcher.shackles = true;
+                launcher_script.this_launcher.shackles = true;
             }
             if (parasitic)
             {
-                launcher_2.this_launcher.parasitic = true;
+                launcher_script.this_launcher.parasitic = true;
             }
             if (bleed)
             {
-                launcher_2.this_launcher.bleed = true;
+                launcher_script.this_launcher.bleed = true;
             }
-            launcher_2.this_launcher.element = element;
+            launcher_script.this_launcher.element = element;
 
             if (id == 13)
             {
-                launcher_1.transform.localScale = creature_gameobject.transform.localScale;
-                launcher_2.this_launcher.attack *= 2;
+                launcher_instance.transform.localScale = creature_gameobject.transform.localScale;
+                launcher_script.this_launcher.attack *= 2;
             }
 
         }
@@ -456,14 +456,14 @@ namespace gameobjects
             Vector2 direction = new Vector2();
             for (int i = 0; i < attack_times; i++)
             {
-                GameObject launcher_1 = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
-                launcher launcher_2 = launcher_1.GetComponent<launcher>();
+                GameObject launcher_instance = Instantiate(launcher_object, this_object.transform.position, Quaternion.identity);
+                launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
                 if (i == 0)
                 {   //为了不让玩家绕着敌人跑，立马死亡，这里方向只在开始几个bullect生成时才获取玩家的方向
                     // The direction is fixed on the first shot, so the whole burst follows one
                     // line even if the enemy moves.
-                    direction = new Vector2(player_position.x - launcher_1.transform.position.x, player_position.y - launcher_1.transform.position.y);
+                    direction = new Vector2(player_position.x - launcher_instance.transform.position.x, player_position.y - launcher_instance.transform.position.y);
                 }
                 // The sign is taken from the fixed direction too, so every shot of the burst
                 // keeps the first shot's line even if the enemy crosses the player's height.
@@ -472,61 +472,61 @@ namespace gameobjects
                 {
                     angle = -angle;
                 }
-                launcher_1.transform.eulerAngles = new Vector3(0, 0, angle);
-                launcher_2.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+                launcher_instance.transform.eulerAngles = new Vector3(0, 0, angle);
+                launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
 
 
-                launcher_2.this_launcher.attacker = this_object.gameObject;
-                launcher_2.this_launcher.attack = attack + thiszengyi.attack * attack;
-                launcher_2.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
-                launcher_2.this_launcher.id = id;
-                launcher_2.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
-                launcher_2.this_launcher.duringtime = duringtime;
-                launcher_2.this_launcher.launcherform = launcher_form.enemy;
+                launcher_script.this_launcher.attacker = this_object.gameObject;
+                launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+                launcher_script.this_launcher.speed = ballspeed + thiszengyi.ballspeed * ballspeed;
+                launcher_script.this_launcher.id = id;
+                launcher_script.this_launcher.this_extra_attack = this_object.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+                launcher_script.this_launcher.duringtime = duringtime;
+                launcher_script.this_launcher.launcherform = launcher_form.enemy;
 
-                launcher_1.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+                launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
                 // id 9 has a 20% chance per shot to add shackles, on top of the shackles flag
                 // below.
                 if (id == 9 && Random.Range(0.0f, 1.0f) < 0.2)//造成2秒冰冻
                 {
-                    launcher_2.this_launcher.shackles = true;
+                    launcher_script.this_launcher.shackles = true;
                 }
                 // Unlike the other attacks, a buff poison applies here even when the base poison
                 // is zero.
                 if (poison + thiszengyi.poison != 0)
                 {
-                    launcher_2.this_launcher.poison = poison + thiszengyi.poison;
+                    launcher_script.this_launcher.poison = poison + thiszengyi.poison;
                 }
                 if (burn)
                 {
-                    launcher_2.this_launcher.burn = true;
+                    launcher_script.this_launcher.burn = true;
                 }
                 if (slow)
                 {
-                    launcher_2.this_launcher.slow = true;
+                    launcher_script.this_launcher.slow = true;
                 }
                 if (unstrong)
                 {
-                    launcher_2.this_launcher.unstrong = true;
+                    launcher_script.this_launcher.unstrong = true;
                 }
                 if (palsy)
                 {
-                    launcher_2.this_launcher.palsy = true;
+                    launcher_script.this_launcher.palsy = true;
                 }
                 if (shackles)
                 {
-                    launcher_2.this_launcher.shackles = true;
+                    launcher_script.this_launcher.shackles = true;
                 }
                 if (parasitic)
                 {
-                    launcher_2.this_launcher.parasitic = true;
+                    launcher_script.this_launcher.parasitic = true;
                 }
                 if (bleed)
                 {
-                    launcher_2.this_launcher.bleed = true;
+                    launcher_script.this_launcher.bleed = true;
                 }
-                launcher_2.this_launcher.element = element;
+                launcher_script.this_launcher.element = element;
 
                 yield return new WaitForSeconds(attack_seconds);//休息一段时间
             }
