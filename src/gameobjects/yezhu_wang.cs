@@ -156,44 +156,44 @@ namespace gameobjects
                 }
                 GameObject this_gameobject = this_enemy_script.gameObject;
                 enemyzengyi thiszengyi = this_enemy_script.this_enemyzengyi;
-                GameObject this_launcher = GameObject.Instantiate(this_enemy_script.biger_red_ball, this_gameobject.transform.position + shift, Quaternion.identity);
-                launcher _launcher = this_launcher.GetComponent<launcher>();
+                GameObject launcher_instance = GameObject.Instantiate(this_enemy_script.biger_red_ball, this_gameobject.transform.position + shift, Quaternion.identity);
+                launcher launcher_script = launcher_instance.GetComponent<launcher>();
 
-                _launcher.this_launcher.direction = attack_direction;
-                _launcher.this_launcher.attacker = this_gameobject.gameObject;
+                launcher_script.this_launcher.direction = attack_direction;
+                launcher_script.this_launcher.attacker = this_gameobject.gameObject;
                 // Damage scales with the buff: attack * (1 + buff). With attack 15 and a buff of
                 // 0.2, each bomb deals 18.
-                _launcher.this_launcher.attack = attack + thiszengyi.attack * attack;
-                _launcher.this_launcher.speed = 25;
-                _launcher.this_launcher.id = id;
-                _launcher.this_launcher.this_extra_attack = this_gameobject.gameObject.GetComponentInParent<enemy>().this_extra_attack;
+                launcher_script.this_launcher.attack = attack + thiszengyi.attack * attack;
+                launcher_script.this_launcher.speed = 25;
+                launcher_script.this_launcher.id = id;
+                launcher_script.this_launcher.this_extra_attack = this_gameobject.gameObject.GetComponentInParent<enemy>().this_extra_attack;
                 // The long lifetime and the wall pass-through let bombs cross the whole arena from
                 // 16 units away at speed 25.
-                _launcher.this_launcher.duringtime = 20;
-                _launcher.this_launcher.launcherform = launcher_form.enemy;
-                _launcher.this_launcher.is_through_wall = true;
+                launcher_script.this_launcher.duringtime = 20;
+                launcher_script.this_launcher.launcherform = launcher_form.enemy;
+                launcher_script.this_launcher.is_through_wall = true;
                 // The bomb copies the player sprite's material, so both are drawn the same way.
-                this_launcher.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+                launcher_instance.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
                 // Poison is copied only when the boss has some, and the buff's poison is added on
                 // top. Every other status is a plain on/off copy.
                 if (poison != 0)
-                    _launcher.this_launcher.poison = poison + thiszengyi.poison;
+                    launcher_script.this_launcher.poison = poison + thiszengyi.poison;
                 if (burn)
-                    _launcher.this_launcher.burn = true;
+                    launcher_script.this_launcher.burn = true;
                 if (slow)
-                    _launcher.this_launcher.slow = true;
+                    launcher_script.this_launcher.slow = true;
                 if (unstrong)
-                    _launcher.this_launcher.unstrong = true;
+                    launcher_script.this_launcher.unstrong = true;
                 if (palsy)
-                    _launcher.this_launcher.palsy = true;
+                    launcher_script.this_launcher.palsy = true;
                 if (shackles)
-                    _launcher.this_launcher.shackles = true;
+                    launcher_script.this_launcher.shackles = true;
                 if (parasitic)
-                    _launcher.this_launcher.parasitic = true;
+                    launcher_script.this_launcher.parasitic = true;
                 if (bleed)
-                    _launcher.this_launcher.bleed = true;
-                _launcher.this_launcher.element = element;
+                    launcher_script.this_launcher.bleed = true;
+                launcher_script.this_launcher.element = element;
             }
         }
     }
