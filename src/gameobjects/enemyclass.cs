@@ -592,12 +592,12 @@ namespace gameobjects
             }
 
             //从出生点列表中获取可用的出生点,删除list中的出生点
-            GameObject[] enemy_creat_point_list = GameObject.FindGameObjectsWithTag("enemy_summon_point");
-            List<GameObject> enemy_creat_point_List = new List<GameObject>();
+            GameObject[] enemy_creat_point_array = GameObject.FindGameObjectsWithTag("enemy_summon_point");
+            List<GameObject> enemy_creat_point_list = new List<GameObject>();
 
-            for (int i = 0; i < enemy_creat_point_list.Length; i++)
+            for (int i = 0; i < enemy_creat_point_array.Length; i++)
             {
-                enemy_creat_point_List.Add(enemy_creat_point_list[i]);
+                enemy_creat_point_list.Add(enemy_creat_point_array[i]);
             }
 
             //随机放置怪物
@@ -606,15 +606,15 @@ namespace gameobjects
                 // Each spawn point is used at most once. If there are fewer points than
                 // summon_num, Random.Range(0, 0) returns 0 and the index into the empty list
                 // throws.
-                int random_creat_point = Random.Range(0, enemy_creat_point_List.Count);
+                int random_creat_point = Random.Range(0, enemy_creat_point_list.Count);
 
-                GameObject _enemy = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab, enemy_creat_point_List[random_creat_point].transform.position, Quaternion.identity);
+                GameObject _enemy = Instantiate(GameObject.Find("player").GetComponent<player_s>().enemy_perfab, enemy_creat_point_list[random_creat_point].transform.position, Quaternion.identity);
                 // The id is set on the new enemy component right after Instantiate, so its setup
                 // must read id later than Awake.
                 _enemy.GetComponent<enemy>().id = summon_id;
                 _enemy.GetComponent<enemy>().is_summon = true;//是一个召唤怪
 
-                enemy_creat_point_List.RemoveAt(random_creat_point);//删除已使用过的出生点
+                enemy_creat_point_list.RemoveAt(random_creat_point);//删除已使用过的出生点
             }
         }
 
