@@ -625,10 +625,10 @@ namespace gameobjects
         public void wild_call()
         {
             GameObject[] enemy_list = GameObject.FindGameObjectsWithTag("Enemy");
-            foreach(GameObject i in enemy_list)
+            foreach(GameObject enemy_gameobject in enemy_list)
             {
                 // Applies to every object tagged "Enemy", the caster included.
-                buff.add_buff(i.GetComponentInParent<enemy>().this_enemy.buff_list, buff_type.wild_call);               
+                buff.add_buff(enemy_gameobject.GetComponentInParent<enemy>().this_enemy.buff_list, buff_type.wild_call);               
             }          
         }
 
@@ -638,11 +638,11 @@ namespace gameobjects
         public void sprite_power_recover(int recovery_num)
         {
             GameObject[] enemy_list = GameObject.FindGameObjectsWithTag("Enemy");
-            foreach (GameObject i in enemy_list)
+            foreach (GameObject enemy_gameobject in enemy_list)
             {
                 // Heals with no cap at maxhp. The popup shows the amount healed.
-                i.GetComponentInParent<enemy>().this_enemy.hp += recovery_num;
-                launcher.pain_UI(i.GetComponentInParent<enemy>().gameObject, recovery_num*-1, elements.wood);//在怪物上显示数字                
+                enemy_gameobject.GetComponentInParent<enemy>().this_enemy.hp += recovery_num;
+                launcher.pain_UI(enemy_gameobject.GetComponentInParent<enemy>().gameObject, recovery_num*-1, elements.wood);//在怪物上显示数字                
             }
         }
 
