@@ -654,20 +654,20 @@ namespace gameobjects
             GameObject attack_object = enemy_script.jingji_skill_attack_gameobject;
             for (int i = 0; i < attack_time; i++)
             {
-                Vector2 this_class_position = Vector2.zero;
+                Vector2 attack_object_position = Vector2.zero;
                 // Objects are spread 5 units apart on the caster's row. With attack_time 4 they
                 // sit at x+10 and x+5, then x-5 and x-10, so no object ever lands on the caster's
                 // own x.
                 if(i < attack_time / 2)
                 {                 
-                    this_class_position = new Vector2(enemy_script.gameObject.transform.position.x + (attack_time/2 - i)* 5, enemy_script.gameObject.transform.position.y);
+                    attack_object_position = new Vector2(enemy_script.gameObject.transform.position.x + (attack_time/2 - i)* 5, enemy_script.gameObject.transform.position.y);
                 }
                 else
                 {
-                    this_class_position = new Vector2(enemy_script.gameObject.transform.position.x - (i - (attack_time / 2 - 1))*5, enemy_script.gameObject.transform.position.y);
+                    attack_object_position = new Vector2(enemy_script.gameObject.transform.position.x - (i - (attack_time / 2 - 1))*5, enemy_script.gameObject.transform.position.y);
                 }
 
-                GameObject _attack_object = Instantiate(attack_object, this_class_position, Quaternion.identity);
+                GameObject _attack_object = Instantiate(attack_object, attack_object_position, Quaternion.identity);
                 _attack_object.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
                 _attack_object.GetComponent<skill_object>().id = 15;//对应预制体类型
                 _attack_object.GetComponent<skill_object>().creat_id = i;//记录是第几个生成的
