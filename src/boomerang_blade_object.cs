@@ -119,7 +119,7 @@ public class boomerang_blade_object : MonoBehaviour
             //陷阱无敌
             if (this_enemy.invincible || collision.GetComponentInParent<enemy>().deboomerang_blade_attack == true)
             { return; }
-            int i;
+            int poison_num;
 
             if (play_s_script.GetComponent<skill>().arm_right5)
             {
@@ -276,11 +276,11 @@ public class boomerang_blade_object : MonoBehaviour
             }
             // The player heals by get_blood times the damage after every multiplier above.
             GameObject.Find("player").GetComponent<player_s>().this_player.hp += (attack * GameObject.Find("arm").GetComponent<arm>().this_zengyi.get_blood);
-            i = this_armobject.poison + arm_script.this_zengyi.poison;
-            if (i != 0)
+            poison_num = this_armobject.poison + arm_script.this_zengyi.poison;
+            if (poison_num != 0)
             {
                 // One poison stack is added per point of weapon poison plus upgrade poison.
-                for (int j = 0; j < (i); j++)
+                for (int j = 0; j < poison_num; j++)
                 {
                     gameobjects.buff.add_buff(this_enemy.buff_list, gameobjects.buff_type.poison);
                 }

@@ -108,17 +108,17 @@ public class skill_object : MonoBehaviour
                     }
                     if (enemies == null)
                         return;
-                    int enemy = 0;
+                    int nearest_index = 0;
                     // The nearest enemy other than the killed one, which is still tagged until the
                     // end of the frame; with no other enemy index 0 is used.
                     float distance = float.MaxValue;
                     float rotate;
-                    for (int i2 = 0; i2 < enemies.Length; i2++)
+                    for (int i = 0; i < enemies.Length; i++)
                     {
-                        if (enemies[i2] != collision.gameObject && Vector2.Distance(collision.gameObject.transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position) < distance)
+                        if (enemies[i] != collision.gameObject && Vector2.Distance(collision.gameObject.transform.position, enemies[i].GetComponentInParent<enemy>().transform.position) < distance)
                         {
-                            distance = Vector2.Distance(collision.gameObject.transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position);
-                            enemy = i2;
+                            distance = Vector2.Distance(collision.gameObject.transform.position, enemies[i].GetComponentInParent<enemy>().transform.position);
+                            nearest_index = i;
                         }
                     }
                     GameObject zhanfu = Instantiate(skill.fengu_axe_skillobject, transform.position, Quaternion.identity);
@@ -126,11 +126,11 @@ public class skill_object : MonoBehaviour
                     zhanfu.GetComponent<skill_object>().fengu_skill_zhanfu_speed = 30;
                     // The direction is from the killed enemy to the chosen one, and the new axe is
                     // spawned at this axe's position.
-                    Vector2 vector2 = enemies[enemy].transform.position - collision.gameObject.transform.position;
-                    rotate = Vector2.Angle(vector2, Vector2.right);
+                    Vector2 direction = enemies[nearest_index].transform.position - collision.gameObject.transform.position;
+                    rotate = Vector2.Angle(direction, Vector2.right);
                     // Vector2.Angle is unsigned (0 to 180), so the sign is restored from y to get
                     // a full turn angle.
-                    if (vector2.y < 0)
+                    if (direction.y < 0)
                         rotate = -rotate;
                     zhanfu.transform.eulerAngles = new Vector3(0, 0, rotate);
                 }
@@ -139,8 +139,8 @@ public class skill_object : MonoBehaviour
             collision.gameObject.GetComponent<enemy_childobject>().is_attack_from_fenguaxeskill = true;
 
             // Spawned 0.8 units left of the hit enemy and removed after 5 seconds.
-            GameObject temp = Instantiate(GameObject.Find("player").GetComponent<skill>().fengu_axe_derivative_skillobject, new Vector2(collision.gameObject.transform.position.x - 0.8f, collision.gameObject.transform.position.y), Quaternion.identity);
-            Destroy(temp, 5);
+            GameObject derivative_object = Instantiate(GameObject.Find("player").GetComponent<skill>().fengu_axe_derivative_skillobject, new Vector2(collision.gameObject.transform.position.x - 0.8f, collision.gameObject.transform.position.y), Quaternion.identity);
+            Destroy(derivative_object, 5);
         }
     }
 
@@ -206,12 +206,12 @@ public class skill_object : MonoBehaviour
         switch (id)
         {
             case 15:
-                GameObject temp = Instantiate(jingji_skill_attack_object, new Vector2(GameObject.Find("player").transform.position.x, GameObject.Find("player").transform.position.y - 1.6f), Quaternion.identity);
+                GameObject chain = Instantiate(jingji_skill_attack_object, new Vector2(GameObject.Find("player").transform.position.x, GameObject.Find("player").transform.position.y - 1.6f), Quaternion.identity);
                 // The follow-up is spawned 1.6 units below the player before this object is
                 // destroyed, and gets id 14 so it shackles on contact.
                 Destroy(gameObject);
-                temp.GetComponent<skill_object>().id = 14;
-                Destroy(temp, 3);
+                chain.GetComponent<skill_object>().id = 14;
+                Destroy(chain, 3);
                 break;
         }
     }

@@ -28,17 +28,17 @@ namespace gameobjects
         /// </summary>
         public static void change_shield(List<shield> shield_list, float change_shield_num, elements _shield_type)
         {
-            bool flag = true;
+            bool not_found = true;
             foreach (var item in shield_list)
             {
                 if (_shield_type == item.shield_type)
                 {
                     item.shield_num += change_shield_num;
-                    flag = false;
+                    not_found = false;
                 }
             }
             //如果没有找到就新增
-            if (flag)
+            if (not_found)
             {
                 shield_list.Add(new shield(1 + change_shield_num, _shield_type));
             }
