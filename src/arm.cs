@@ -296,18 +296,18 @@ public class arm : MonoBehaviour
             // a bonus of 0.2, it becomes 0.8 s. A bonus of 1 or more removes the cooldown.
             if (attackspeed_time > (this_armobject.attackspeed - this_zengyi.attackspeed * this_armobject.attackspeed))
             {
-                float attack_pos_1 = 0;
-                float attack_pos_2 = 0;
+                float attack_direct_x = 0;
+                float attack_direct_y = 0;
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    attack_pos_1 = play_s_script.right_handle.Horizontal;
-                    attack_pos_2 = play_s_script.right_handle.Vertical;
+                    attack_direct_x = play_s_script.right_handle.Horizontal;
+                    attack_direct_y = play_s_script.right_handle.Vertical;
                 }
                 if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
                     Vector2 way = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
-                    attack_pos_1 = way.x;
-                    attack_pos_2 = way.y;
+                    attack_direct_x = way.x;
+                    attack_direct_y = way.y;
                 }
 
                 // This also requires the mouse button, so on Android the blade only launches if
@@ -329,23 +329,23 @@ public class arm : MonoBehaviour
                             play_s_script.this_player.hp -= play_s_script.this_player.hp * 0.05f;
                         }
                         this_arm_create_object.GetComponent<boomerang_blade_object>().boomerang_blade_is_fly = true;
-                        this_arm_create_object.GetComponent<boomerang_blade_object>().fly_direction = new Vector2(attack_pos_1, attack_pos_2);
+                        this_arm_create_object.GetComponent<boomerang_blade_object>().fly_direction = new Vector2(attack_direct_x, attack_direct_y);
                         this_arm_create_object.GetComponent<boomerang_blade_object>().attack = this_armobject.attack + this_zengyi.attack * this_armobject.attack;
                         this_arm_create_object.GetComponent<boomerang_blade_object>().duringtime = this_armobject.duringtime;
                         this_arm_create_object.GetComponent<boomerang_blade_object>().through_enemy = this_zengyi.through_num;
                         // The last non-zero aim is kept, so a zero vector does not overwrite the
                         // stored direction.
-                        if (attack_pos_1 != 0 || attack_pos_2 != 0)
+                        if (attack_direct_x != 0 || attack_direct_y != 0)
                         {
-                            direct_x = attack_pos_1;
-                            direct_y = attack_pos_2;
+                            direct_x = attack_direct_x;
+                            direct_y = attack_direct_y;
                         }
                         if (boomerang_blade_is_skill)
                         {
                             GameObject ex_boomerang_blade_go = Instantiate(this_armobject.arm_gameobject, transform.position, Quaternion.identity, transform);
 
                             ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().boomerang_blade_is_fly = true;
-                            ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().fly_direction = new Vector2(attack_pos_1, attack_pos_2);
+                            ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().fly_direction = new Vector2(attack_direct_x, attack_direct_y);
                             ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().is_derivative = true;
                             ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().attack = this_armobject.attack + this_zengyi.attack * this_armobject.attack;
                             ex_boomerang_blade_go.GetComponent<boomerang_blade_object>().duringtime = this_armobject.duringtime;
@@ -678,16 +678,16 @@ public class arm : MonoBehaviour
     ///移除配饰附魔组件
     public void remove_arm_accessory_in_update(int a_index)
     {
-        int this_remove_index;
+        int remove_accessory_id;
         if (a_index == 1)
         {
-            this_remove_index = accessory1;
+            remove_accessory_id = accessory1;
         }
         else
         {
-            this_remove_index = accessory2;
+            remove_accessory_id = accessory2;
         }
-        switch (this_remove_index)
+        switch (remove_accessory_id)
         {
 
             case 1:

@@ -79,48 +79,48 @@ public class arm_object : ScriptableObject//定义武器对象
         {
             GameObject.Find("arm").GetComponent<AudioSource>().clip = GameObject.Find("arm").GetComponent<arm>().this_armobject.attack_audio_clip;
             GameObject.Find("arm").GetComponent<AudioSource>().Play();
-            GameObject obj;
+            GameObject launcher_object;
             launcher launcher_script;      
             // The layout depends on whether the total count is odd, not on the current shot.
             if (attack_times % 2 == 1)
             {
-                obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
-                launcher_script = obj.GetComponent<launcher>();
+                launcher_object = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
+                launcher_script = launcher_object.GetComponent<launcher>();
                 float angle = get_arm_launcher_angle_platform( handle);
-                obj.transform.eulerAngles = new Vector3(0, 0, angle);
+                launcher_object.transform.eulerAngles = new Vector3(0, 0, angle);
                 launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
                 if (times % 2 == 1)
                 {
                     // Integer division keeps offsets in whole steps. Shot 1 gets 0, shot 3 gets
                     // 0.64 and shot 5 gets 1.28.
-                    obj.transform.Translate(0, (times - 1) / 2 * 0.64f, 0, Space.Self);
+                    launcher_object.transform.Translate(0, (times - 1) / 2 * 0.64f, 0, Space.Self);
                 }
                 else
                 {
                     // Shot 2 gets -0.64 and shot 4 gets -1.28, mirroring the odd shots.
-                    obj.transform.Translate(0, -(times / 2 * 0.64f), 0, Space.Self);
+                    launcher_object.transform.Translate(0, -(times / 2 * 0.64f), 0, Space.Self);
                 }
             }
             else
             {
-                obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
-                launcher_script = obj.GetComponent<launcher>();
+                launcher_object = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
+                launcher_script = launcher_object.GetComponent<launcher>();
                 // Aims as the odd branch does: the joystick on Android, the mouse on Windows.
                 float angle = get_arm_launcher_angle_platform(handle);
-                obj.transform.eulerAngles = new Vector3(0, 0, angle);
+                launcher_object.transform.eulerAngles = new Vector3(0, 0, angle);
                 launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
                 if (times % 2 == 1)
                 {
                     // With an even count, shot 1 sits half a step (0.32) above the line. Later odd
                     // shots add 0.64 per pair. For example, shot 3 gets 2/2*0.64+0.32 = 0.96, so
                     // it lands 0.64 beyond shot 1.
-                    obj.transform.Translate(0, (times - 1) / 2 * 0.64f + 0.32f, 0, Space.Self);
+                    launcher_object.transform.Translate(0, (times - 1) / 2 * 0.64f + 0.32f, 0, Space.Self);
                 }
                 else
                 {
                     // Mirror of the odd case. Shot 2 gets -0.32 and shot 4 gets -(0.64+0.32) =
                     // -0.96.
-                    obj.transform.Translate(0, -((times - 2) / 2 * 0.64f + 0.32f), 0, Space.Self);
+                    launcher_object.transform.Translate(0, -((times - 2) / 2 * 0.64f + 0.32f), 0, Space.Self);
                 }
             }
             launcher_script.this_launcher.attacker = GameObject.Find("player");
@@ -134,7 +134,7 @@ public class arm_object : ScriptableObject//定义武器对象
             launcher_script.this_launcher.launcherform = launcher_form.player;
             launcher_script.this_launcher.crit = crit;
             launcher_script.this_launcher.crit_probability = crit_probability;
-            obj.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_object.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
             // Poison is only written when the combined stack is non-zero, so the launcher keeps
             // its own default otherwise.
@@ -211,18 +211,18 @@ public class arm_object : ScriptableObject//定义武器对象
         // The angle is declared outside the loop so that every shot in the burst reuses the aim
         // taken on the first shot.
         float angle = 0;
-        for(int a=0;a<attack_times;a++)
+        for(int shot=0;shot<attack_times;shot++)
         {
             GameObject.Find("arm").GetComponent<AudioSource>().clip = GameObject.Find("arm").GetComponent<arm>().this_armobject.attack_audio_clip;
             GameObject.Find("arm").GetComponent<AudioSource>().Play();
-            GameObject obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
-            launcher launcher_script = obj.GetComponent<launcher>();               
+            GameObject launcher_object = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
+            launcher launcher_script = launcher_object.GetComponent<launcher>();               
 
-            if (a==0)
+            if (shot==0)
             {
                 angle = get_arm_launcher_angle_platform(handle);                
             }
-            obj.transform.eulerAngles = new Vector3(0, 0, angle);
+            launcher_object.transform.eulerAngles = new Vector3(0, 0, angle);
             launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
 
             launcher_script.this_launcher.attacker = GameObject.Find("player");
@@ -236,7 +236,7 @@ public class arm_object : ScriptableObject//定义武器对象
             launcher_script.this_launcher.crit = crit;
             launcher_script.this_launcher.crit_probability = crit_probability;
 
-            obj.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_object.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
 
             // The skill bonuses below only apply when the player id is 3.
             if (play_s_script.id == 3 && play_s_script.gameObject.GetComponent<skill>().arm_right4)
@@ -349,18 +349,18 @@ public class arm_object : ScriptableObject//定义武器对象
         {
             GameObject.Find("arm").GetComponent<AudioSource>().clip = GameObject.Find("arm").GetComponent<arm>().this_armobject.attack_audio_clip;
             GameObject.Find("arm").GetComponent<AudioSource>().Play();
-            GameObject obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
-            launcher launcher_script = obj.GetComponent<launcher>();
-            obj.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
-            obj.transform.GetChild(0).GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
-            obj.transform.GetChild(1).GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            GameObject launcher_object = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
+            launcher launcher_script = launcher_object.GetComponent<launcher>();
+            launcher_object.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_object.transform.GetChild(0).GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+            launcher_object.transform.GetChild(1).GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
             // Aims with the direction stored while charging, not the current input.
             float angle = get_arm_launcher_angle(this_armobject.last_handle_direction);
             if (GameObject.Find("player").GetComponent<player_s>().reverse_bow_toggle.isOn)
             {
                 angle += 180;
             }
-            obj.transform.eulerAngles = new Vector3(0, 0, angle);
+            launcher_object.transform.eulerAngles = new Vector3(0, 0, angle);
             launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
             launcher_script.this_launcher.attacker = GameObject.Find("player");
             // Charge tiers run from high to low. Above 0.5 s, speed is 1.5x. From 0.75 s up,
@@ -494,12 +494,12 @@ public class arm_object : ScriptableObject//定义武器对象
         {
             this_arm.now_launcher_count -= this_armobject.launcher_remove_count;
         }
-        GameObject obj = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
-        launcher launcher_script = obj.GetComponent<launcher>();
+        GameObject launcher_object = UnityEngine.Object.Instantiate(this_armobject.launcher_gameobject, launcher_create_point.transform.position, Quaternion.identity);
+        launcher launcher_script = launcher_object.GetComponent<launcher>();
         float angle = get_arm_launcher_angle_platform(handle);        
-        obj.transform.eulerAngles = new Vector3(0, 0, angle);
+        launcher_object.transform.eulerAngles = new Vector3(0, 0, angle);
         launcher_script.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
-        obj.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
+        launcher_object.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
         launcher_script.this_launcher.attacker = GameObject.Find("player");
         launcher_script.this_launcher.attack = this_armobject.attack + this_zengyi.attack * this_armobject.attack;
         if (GameObject.Find("player").GetComponent<skill>().arm_left4)

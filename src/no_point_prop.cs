@@ -71,22 +71,22 @@ public class no_point_prop : item
     void launcher_no_point_prop(Joystick handle)
     {
         GameObject this_prop = Instantiate(launcher_gameobject, GameObject.Find("player").GetComponent<player_s>().now_no_point_prop_object.transform.position, Quaternion.identity);
-        no_point_prop_launcher no_Point_Prop_Launcher = this_prop.GetComponent<no_point_prop_launcher>();
+        no_point_prop_launcher prop_launcher = this_prop.GetComponent<no_point_prop_launcher>();
         // The launch angle in degrees both rotates the sprite and turns (1,0) into the flight
         // direction, so the two always agree.
         float angle = arm_object.get_arm_launcher_angle_platform(handle);
         this_prop.transform.eulerAngles = new Vector3(0, 0, angle);
-        no_Point_Prop_Launcher.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
+        prop_launcher.this_launcher.direction = my_create_function.vector_rotate(new Vector2(1, 0), angle);
         // The projectile takes the player's sprite material, so it renders like the player.
         this_prop.GetComponent<SpriteRenderer>().material = GameObject.Find("player").GetComponent<player_s>().this_player.creature_gameobject.GetComponent<SpriteRenderer>().material;
-        no_Point_Prop_Launcher.this_launcher.attacker = GameObject.Find("player");
-        no_Point_Prop_Launcher.this_launcher.attack = attack;
-        no_Point_Prop_Launcher.this_launcher.speed = ballspeed;
-        no_Point_Prop_Launcher.this_launcher.id = id;
-        no_Point_Prop_Launcher.this_launcher.get_blood = get_blood;
-        no_Point_Prop_Launcher.this_launcher.duringtime = during_time;
-        no_Point_Prop_Launcher.this_launcher.launcherform = launcher_form.player;
-        no_Point_Prop_Launcher.this_launcher.crit = crit;
-        no_Point_Prop_Launcher.this_launcher.crit_probability = crit_probability;
+        prop_launcher.this_launcher.attacker = GameObject.Find("player");
+        prop_launcher.this_launcher.attack = attack;
+        prop_launcher.this_launcher.speed = ballspeed;
+        prop_launcher.this_launcher.id = id;
+        prop_launcher.this_launcher.get_blood = get_blood;
+        prop_launcher.this_launcher.duringtime = during_time;
+        prop_launcher.this_launcher.launcherform = launcher_form.player;
+        prop_launcher.this_launcher.crit = crit;
+        prop_launcher.this_launcher.crit_probability = crit_probability;
     }
 }
