@@ -10,14 +10,14 @@ public class prop_button : Button {
     /// press.
     /// </summary>
     int click_time;
-    bool is_click_up;
+    bool is_click_down;
     public bool prop_on;
     public player_s this_playerscript;
     private void FixedUpdate()
     {
         this_playerscript = GameObject.Find("player").GetComponent<player_s>();
         GetComponentInParent<Animator>().SetBool("prop_on", prop_on);
-        if (is_click_up)
+        if (is_click_down)
         {
             click_time++;
         }
@@ -44,12 +44,12 @@ public class prop_button : Button {
         {
             this_playerscript.use_prop();
         }
-        is_click_up = false;
+        is_click_down = false;
         click_time = 0;
     }
     public override void OnPointerDown(PointerEventData eventData)
     {
         base.OnPointerDown(eventData);
-        is_click_up = true;
+        is_click_down = true;
     }
 }
