@@ -125,7 +125,7 @@ public class boomerang_blade_object : MonoBehaviour
             {
                 // Bonus is 8% per full 10 kill_power, capped at 10 steps. Example: kill_power 57
                 // gives 5 steps, so attack x1.40; kill_power 130 gives the cap, x1.80.
-                int add_power = (int)((play_s_script.kill_power - play_s_script.kill_power % 10) / 10);
+                int add_power = (play_s_script.kill_power - play_s_script.kill_power % 10) / 10;
                 if(add_power >= 11 )
                 {
                     add_power = 10;
