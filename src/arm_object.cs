@@ -611,8 +611,7 @@ public class arm_object : ScriptableObject//定义武器对象
     /// </summary>
     public static float get_arm_launcher_angle(Vector2 dir)
     {
-        float angle = 0;
-        angle = Vector2.Angle(dir, Vector2.right);
+        float angle = Vector2.Angle(dir, Vector2.right);
         if (dir.y < 0)
         {
             angle = -angle;

@@ -476,10 +476,9 @@ public class boomerang_blade_object : MonoBehaviour
         if (play_s_script.GetComponent<skill>().arm_right4)
         {
             boomerang_blade_about_arm_right4_times += 1;
-            int time_num = 25;
             // Attack speed shortens the interval. Example: attackspeed 0.2 gives 25 - 5 = 20
             // steps. It is at least 1 step, so at attackspeed 1 or more the burst fires every step.
-            time_num = Mathf.Max(1, 25 - (int)(25 * arm_script.this_zengyi.attackspeed));
+            int time_num = Mathf.Max(1, 25 - (int)(25 * arm_script.this_zengyi.attackspeed));
             if (boomerang_blade_about_arm_right4_times % time_num == 0)
             {
                 float angle_z = transform.eulerAngles.z;
