@@ -119,13 +119,13 @@ public class boomerang_blade_object : MonoBehaviour
             //陷阱无敌
             if (this_enemy.invincible || collision.GetComponentInParent<enemy>().deboomerang_blade_attack == true)
             { return; }
-            int i;
+            int poison_num;
 
             if (play_s_script.GetComponent<skill>().arm_right5)
             {
                 // Bonus is 8% per full 10 kill_power, capped at 10 steps. Example: kill_power 57
                 // gives 5 steps, so attack x1.40; kill_power 130 gives the cap, x1.80.
-                int add_power = (int)((play_s_script.kill_power - play_s_script.kill_power % 10) / 10);
+                int add_power = (play_s_script.kill_power - play_s_script.kill_power % 10) / 10;
                 if(add_power >= 11 )
                 {
                     add_power = 10;
@@ -276,11 +276,11 @@ public class boomerang_blade_object : MonoBehaviour
             }
             // The player heals by get_blood times the damage after every multiplier above.
             GameObject.Find("player").GetComponent<player_s>().this_player.hp += (attack * GameObject.Find("arm").GetComponent<arm>().this_zengyi.get_blood);
-            i = this_armobject.poison + arm_script.this_zengyi.poison;
-            if (i != 0)
+            poison_num = this_armobject.poison + arm_script.this_zengyi.poison;
+            if (poison_num != 0)
             {
                 // One poison stack is added per point of weapon poison plus upgrade poison.
-                for (int j = 0; j < (i); j++)
+                for (int j = 0; j < poison_num; j++)
                 {
                     gameobjects.buff.add_buff(this_enemy.buff_list, gameobjects.buff_type.poison);
                 }
@@ -476,10 +476,9 @@ public class boomerang_blade_object : MonoBehaviour
         if (play_s_script.GetComponent<skill>().arm_right4)
         {
             boomerang_blade_about_arm_right4_times += 1;
-            int time_num = 25;
             // Attack speed shortens the interval. Example: attackspeed 0.2 gives 25 - 5 = 20
             // steps. It is at least 1 step, so at attackspeed 1 or more the burst fires every step.
-            time_num = Mathf.Max(1, 25 - (int)(25 * arm_script.this_zengyi.attackspeed));
+            int time_num = Mathf.Max(1, 25 - (int)(25 * arm_script.this_zengyi.attackspeed));
             if (boomerang_blade_about_arm_right4_times % time_num == 0)
             {
                 float angle_z = transform.eulerAngles.z;
