@@ -144,29 +144,29 @@ public class bag_item : Button
             // Fails with a tip when both attachment slots hold a nonzero id.
             if (GameObject.Find("arm").GetComponent<arm>().accessory1 == 0 || GameObject.Find("arm").GetComponent<arm>().accessory2 == 0)
             {
-                int flag = this_item.id;
+                int accessory_id = this_item.id;
                 this_item.num = this_item.num - 1;
-                gameobjects.armzengyi prop = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
+                gameobjects.armzengyi arm_zengyi = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
 
                 // Ids 1–4, 6 and 7 change stats. Any other id still takes a slot but changes
                 // nothing. Keep these deltas identical to remove_accessory.
-                switch (flag)
+                switch (accessory_id)
                 {
                     //CD减少
                     case 1:
-                        prop.ballspeed += 0.1f;
+                        arm_zengyi.ballspeed += 0.1f;
                         break;
                     //攻击减速强度
                     case 2:
-                        prop.poison += 1;
+                        arm_zengyi.poison += 1;
                         break;
                     //武器攻击力
                     case 3:
-                        prop.attack += 0.1f;
+                        arm_zengyi.attack += 0.1f;
                         break;
                     //武器攻击速度
                     case 4:
-                        prop.attackspeed += 0.1f;
+                        arm_zengyi.attackspeed += 0.1f;
                         break;
                     //增加武器暴击概率
                     case 6:
@@ -174,7 +174,7 @@ public class bag_item : Button
                         break;
                     //吸血
                     case 7:
-                        prop.get_blood += 0.03f;
+                        arm_zengyi.get_blood += 0.03f;
                         break;
 
 
@@ -185,16 +185,16 @@ public class bag_item : Button
                 // this id.
                 if (GameObject.Find("arm").GetComponent<arm>().accessory1 == 0)
                 {
-                    GameObject.Find("arm").GetComponent<arm>().accessory1 = flag;
-                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[flag];
-                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[flag].item_image;
+                    GameObject.Find("arm").GetComponent<arm>().accessory1 = accessory_id;
+                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[accessory_id];
+                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[accessory_id].item_image;
                     GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.color = new Color(1f, 1f, 1f, 1f);
                 }
                 else if (GameObject.Find("arm").GetComponent<arm>().accessory2 == 0)
                 {
-                    GameObject.Find("arm").GetComponent<arm>().accessory2 = flag;
-                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[flag];
-                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[flag].item_image;
+                    GameObject.Find("arm").GetComponent<arm>().accessory2 = accessory_id;
+                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[accessory_id];
+                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[accessory_id].item_image;
                     GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.color = new Color(1f, 1f, 1f, 1f);
                 }
 
@@ -211,26 +211,26 @@ public class bag_item : Button
     {
         // Must subtract exactly what add_accessory added for the same id, or stats drift after
         // repeated fit and remove cycles.
-        int flag = this_item.id;
-        gameobjects.armzengyi prop = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
+        int accessory_id = this_item.id;
+        gameobjects.armzengyi arm_zengyi = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
 
-        switch (flag)
+        switch (accessory_id)
         {
             //CD减少
             case 1:
-                prop.ballspeed = prop.ballspeed - 0.1f;
+                arm_zengyi.ballspeed = arm_zengyi.ballspeed - 0.1f;
                 break;
             //攻击减速强度
             case 2:
-                prop.poison = prop.poison - 1;
+                arm_zengyi.poison = arm_zengyi.poison - 1;
                 break;
             //武器攻击力
             case 3:
-                prop.attack = prop.attack - 0.1f;
+                arm_zengyi.attack = arm_zengyi.attack - 0.1f;
                 break;
             //武器攻击速度
             case 4:
-                prop.attackspeed = prop.attackspeed - 0.1f;
+                arm_zengyi.attackspeed = arm_zengyi.attackspeed - 0.1f;
                 break;
             //增加武器暴击概率
             case 6:
@@ -238,7 +238,7 @@ public class bag_item : Button
                 break;
             //吸血
             case 7:
-                prop.get_blood -= 0.03f;
+                arm_zengyi.get_blood -= 0.03f;
                 break;
 
 
@@ -263,7 +263,7 @@ public class bag_item : Button
 
         }
 
-        bag.add_item_to_bag(this_playerscript.real_bag.bag_item, 1, this_playerscript.accessorys[flag]);
+        bag.add_item_to_bag(this_playerscript.real_bag.bag_item, 1, this_playerscript.accessorys[accessory_id]);
 
 
     }
