@@ -289,28 +289,28 @@ public class bag_item : Button
     /// <summary>
     /// Fills the description panel, then shows a sale price for anything except de_prop.
     /// </summary>
-    public static void display_name_info(item ss)
+    public static void display_name_info(item shown_item)
     {
-        GameObject.Find("介绍名称").GetComponent<Text>().text = ss.name;
-        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(ss.item_rank);
-        GameObject.Find("介绍").GetComponent<Text>().text = ss.infomation;
-        if (ss.itemtype == item_type.no_point_prop)
+        GameObject.Find("介绍名称").GetComponent<Text>().text = shown_item.name;
+        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(shown_item.item_rank);
+        GameObject.Find("介绍").GetComponent<Text>().text = shown_item.infomation;
+        if (shown_item.itemtype == item_type.no_point_prop)
         {
 
             // Relies on itemtype no_point_prop meaning the object is a no_point_prop.
-            GameObject.Find("介绍").GetComponent<Text>().text += "当前数量:" + ((no_point_prop)ss).now_count;
+            GameObject.Find("介绍").GetComponent<Text>().text += "当前数量:" + ((no_point_prop)shown_item).now_count;
 
 
         }
 
-        if (ss.itemtype != item_type.de_prop)
+        if (shown_item.itemtype != item_type.de_prop)
         {
-            if (ss != null)
+            if (shown_item != null)
             {
                 //显示出出售选项
                 GameObject.Find("player").GetComponent<player_s>().salt_button.SetActive(true);
                 GameObject.Find("player").GetComponent<player_s>().item_price.SetActive(true);
-                now_click_item = ss;
+                now_click_item = shown_item;
                 int now_price = now_click_item.price;
                 Image ten = GameObject.Find("player").GetComponent<player_s>().item_price.transform.GetChild(0).GetComponent<Image>();
                 Image single = GameObject.Find("player").GetComponent<player_s>().item_price.transform.GetChild(1).GetComponent<Image>();
@@ -347,7 +347,7 @@ public class bag_item : Button
 
     }
 
-    public static void display_name_info(arm_object ss)
+    public static void display_name_info(arm_object shown_arm)
     {
         // Weapons are never offered for sale here.
         now_click_item = null;
@@ -355,9 +355,9 @@ public class bag_item : Button
         GameObject.Find("player").GetComponent<player_s>().salt_button.SetActive(false);
         GameObject.Find("player").GetComponent<player_s>().item_price.SetActive(false);
 
-        GameObject.Find("介绍名称").GetComponent<Text>().text = ss.name;
-        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(ss.rank);
-        GameObject.Find("介绍").GetComponent<Text>().text = ss.infomation;
+        GameObject.Find("介绍名称").GetComponent<Text>().text = shown_arm.name;
+        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(shown_arm.rank);
+        GameObject.Find("介绍").GetComponent<Text>().text = shown_arm.infomation;
 
     }
 
