@@ -80,144 +80,144 @@ public class blacksmith_item : Button {
             player_s player_scripts=GameObject.Find("player").GetComponent<player_s>();
             player_scripts.clear_accessory_metrial();
             player_scripts.click_accessory=this_accessory.id;
-            Transform transform1=GameObject.Find("合成配件材料").transform;
-            GameObject _b1=null;
-            GameObject _b2=null;
+            Transform material_parent=GameObject.Find("合成配件材料").transform;
+            GameObject slot1=null;
+            GameObject slot2=null;
             // Each case lists the materials for one accessory id as makings indices. Case 5 uses a
-            // single material, so _b2 stays null. An id with no case leaves _b1 null and the lines
+            // single material, so slot2 stays null. An id with no case leaves slot1 null and the lines
             // after the switch fail.
             switch(this_accessory.id){
                 case 1:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
                     // Set on the clone's child 5, which appears to be the required amount. Cases
-                    // 2, 3, 4 and 7 set no sprite for _b2, and case 7 sets none for _b1 either.
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    // 2, 3, 4 and 7 set no sprite for slot2, and case 7 sets none for slot1 either.
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
 
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b2.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
                     break;
                 case 2:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
 
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
                 case 3:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
 
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
                 case 4:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
 
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
                 case 5:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[1];
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
                 case 6:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
-                    _b1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[2];
+                    slot1.transform.GetChild(5).GetComponent<Image>().sprite=this_playerscript.numbers[2];//数量
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
                 case 7:
-                    _b1=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b2=GameObject.Instantiate(player_scripts.black_smith_item,transform1);
-                    _b1.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
-                    _b1.GetComponent<blacksmith_item>().item_image.sprite=_b1.GetComponent<blacksmith_item>().this_item.item_image;
-                    _b2.GetComponent<blacksmith_item>().blacksmith_tag=2;
-                    _b2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-                    _b2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
-                    _b2.GetComponent<blacksmith_item>().item_image.sprite=_b2.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot1=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot2=GameObject.Instantiate(player_scripts.black_smith_item,material_parent);
+                    slot1.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot1.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot1.GetComponent<blacksmith_item>().this_item=player_scripts.makings[3];
+                    slot1.GetComponent<blacksmith_item>().item_image.sprite=slot1.GetComponent<blacksmith_item>().this_item.item_image;
+                    slot2.GetComponent<blacksmith_item>().blacksmith_tag=2;
+                    slot2.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+                    slot2.GetComponent<blacksmith_item>().this_item=player_scripts.makings[4];
+                    slot2.GetComponent<blacksmith_item>().item_image.sprite=slot2.GetComponent<blacksmith_item>().this_item.item_image;
                     break;
             }
             // Requirement slots take a different background and hide the bag digits. Child 4 shows
             // the amount owned instead.
-            _b1.GetComponent<Image>().sprite=player_scripts.accessory_metrial_background_sprite;
-            _b1.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
-            _b1.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
+            slot1.GetComponent<Image>().sprite=player_scripts.accessory_metrial_background_sprite;
+            slot1.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
+            slot1.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
 
             //必需材料底板
             for(int nn=3;nn<6;nn++){
-                _b1.transform.GetChild(nn).gameObject.SetActive(true);
+                slot1.transform.GetChild(nn).gameObject.SetActive(true);
             }
             // numbers is indexed by the owned count, so a count at or beyond its length throws.
-            _b1.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[_b1.GetComponent<blacksmith_item>().this_item.num];//数量
+            slot1.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[slot1.GetComponent<blacksmith_item>().this_item.num];//数量
             
             //检查是否为空
-            if(_b2!=null){
-                _b2.GetComponent<Image>().sprite=player_scripts.accessory_metrial_background_sprite;
-                _b2.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
-                _b2.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
+            if(slot2!=null){
+                slot2.GetComponent<Image>().sprite=player_scripts.accessory_metrial_background_sprite;
+                slot2.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
+                slot2.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
 
                 //必需材料底板
                 for(int nn=3;nn<6;nn++){
-                    _b2.transform.GetChild(nn).gameObject.SetActive(true);
+                    slot2.transform.GetChild(nn).gameObject.SetActive(true);
                 }
-                _b2.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[_b2.GetComponent<blacksmith_item>().this_item.num];//数量
+                slot2.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[slot2.GetComponent<blacksmith_item>().this_item.num];//数量
             }
         }else if(blacksmith_tag==3){//武器打造栏
             //先清理材料栏
             this_playerscript.clear_arm_metrial();
 
             //创建三个物体
-            GameObject _b1=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
-            GameObject _b2=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
-            GameObject _b3=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
+            GameObject slot1=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
+            GameObject slot2=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
+            GameObject slot3=GameObject.Instantiate(this_playerscript.black_smith_item,GameObject.Find("派生武器材料").transform);
 
             //设置材料栏
             this_playerscript.click_arm=this_armobject.id;
             // The two numbers are accessorys indices for the two accessory slots, for example
-            // (4,3) for ids 15, 44 and 68. An id with no case leaves _b1 and _b2 as blank prefab
+            // (4,3) for ids 15, 44 and 68. An id with no case leaves slot1 and slot2 as blank prefab
             // clones.
             switch (this_armobject.id){
                 case 2:
@@ -241,23 +241,23 @@ public class blacksmith_item : Button {
                 case 90:
                 case 91:
                 case 92:
-                case 93: display_update_arm_accessory(_b1,_b2, 3,3);break;
+                case 93: display_update_arm_accessory(slot1,slot2, 3,3);break;
                 case 6:
                 case 7:
                 case 8:
-                case 11: display_update_arm_accessory(_b1,_b2, 1,1);break;
+                case 11: display_update_arm_accessory(slot1,slot2, 1,1);break;
                 case 9:
                 case 10:
                 case 17:
                 case 49:
                 case 82:
-                case 84: display_update_arm_accessory(_b1,_b2, 2,2);break;
+                case 84: display_update_arm_accessory(slot1,slot2, 2,2);break;
                 case 15:
                 case 44:
-                case 68:display_update_arm_accessory(_b1,_b2, 4,3);break;
-                case 18:display_update_arm_accessory(_b1,_b2, 5,2);break;
-                case 19:display_update_arm_accessory(_b1,_b2, 3,1);break;
-                case 69:display_update_arm_accessory(_b1,_b2, 4,7);break;
+                case 68:display_update_arm_accessory(slot1,slot2, 4,3);break;
+                case 18:display_update_arm_accessory(slot1,slot2, 5,2);break;
+                case 19:display_update_arm_accessory(slot1,slot2, 3,1);break;
+                case 69:display_update_arm_accessory(slot1,slot2, 4,7);break;
                 case 20:
                 case 22:
                 case 24:
@@ -269,11 +269,11 @@ public class blacksmith_item : Button {
                 case 67:
                 case 70:
                 case 73:
-                case 74: display_update_arm_accessory(_b1,_b2, 4,4);break;
+                case 74: display_update_arm_accessory(slot1,slot2, 4,4);break;
                 case 21:
                 case 23:
                 case 25:
-                case 27: display_update_arm_accessory(_b1,_b2, 3,1);break;
+                case 27: display_update_arm_accessory(slot1,slot2, 3,1);break;
                 case 16:
                 case 33:
                 case 35:
@@ -281,36 +281,36 @@ public class blacksmith_item : Button {
                 case 86:
                 case 87:
                 case 88:
-                case 89: display_update_arm_accessory(_b1,_b2, 3,5);break;
-                case 38:display_update_arm_accessory(_b1,_b2, 3,7);break;
+                case 89: display_update_arm_accessory(slot1,slot2, 3,5);break;
+                case 38:display_update_arm_accessory(slot1,slot2, 3,7);break;
                 case 77:
                 case 79:
-                case 94:display_update_arm_accessory(_b1,_b2, 6,6);break;
-                case 39:display_update_arm_accessory(_b1,_b2, 7,7);break;
-                case 41:display_update_arm_accessory(_b1,_b2, 2,4);break;
+                case 94:display_update_arm_accessory(slot1,slot2, 6,6);break;
+                case 39:display_update_arm_accessory(slot1,slot2, 7,7);break;
+                case 41:display_update_arm_accessory(slot1,slot2, 2,4);break;
                 case 45:
                 case 46:
-                case 85:display_update_arm_accessory(_b1,_b2, 5,5);break;
-                case 71:display_update_arm_accessory(_b1,_b2, 4,5);break;
-                case 72:display_update_arm_accessory(_b1,_b2, 1,2);break;
+                case 85:display_update_arm_accessory(slot1,slot2, 5,5);break;
+                case 71:display_update_arm_accessory(slot1,slot2, 4,5);break;
+                case 72:display_update_arm_accessory(slot1,slot2, 1,2);break;
             }
-            _b1.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
-            _b1.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
-            _b1.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
-            _b2.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
-            _b2.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
-            _b2.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
-            _b3.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
-            _b3.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
-            _b3.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
+            slot1.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
+            slot1.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
+            slot1.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
+            slot2.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
+            slot2.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
+            slot2.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
+            slot3.GetComponent<Image>().sprite=this_playerscript.accessory_metrial_background_sprite;
+            slot3.GetComponent<blacksmith_item>().ge_num.color=new Color(1,1,1,0);
+            slot3.GetComponent<blacksmith_item>().shi_num.color=new Color(1,1,1,0);
 
             //第三个物品
-            _b3.GetComponent<blacksmith_item>().blacksmith_tag=2;
-            _b3.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
-            _b3.GetComponent<blacksmith_item>().this_item=this_playerscript.makings[5];
-            _b3.GetComponent<blacksmith_item>().item_image.sprite=this_playerscript.makings[5].item_image;
+            slot3.GetComponent<blacksmith_item>().blacksmith_tag=2;
+            slot3.GetComponent<blacksmith_item>().item_image.color=new Color(1,1,1,1);
+            slot3.GetComponent<blacksmith_item>().this_item=this_playerscript.makings[5];
+            slot3.GetComponent<blacksmith_item>().item_image.sprite=this_playerscript.makings[5].item_image;
             for(int nn=3;nn<6;nn++){
-                _b3.transform.GetChild(nn).gameObject.SetActive(true);
+                slot3.transform.GetChild(nn).gameObject.SetActive(true);
             }
             // Adds up the num amounts of the red-rank making entries in the bag. The total must
             // stay within the length of numbers.
@@ -320,7 +320,7 @@ public class blacksmith_item : Button {
                     num+=i.num;
                 }
             }
-            _b3.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[num];//数量
+            slot3.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[num];//数量
         }
             
     }
