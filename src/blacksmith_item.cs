@@ -314,13 +314,13 @@ public class blacksmith_item : Button {
             }
             // Adds up the num amounts of the red-rank making entries in the bag. The total must
             // stay within the length of numbers.
-            int num=0;
+            int red_making_num=0;
             foreach(item i in this_playerscript.real_bag.bag_item){//获取红色材料数量
                 if(i.itemtype==item_type.making&&i.item_rank==ranks.red){
-                    num+=i.num;
+                    red_making_num+=i.num;
                 }
             }
-            slot3.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[num];//数量
+            slot3.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[red_making_num];//数量
         }
             
     }
@@ -410,18 +410,18 @@ public class blacksmith_item : Button {
             a2.transform.GetChild(nn).gameObject.SetActive(true);
         }
         //数量
-        int stone_id=GameObject.Find("arm").GetComponent<arm>().accessory1;
-        int piece_id=GameObject.Find("arm").GetComponent<arm>().accessory2;
+        int accessory1_id=GameObject.Find("arm").GetComponent<arm>().accessory1;
+        int accessory2_id=GameObject.Find("arm").GetComponent<arm>().accessory2;
         // Matching a slot id resets it to 0, so when c1 equals c2 only one of the two counts gets
         // the fitted piece added. This works only if 0 is never a real accessory index passed
         // here.
-        if(c1==stone_id||c1==piece_id){//武器已经镶嵌了这种配件
-            if(c1==stone_id){
-                stone_id=0;
+        if(c1==accessory1_id||c1==accessory2_id){//武器已经镶嵌了这种配件
+            if(c1==accessory1_id){
+                accessory1_id=0;
                 a1.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[
                     this_playerscript.accessorys[c1].num+1];//数量
-            }else if(c1==piece_id){
-                piece_id=0;
+            }else if(c1==accessory2_id){
+                accessory2_id=0;
                 a1.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[
                     this_playerscript.accessorys[c1].num+1];//数量
             }
@@ -432,13 +432,13 @@ public class blacksmith_item : Button {
         }
 
         //检查第二个是否已经装备了两件配件中的一个
-        if(c2==stone_id||c2==piece_id){//武器已经镶嵌了这种配件
-            if(c2==stone_id){
-                stone_id=0;
+        if(c2==accessory1_id||c2==accessory2_id){//武器已经镶嵌了这种配件
+            if(c2==accessory1_id){
+                accessory1_id=0;
                 a2.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[
                     this_playerscript.accessorys[c2].num+1];//数量
-            }else if(c2==piece_id){
-                piece_id=0;
+            }else if(c2==accessory2_id){
+                accessory2_id=0;
                 a2.transform.GetChild(4).GetComponent<Image>().sprite=this_playerscript.numbers[
                     this_playerscript.accessorys[c2].num+1];//数量
             }
