@@ -246,11 +246,11 @@ namespace gameobjects
                 }
                 // The mouse position is converted to world space. Only x and y are used: x for
                 // facing and the 2D difference for the angle.
-                Vector3 ppp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 mouse_position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 if (right_can_rotate)
                 {
                     // When the mouse x equals the player x, facing is left as it was.
-                    if (ppp.x > playertransform.position.x)
+                    if (mouse_position.x > playertransform.position.x)
                     {
                         if (armtransform.GetComponent<arm>().this_armobject.arm_type == arm_types.bow && GameObject.Find("player").GetComponent<player_s>().reverse_bow_toggle.isOn)
                         {
@@ -265,7 +265,7 @@ namespace gameobjects
                             playertransform.gameObject.GetComponentInParent<player_s>().bow_slider.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                         }
                     }
-                    else if (ppp.x < playertransform.position.x)
+                    else if (mouse_position.x < playertransform.position.x)
                     {
                         if (armtransform.GetComponent<arm>().this_armobject.arm_type == arm_types.bow && GameObject.Find("player").GetComponent<player_s>().reverse_bow_toggle.isOn)
                         {
@@ -284,23 +284,23 @@ namespace gameobjects
                     {
                         // Uses the same signed-angle rule as the joystick branch, measured from
                         // the arm position to the mouse.
-                        float a = Vector2.Angle(ppp - armtransform.position, Vector2.right);
-                        if ((ppp - armtransform.position).y < 0 && ((ppp - armtransform.position).x > 0 || (ppp - armtransform.position).x == 0 && playertransform.localScale.x > 0))
+                        float rotation_z_angle = Vector2.Angle(mouse_position - armtransform.position, Vector2.right);
+                        if ((mouse_position - armtransform.position).y < 0 && ((mouse_position - armtransform.position).x > 0 || (mouse_position - armtransform.position).x == 0 && playertransform.localScale.x > 0))
                         {
-                            a = -a;
+                            rotation_z_angle = -rotation_z_angle;
                         }
-                        if ((ppp - armtransform.position).x < 0)
+                        if ((mouse_position - armtransform.position).x < 0)
                         {
-                            if ((ppp - armtransform.position).y <= 0)
+                            if ((mouse_position - armtransform.position).y <= 0)
                             {
-                                a = 180 - a;
+                                rotation_z_angle = 180 - rotation_z_angle;
                             }
-                            if ((ppp - armtransform.position).y > 0)
+                            if ((mouse_position - armtransform.position).y > 0)
                             {
-                                a = -(180 - a);
+                                rotation_z_angle = -(180 - rotation_z_angle);
                             }
                         }
-                        GameObject.Find("arm").transform.eulerAngles = new Vector3(0, 0, a);
+                        GameObject.Find("arm").transform.eulerAngles = new Vector3(0, 0, rotation_z_angle);
                     }
             
                 }
