@@ -277,16 +277,16 @@ namespace gameobjects
                 switch ((item_type)ss.real_bag_type[i])
                 {
                     case item_type.accessory:
-                        player.real_bag.bag_item.Add((item)player.accessorys[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.accessorys[ss.real_bag_id[i]]);
                         break;
                     case item_type.prop:
-                        player.real_bag.bag_item.Add((item)player.props[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.props[ss.real_bag_id[i]]);
                         break;
                     case item_type.making:
-                        player.real_bag.bag_item.Add((item)player.makings[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.makings[ss.real_bag_id[i]]);
                         break;
                     case item_type.no_point_prop:
-                        player.real_bag.bag_item.Add((item)player.no_point_props[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.no_point_props[ss.real_bag_id[i]]);
                         break;
                 }
                 // Relies on the bag having been cleared above so slot i matches saved entry i.
@@ -295,7 +295,7 @@ namespace gameobjects
             // Adds the entry, then calls get_de_prop once per saved unit to rebuild the count.
             for (int i = 0; i < ss.de_prop_bag_id.Length; i++)//恢复玩家拥有的去房间道具至包里
             {
-                player.de_prop_bag.bag_item.Add((item)player.de_props[ss.de_prop_bag_id[i]]);
+                player.de_prop_bag.bag_item.Add(player.de_props[ss.de_prop_bag_id[i]]);
                 for (int t = 0; t < ss.de_prop_bag_num[i]; t++)
                 {
                     de_prop.get_de_prop(ss.de_prop_bag_id[i]);
