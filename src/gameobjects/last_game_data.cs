@@ -98,116 +98,116 @@ namespace gameobjects
             File.Move(Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin.tmp", Application.persistentDataPath + "/" + "game_data" + "/" + "last_game_data.bin");
         }
         /// <summary>
-        /// Copies live game state into ss; the three bool lists and two text lists are assigned by
+        /// Copies live game state into save; the three bool lists and two text lists are assigned by
         /// reference, not copied.
         /// </summary>
-        static void process_lastgame_data(last_game_data ss)//以Json为媒介保存格式化数据
+        static void process_lastgame_data(last_game_data save)//以Json为媒介保存格式化数据
         {
             player_s p = GameObject.Find("player").GetComponent<player_s>();
             skill s = GameObject.Find("player").GetComponent<skill>();
             select_map sele = GameObject.Find("selectmap").GetComponent<select_map>();
             arm a = GameObject.Find("arm").GetComponent<arm>();
-            ss.id = p.this_player.id;
-            ss.now_guanqia = p.now_guanqia;
-            ss.real_bag_id = new int[p.real_bag.bag_item.Count];
-            ss.real_bag_num = new int[p.real_bag.bag_item.Count];
-            ss.real_bag_type = new int[p.real_bag.bag_item.Count];
+            save.id = p.this_player.id;
+            save.now_guanqia = p.now_guanqia;
+            save.real_bag_id = new int[p.real_bag.bag_item.Count];
+            save.real_bag_num = new int[p.real_bag.bag_item.Count];
+            save.real_bag_type = new int[p.real_bag.bag_item.Count];
             for (int i = 0; i < p.real_bag.bag_item.Count; i++)
             {
-                ss.real_bag_id[i] = p.real_bag.bag_item[i].id;
-                ss.real_bag_num[i] = p.real_bag.bag_item[i].num;
+                save.real_bag_id[i] = p.real_bag.bag_item[i].id;
+                save.real_bag_num[i] = p.real_bag.bag_item[i].num;
                 // The item type enum is stored as its int value, and load casts it back, so
                 // reordering item_type changes what old saves mean.
-                ss.real_bag_type[i] = System.Convert.ToInt32(p.real_bag.bag_item[i].itemtype);
+                save.real_bag_type[i] = System.Convert.ToInt32(p.real_bag.bag_item[i].itemtype);
             }
-            ss.de_prop_bag_id = new int[p.de_prop_bag.bag_item.Count];
-            ss.de_prop_bag_num = new int[p.de_prop_bag.bag_item.Count];
+            save.de_prop_bag_id = new int[p.de_prop_bag.bag_item.Count];
+            save.de_prop_bag_num = new int[p.de_prop_bag.bag_item.Count];
             for (int i = 0; i < p.de_prop_bag.bag_item.Count; i++)
             {
-                ss.de_prop_bag_id[i] = p.de_prop_bag.bag_item[i].id;
-                ss.de_prop_bag_num[i] = p.de_prop_bag.bag_item[i].num;
+                save.de_prop_bag_id[i] = p.de_prop_bag.bag_item[i].id;
+                save.de_prop_bag_num[i] = p.de_prop_bag.bag_item[i].num;
             }
-            ss.kill_elite_num = p.kill_elite_num;
-            ss.kill_boss_num = p.kill_boss_num;
-            ss.kill_ordinary_num = p.kill_ordinary_num;
-            ss.money = p.money;
+            save.kill_elite_num = p.kill_elite_num;
+            save.kill_boss_num = p.kill_boss_num;
+            save.kill_ordinary_num = p.kill_ordinary_num;
+            save.money = p.money;
             // A missing active prop is saved as id 0, and load treats id 0 as no active prop.
             if (p.now_prop == null)
             {
-                ss.now_prop_id = 0;
-                ss.now_prop_point = 0;
+                save.now_prop_id = 0;
+                save.now_prop_point = 0;
             }
             else
             {
-                ss.now_prop_id = p.now_prop.id;
-                ss.now_prop_point = p.now_prop.charge_point;
+                save.now_prop_id = p.now_prop.id;
+                save.now_prop_point = p.now_prop.charge_point;
             }           
             // now_no_point_prop is read without a null check, so it has to be set when saving.
-            ss.now_np_point_prop_id = p.now_no_point_prop.id;
-            ss.now_np_point_prop_count = p.now_no_point_prop.now_count;
-            ss.boomergang_update_times = p.update_times;
-            ss.kill_power = p.kill_power;
-            ss.de_prop_pool_id = new int[p.de_prop_pool.Count];
+            save.now_np_point_prop_id = p.now_no_point_prop.id;
+            save.now_np_point_prop_count = p.now_no_point_prop.now_count;
+            save.boomergang_update_times = p.update_times;
+            save.kill_power = p.kill_power;
+            save.de_prop_pool_id = new int[p.de_prop_pool.Count];
             for (int i = 0; i < p.de_prop_pool.Count; i++)
             {
-                ss.de_prop_pool_id[i] = 0;
-                ss.de_prop_pool_id[i] = p.de_prop_pool[i].id;
+                save.de_prop_pool_id[i] = 0;
+                save.de_prop_pool_id[i] = p.de_prop_pool[i].id;
             }
-            ss.this_armobject_id = a.this_armobject.id;
-            ss.accessory1 = a.accessory1;
-            ss.accessory2 = a.accessory2;
-            ss.map_type = sele.map_type_read;
-            ss.boss_pool = sele.get_boss_pool();
-            ss.now_event = sele.now_event;
-            ss.map_rooms_name = new string[sele.map_rooms.Count];
-            ss.map_rooms_vector2 = new Vector2Int[sele.map_rooms.Count];
+            save.this_armobject_id = a.this_armobject.id;
+            save.accessory1 = a.accessory1;
+            save.accessory2 = a.accessory2;
+            save.map_type = sele.map_type_read;
+            save.boss_pool = sele.get_boss_pool();
+            save.now_event = sele.now_event;
+            save.map_rooms_name = new string[sele.map_rooms.Count];
+            save.map_rooms_vector2 = new Vector2Int[sele.map_rooms.Count];
             for (int i = 0; i < sele.map_rooms.Count; i++)
             {
-                ss.map_rooms_name[i] = sele.map_rooms[i].name;
-                ss.map_rooms_vector2[i] = sele.map_rooms[i].position;
+                save.map_rooms_name[i] = sele.map_rooms[i].name;
+                save.map_rooms_vector2[i] = sele.map_rooms[i].position;
             }
-            ss.event_progress = sele.event_progress;
-            ss.stringlist_index = sele.stringlist_index;
+            save.event_progress = sele.event_progress;
+            save.stringlist_index = sele.stringlist_index;
             // Shares the same array instances with the skill component, so later changes there
             // show through until ToJson runs.
-            ss.skill_canselect = s.skill_canselect;
-            ss.player_canselect = s.player_canselect;
-            ss.arm_canselect = s.arm_canselect;
-            ss.chose_player_deskill = new bool[10];
-            ss.chose_arm_deskill = new bool[10];
-            ss.chose_skill_deskill = new bool[10];
-            ss.chose_skill_deskill[0] = s.skill_left1;
-            ss.chose_skill_deskill[1] = s.skill_left2;
-            ss.chose_skill_deskill[2] = s.skill_left3;
-            ss.chose_skill_deskill[3] = s.skill_left4;
-            ss.chose_skill_deskill[4] = s.skill_left5;
-            ss.chose_skill_deskill[5] = s.skill_right1;
-            ss.chose_skill_deskill[6] = s.skill_right2;
-            ss.chose_skill_deskill[7] = s.skill_right3;
-            ss.chose_skill_deskill[8] = s.skill_right4;
-            ss.chose_skill_deskill[9] = s.skill_right5;
-            ss.chose_player_deskill[0] = s.player_left1;
-            ss.chose_player_deskill[1] = s.player_left2;
-            ss.chose_player_deskill[2] = s.player_left3;
-            ss.chose_player_deskill[3] = s.player_left4;
-            ss.chose_player_deskill[4] = s.player_left5;
-            ss.chose_player_deskill[5] = s.player_right1;
-            ss.chose_player_deskill[6] = s.player_right2;
-            ss.chose_player_deskill[7] = s.player_right3;
-            ss.chose_player_deskill[8] = s.player_right4;
-            ss.chose_player_deskill[9] = s.player_right5;
-            ss.chose_arm_deskill[0] = s.arm_left1;
-            ss.chose_arm_deskill[1] = s.arm_left2;
-            ss.chose_arm_deskill[2] = s.arm_left3;
-            ss.chose_arm_deskill[3] = s.arm_left4;
-            ss.chose_arm_deskill[4] = s.arm_left5;
-            ss.chose_arm_deskill[5] = s.arm_right1;
-            ss.chose_arm_deskill[6] = s.arm_right2;
-            ss.chose_arm_deskill[7] = s.arm_right3;
-            ss.chose_arm_deskill[8] = s.arm_right4;
-            ss.chose_arm_deskill[9] = s.arm_right5;
-            ss.skill_name_textlist = s.skill_name_textlist;
-            ss.skill_info_textlist = s.skill_info_textlist;
+            save.skill_canselect = s.skill_canselect;
+            save.player_canselect = s.player_canselect;
+            save.arm_canselect = s.arm_canselect;
+            save.chose_player_deskill = new bool[10];
+            save.chose_arm_deskill = new bool[10];
+            save.chose_skill_deskill = new bool[10];
+            save.chose_skill_deskill[0] = s.skill_left1;
+            save.chose_skill_deskill[1] = s.skill_left2;
+            save.chose_skill_deskill[2] = s.skill_left3;
+            save.chose_skill_deskill[3] = s.skill_left4;
+            save.chose_skill_deskill[4] = s.skill_left5;
+            save.chose_skill_deskill[5] = s.skill_right1;
+            save.chose_skill_deskill[6] = s.skill_right2;
+            save.chose_skill_deskill[7] = s.skill_right3;
+            save.chose_skill_deskill[8] = s.skill_right4;
+            save.chose_skill_deskill[9] = s.skill_right5;
+            save.chose_player_deskill[0] = s.player_left1;
+            save.chose_player_deskill[1] = s.player_left2;
+            save.chose_player_deskill[2] = s.player_left3;
+            save.chose_player_deskill[3] = s.player_left4;
+            save.chose_player_deskill[4] = s.player_left5;
+            save.chose_player_deskill[5] = s.player_right1;
+            save.chose_player_deskill[6] = s.player_right2;
+            save.chose_player_deskill[7] = s.player_right3;
+            save.chose_player_deskill[8] = s.player_right4;
+            save.chose_player_deskill[9] = s.player_right5;
+            save.chose_arm_deskill[0] = s.arm_left1;
+            save.chose_arm_deskill[1] = s.arm_left2;
+            save.chose_arm_deskill[2] = s.arm_left3;
+            save.chose_arm_deskill[3] = s.arm_left4;
+            save.chose_arm_deskill[4] = s.arm_left5;
+            save.chose_arm_deskill[5] = s.arm_right1;
+            save.chose_arm_deskill[6] = s.arm_right2;
+            save.chose_arm_deskill[7] = s.arm_right3;
+            save.chose_arm_deskill[8] = s.arm_right4;
+            save.chose_arm_deskill[9] = s.arm_right5;
+            save.skill_name_textlist = s.skill_name_textlist;
+            save.skill_info_textlist = s.skill_info_textlist;
         }
         /// <summary>
         /// Returns a default-filled object when no file exists; callers get zero counts and null
@@ -215,7 +215,7 @@ namespace gameobjects
         /// </summary>
         public static last_game_data load_last_game_data()//从文件中读取之前的游戏记录
         {
-            last_game_data last_game_data1 = new last_game_data();
+            last_game_data save = new last_game_data();
             FileStream file = null;
             if (!Directory.Exists(Application.persistentDataPath + "/" + "game_data"))//判断是否存在文件夹，不存在就新建
             {
@@ -229,7 +229,7 @@ namespace gameobjects
                     BinaryReader br = new BinaryReader(file);
                     // FromJsonOverwrite only sets fields present in the JSON, so absent ones keep the
                     // initializer values above.
-                    JsonUtility.FromJsonOverwrite(br.ReadString(), last_game_data1);//读取二进制文件流获得游戏数据，json转化为数据格式
+                    JsonUtility.FromJsonOverwrite(br.ReadString(), save);//读取二进制文件流获得游戏数据，json转化为数据格式
                 }
             }
             finally
@@ -240,85 +240,85 @@ namespace gameobjects
                     file.Close();
                 }
             }
-            return last_game_data1;
+            return save;
         }
         /// <summary>
-        /// Rebuilds the run from ss. The data_transf id is set before the scene load so the new
+        /// Rebuilds the run from save. The data_transf id is set before the scene load so the new
         /// scene can read it.
         /// </summary>
-        public static void load_data_to_player(last_game_data ss)//将游戏数据应用到玩家身上（游戏核心部分）
+        public static void load_data_to_player(last_game_data save)//将游戏数据应用到玩家身上（游戏核心部分）
         {
-            List<rooms> r = new List<rooms>();
-            r.Clear();
+            List<rooms> map_rooms = new List<rooms>();
+            map_rooms.Clear();
             // map_rooms_name and map_rooms_vector2 are parallel arrays and must have the same
             // length.
-            for (int i = 0; i < ss.map_rooms_name.Length; ++i)
+            for (int i = 0; i < save.map_rooms_name.Length; ++i)
             {
-                r.Add(new rooms(ss.map_rooms_vector2[i], ss.map_rooms_name[i]));
+                map_rooms.Add(new rooms(save.map_rooms_vector2[i], save.map_rooms_name[i]));
             }
-            GameObject.Find("data_transf").GetComponent<datatransf_script>().id = ss.id;
+            GameObject.Find("data_transf").GetComponent<datatransf_script>().id = save.id;
             // SceneManager.LoadScene finishes on a later frame, so the Find calls below still
             // resolve objects in the current scene.
-            SceneManager.LoadScene(rooms.find_room(r, new Vector2Int(0, 0)).name);//同步地图信息，并跳转到起始房间
+            SceneManager.LoadScene(rooms.find_room(map_rooms, new Vector2Int(0, 0)).name);//同步地图信息，并跳转到起始房间
             player_s player = GameObject.Find("player").GetComponent<player_s>();
             skill s = GameObject.Find("player").GetComponent<skill>();
             select_map sele = GameObject.Find("selectmap").GetComponent<select_map>();
             arm a = GameObject.Find("arm").GetComponent<arm>();
-            sele.map_rooms = r;
-            player.this_player.id = ss.id;
-            player.now_guanqia = ss.now_guanqia;
+            sele.map_rooms = map_rooms;
+            player.this_player.id = save.id;
+            player.now_guanqia = save.now_guanqia;
             player.real_bag.bag_item.Clear();
             // Saved ids index straight into the item tables, so those tables must keep the same
             // order between save and load.
-            for (int i = 0; i < ss.real_bag_id.Length; i++)//恢复玩家拥有的装备至包里
+            for (int i = 0; i < save.real_bag_id.Length; i++)//恢复玩家拥有的装备至包里
             {
                 // A type not listed here adds nothing, so the num assignment below would hit the
                 // wrong slot or go out of range.
-                switch ((item_type)ss.real_bag_type[i])
+                switch ((item_type)save.real_bag_type[i])
                 {
                     case item_type.accessory:
-                        player.real_bag.bag_item.Add(player.accessorys[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.accessorys[save.real_bag_id[i]]);
                         break;
                     case item_type.prop:
-                        player.real_bag.bag_item.Add(player.props[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.props[save.real_bag_id[i]]);
                         break;
                     case item_type.making:
-                        player.real_bag.bag_item.Add(player.makings[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.makings[save.real_bag_id[i]]);
                         break;
                     case item_type.no_point_prop:
-                        player.real_bag.bag_item.Add(player.no_point_props[ss.real_bag_id[i]]);
+                        player.real_bag.bag_item.Add(player.no_point_props[save.real_bag_id[i]]);
                         break;
                 }
                 // Relies on the bag having been cleared above so slot i matches saved entry i.
-                player.real_bag.bag_item[i].num = ss.real_bag_num[i];
+                player.real_bag.bag_item[i].num = save.real_bag_num[i];
             }
             // Adds the entry, then calls get_de_prop once per saved unit to rebuild the count.
-            for (int i = 0; i < ss.de_prop_bag_id.Length; i++)//恢复玩家拥有的去房间道具至包里
+            for (int i = 0; i < save.de_prop_bag_id.Length; i++)//恢复玩家拥有的去房间道具至包里
             {
-                player.de_prop_bag.bag_item.Add(player.de_props[ss.de_prop_bag_id[i]]);
-                for (int t = 0; t < ss.de_prop_bag_num[i]; t++)
+                player.de_prop_bag.bag_item.Add(player.de_props[save.de_prop_bag_id[i]]);
+                for (int t = 0; t < save.de_prop_bag_num[i]; t++)
                 {
-                    de_prop.get_de_prop(ss.de_prop_bag_id[i]);
+                    de_prop.get_de_prop(save.de_prop_bag_id[i]);
                 }
             }
-            player.kill_elite_num = ss.kill_elite_num;
-            player.kill_boss_num = ss.kill_boss_num;
-            player.kill_ordinary_num = ss.kill_ordinary_num;
-            player.money = ss.money;
+            player.kill_elite_num = save.kill_elite_num;
+            player.kill_boss_num = save.kill_boss_num;
+            player.kill_ordinary_num = save.kill_ordinary_num;
+            player.money = save.money;
             // Id 0 means no active prop, matching the save side.
-            if (ss.now_prop_id != 0)
+            if (save.now_prop_id != 0)
             {
-                player.now_prop = player.props[ss.now_prop_id];
-                player.now_prop.charge_point = ss.now_prop_point;
+                player.now_prop = player.props[save.now_prop_id];
+                player.now_prop.charge_point = save.now_prop_point;
                 // The prop sprite is picked by charge point, so the charge must be inside the
                 // prop_image range.
-                player.now_prop_image.sprite = player.props[ss.now_prop_id].prop_image[player.props[ss.now_prop_id].charge_point];
+                player.now_prop_image.sprite = player.props[save.now_prop_id].prop_image[player.props[save.now_prop_id].charge_point];
                 player.now_prop_image.color = new Color(1, 1, 1, 1);
             }
-            player.update_times = ss.boomergang_update_times;
-            player.kill_power = ss.kill_power;
-            player.now_no_point_prop = player.no_point_props[ss.now_np_point_prop_id];
-            player.now_no_point_prop.now_count = ss.now_np_point_prop_count;
+            player.update_times = save.boomergang_update_times;
+            player.kill_power = save.kill_power;
+            player.now_no_point_prop = player.no_point_props[save.now_np_point_prop_id];
+            player.now_no_point_prop.now_count = save.now_np_point_prop_count;
             // Id 0 means an empty slot, so no held object or icon is built.
             if (player.now_no_point_prop.id != 0)
             {
@@ -332,20 +332,20 @@ namespace gameobjects
                 }
             }
             player.de_prop_pool.Clear();
-            for (int i = 0; i < ss.de_prop_pool_id.Length; i++)//初始化三个可选去房间道具
+            for (int i = 0; i < save.de_prop_pool_id.Length; i++)//初始化三个可选去房间道具
             {
-                player.de_prop_pool.Add(player.de_props[ss.de_prop_pool_id[i]]);
+                player.de_prop_pool.Add(player.de_props[save.de_prop_pool_id[i]]);
             }
-            a.this_armobject = a.armobjects[ss.this_armobject_id];
-            a.accessory1 = ss.accessory1;
-            a.accessory2 = ss.accessory2;
+            a.this_armobject = a.armobjects[save.this_armobject_id];
+            a.accessory1 = save.accessory1;
+            a.accessory2 = save.accessory2;
             // Adds accessory bonuses to the current values, so running this twice stacks them. Id
             // 5 and other ids give no bonus here.
             for (int i = 0; i < 2; i++)
             {
                 int id = 0;
-                if (i == 0) { id = ss.accessory1; }
-                else { id = ss.accessory2; }
+                if (i == 0) { id = save.accessory1; }
+                else { id = save.accessory2; }
                 switch (id)
                 {
                     case 1:
@@ -371,16 +371,16 @@ namespace gameobjects
                 }
                 //根据装备升级id改变武器属性
             }
-            sele.map_type_read = ss.map_type;
-            sele.set_boss_pool(ss.boss_pool);
-            sele.now_event = ss.now_event;
-            sele.event_progress = ss.event_progress;
-            sele.stringlist_index = ss.stringlist_index;
-            s.skill_canselect = ss.skill_canselect;
-            s.player_canselect = ss.player_canselect;
-            s.arm_canselect = ss.arm_canselect;
-            s.skill_name_textlist = ss.skill_name_textlist;
-            s.skill_info_textlist = ss.skill_info_textlist;
+            sele.map_type_read = save.map_type;
+            sele.set_boss_pool(save.boss_pool);
+            sele.now_event = save.now_event;
+            sele.event_progress = save.event_progress;
+            sele.stringlist_index = save.stringlist_index;
+            s.skill_canselect = save.skill_canselect;
+            s.player_canselect = save.player_canselect;
+            s.arm_canselect = save.arm_canselect;
+            s.skill_name_textlist = save.skill_name_textlist;
+            s.skill_info_textlist = save.skill_info_textlist;
             s.select_color_start();
             // Replays the skill choice and confirms it for each finished stage. With now_guanqia 4
             // this runs tiers 1 to 3.
@@ -390,59 +390,59 @@ namespace gameobjects
                 {
                     case 1:
                         // The select string reads the tier's left flag.
-                        s.skill_select = ss.chose_skill_deskill[0] ? "left1" : "right1";
-                        s.arm_select = ss.chose_arm_deskill[0] ? "left1" : "right1";
-                        s.player_select = ss.chose_player_deskill[0] ? "left1" : "right1";
-                        s.skill_left1 = ss.chose_skill_deskill[0];
-                        s.skill_right1 = ss.chose_skill_deskill[5];
-                        s.player_left1 = ss.chose_player_deskill[0];
-                        s.player_right1 = ss.chose_player_deskill[5];
-                        s.arm_left1 = ss.chose_arm_deskill[0];
-                        s.arm_right1 = ss.chose_arm_deskill[5];
+                        s.skill_select = save.chose_skill_deskill[0] ? "left1" : "right1";
+                        s.arm_select = save.chose_arm_deskill[0] ? "left1" : "right1";
+                        s.player_select = save.chose_player_deskill[0] ? "left1" : "right1";
+                        s.skill_left1 = save.chose_skill_deskill[0];
+                        s.skill_right1 = save.chose_skill_deskill[5];
+                        s.player_left1 = save.chose_player_deskill[0];
+                        s.player_right1 = save.chose_player_deskill[5];
+                        s.arm_left1 = save.chose_arm_deskill[0];
+                        s.arm_right1 = save.chose_arm_deskill[5];
                         break;
                     case 2:
-                        s.skill_select = ss.chose_skill_deskill[1] ? "left2" : "right2";
-                        s.arm_select = ss.chose_arm_deskill[1] ? "left2" : "right2";
-                        s.player_select = ss.chose_player_deskill[1] ? "left2" : "right2";
-                        s.skill_left2 = ss.chose_skill_deskill[1];
-                        s.skill_right2 = ss.chose_skill_deskill[6];
-                        s.player_left2 = ss.chose_player_deskill[1];
-                        s.player_right2 = ss.chose_player_deskill[6];
-                        s.arm_left2 = ss.chose_arm_deskill[1];
-                        s.arm_right2 = ss.chose_arm_deskill[6];
+                        s.skill_select = save.chose_skill_deskill[1] ? "left2" : "right2";
+                        s.arm_select = save.chose_arm_deskill[1] ? "left2" : "right2";
+                        s.player_select = save.chose_player_deskill[1] ? "left2" : "right2";
+                        s.skill_left2 = save.chose_skill_deskill[1];
+                        s.skill_right2 = save.chose_skill_deskill[6];
+                        s.player_left2 = save.chose_player_deskill[1];
+                        s.player_right2 = save.chose_player_deskill[6];
+                        s.arm_left2 = save.chose_arm_deskill[1];
+                        s.arm_right2 = save.chose_arm_deskill[6];
                         break;
                     case 3:
-                        s.skill_select = ss.chose_skill_deskill[2] ? "left3" : "right3";
-                        s.arm_select = ss.chose_arm_deskill[2] ? "left3" : "right3";
-                        s.player_select = ss.chose_player_deskill[2] ? "left3" : "right3";
-                        s.skill_left3 = ss.chose_skill_deskill[2];
-                        s.skill_right3 = ss.chose_skill_deskill[7];
-                        s.player_left3 = ss.chose_player_deskill[2];
-                        s.player_right3 = ss.chose_player_deskill[7];
-                        s.arm_left3 = ss.chose_arm_deskill[2];
-                        s.arm_right3 = ss.chose_arm_deskill[7];
+                        s.skill_select = save.chose_skill_deskill[2] ? "left3" : "right3";
+                        s.arm_select = save.chose_arm_deskill[2] ? "left3" : "right3";
+                        s.player_select = save.chose_player_deskill[2] ? "left3" : "right3";
+                        s.skill_left3 = save.chose_skill_deskill[2];
+                        s.skill_right3 = save.chose_skill_deskill[7];
+                        s.player_left3 = save.chose_player_deskill[2];
+                        s.player_right3 = save.chose_player_deskill[7];
+                        s.arm_left3 = save.chose_arm_deskill[2];
+                        s.arm_right3 = save.chose_arm_deskill[7];
                         break;
                     case 4:
-                        s.skill_select = ss.chose_skill_deskill[3] ? "left4" : "right4";
-                        s.arm_select = ss.chose_arm_deskill[3] ? "left4" : "right4";
-                        s.player_select = ss.chose_player_deskill[3] ? "left4" : "right4";
-                        s.skill_left4 = ss.chose_skill_deskill[3];
-                        s.skill_right4 = ss.chose_skill_deskill[8];
-                        s.player_left4 = ss.chose_player_deskill[3];
-                        s.player_right4 = ss.chose_player_deskill[8];
-                        s.arm_left4 = ss.chose_arm_deskill[3];
-                        s.arm_right4 = ss.chose_arm_deskill[8];
+                        s.skill_select = save.chose_skill_deskill[3] ? "left4" : "right4";
+                        s.arm_select = save.chose_arm_deskill[3] ? "left4" : "right4";
+                        s.player_select = save.chose_player_deskill[3] ? "left4" : "right4";
+                        s.skill_left4 = save.chose_skill_deskill[3];
+                        s.skill_right4 = save.chose_skill_deskill[8];
+                        s.player_left4 = save.chose_player_deskill[3];
+                        s.player_right4 = save.chose_player_deskill[8];
+                        s.arm_left4 = save.chose_arm_deskill[3];
+                        s.arm_right4 = save.chose_arm_deskill[8];
                         break;
                     case 5:
-                        s.skill_select = ss.chose_skill_deskill[4] ? "left5" : "right5";
-                        s.arm_select = ss.chose_arm_deskill[4] ? "left5" : "right5";
-                        s.player_select = ss.chose_player_deskill[4] ? "left5" : "right5";
-                        s.skill_left5 = ss.chose_skill_deskill[4];
-                        s.skill_right5 = ss.chose_skill_deskill[9];
-                        s.player_left5 = ss.chose_player_deskill[4];
-                        s.player_right5 = ss.chose_player_deskill[9];
-                        s.arm_left5 = ss.chose_arm_deskill[4];
-                        s.arm_right5 = ss.chose_arm_deskill[9];
+                        s.skill_select = save.chose_skill_deskill[4] ? "left5" : "right5";
+                        s.arm_select = save.chose_arm_deskill[4] ? "left5" : "right5";
+                        s.player_select = save.chose_player_deskill[4] ? "left5" : "right5";
+                        s.skill_left5 = save.chose_skill_deskill[4];
+                        s.skill_right5 = save.chose_skill_deskill[9];
+                        s.player_left5 = save.chose_player_deskill[4];
+                        s.player_right5 = save.chose_player_deskill[9];
+                        s.arm_left5 = save.chose_arm_deskill[4];
+                        s.arm_right5 = save.chose_arm_deskill[9];
                         break;
                 }
                 s.sure_button();
