@@ -55,7 +55,7 @@ namespace gameobjects
         }
         public static global_data load_global_data()
         {
-            global_data local_playerdata = new global_data();
+            global_data local_globaldata = new global_data();
             FileStream file = null;
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new string_only_binder();
@@ -69,13 +69,13 @@ namespace gameobjects
                 {
                     file = File.Open(Application.persistentDataPath + "/game_data/global_data.bin", FileMode.Open);
                     // Keys absent from the file keep the constructor defaults.
-                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_globaldata);
                 }
                 else
                 {
                     // If no file exists yet, the defaults are saved and returned.
                     file = File.Create(Application.persistentDataPath + "/game_data/global_data.bin");
-                    string local_json = JsonUtility.ToJson(local_playerdata);
+                    string local_json = JsonUtility.ToJson(local_globaldata);
                     bf.Serialize(file, local_json);
                 }
             }
@@ -85,7 +85,7 @@ namespace gameobjects
                 if (file != null)
                     file.Close();
             }
-            return local_playerdata;
+            return local_globaldata;
         }
     }
 }

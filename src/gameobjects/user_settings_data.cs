@@ -93,7 +93,7 @@ namespace gameobjects
         }
         public static user_settings_data load_user_settings_data()
         {
-            user_settings_data local_playerdata = new user_settings_data();
+            user_settings_data local_settingsdata = new user_settings_data();
             FileStream file = null;
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new string_only_binder();
@@ -108,13 +108,13 @@ namespace gameobjects
                     file = File.Open(Application.persistentDataPath + "/game_data/user_settings_data.bin", FileMode.Open);
                     // Missing keys keep the constructor defaults, so newly added settings load with
                     // their default values.
-                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_playerdata);
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), local_settingsdata);
                 }
                 else
                 {
                     // The first load creates the file from defaults.
                     file = File.Create(Application.persistentDataPath + "/game_data/user_settings_data.bin");
-                    string local_json = JsonUtility.ToJson(local_playerdata);
+                    string local_json = JsonUtility.ToJson(local_settingsdata);
                     bf.Serialize(file, local_json);
                 }
             }
@@ -124,7 +124,7 @@ namespace gameobjects
                 if (file != null)
                     file.Close();
             }
-            return local_playerdata;
+            return local_settingsdata;
         }
     }
 }
