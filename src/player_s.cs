@@ -357,10 +357,10 @@ public class player_s : MonoBehaviour
             {
                 cell.transform.GetChild(j).gameObject.SetActive(false);
             }
-            Sprite s = rooms.get_room_sprite(map_rooms, new Vector2Int(now_position.x + i % 5 - 2, now_position.y + 2 - i / 5), cell);
-            if (s != null)
+            Sprite room_sprite = rooms.get_room_sprite(map_rooms, new Vector2Int(now_position.x + i % 5 - 2, now_position.y + 2 - i / 5), cell);
+            if (room_sprite != null)
             {
-                cell.GetComponent<Image>().sprite = s;
+                cell.GetComponent<Image>().sprite = room_sprite;
                 cell.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             }
         }
