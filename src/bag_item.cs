@@ -144,29 +144,29 @@ public class bag_item : Button
             // Fails with a tip when both attachment slots hold a nonzero id.
             if (GameObject.Find("arm").GetComponent<arm>().accessory1 == 0 || GameObject.Find("arm").GetComponent<arm>().accessory2 == 0)
             {
-                int flag = this_item.id;
+                int accessory_id = this_item.id;
                 this_item.num = this_item.num - 1;
-                gameobjects.armzengyi prop = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
+                gameobjects.armzengyi arm_zengyi = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
 
                 // Ids 1–4, 6 and 7 change stats. Any other id still takes a slot but changes
                 // nothing. Keep these deltas identical to remove_accessory.
-                switch (flag)
+                switch (accessory_id)
                 {
                     //CD减少
                     case 1:
-                        prop.ballspeed += 0.1f;
+                        arm_zengyi.ballspeed += 0.1f;
                         break;
                     //攻击减速强度
                     case 2:
-                        prop.poison += 1;
+                        arm_zengyi.poison += 1;
                         break;
                     //武器攻击力
                     case 3:
-                        prop.attack += 0.1f;
+                        arm_zengyi.attack += 0.1f;
                         break;
                     //武器攻击速度
                     case 4:
-                        prop.attackspeed += 0.1f;
+                        arm_zengyi.attackspeed += 0.1f;
                         break;
                     //增加武器暴击概率
                     case 6:
@@ -174,7 +174,7 @@ public class bag_item : Button
                         break;
                     //吸血
                     case 7:
-                        prop.get_blood += 0.03f;
+                        arm_zengyi.get_blood += 0.03f;
                         break;
 
 
@@ -185,16 +185,16 @@ public class bag_item : Button
                 // this id.
                 if (GameObject.Find("arm").GetComponent<arm>().accessory1 == 0)
                 {
-                    GameObject.Find("arm").GetComponent<arm>().accessory1 = flag;
-                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[flag];
-                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[flag].item_image;
+                    GameObject.Find("arm").GetComponent<arm>().accessory1 = accessory_id;
+                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[accessory_id];
+                    GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[accessory_id].item_image;
                     GameObject.Find("背包当前武器配件").transform.GetChild(1).gameObject.GetComponent<bag_item>().item_image.color = new Color(1f, 1f, 1f, 1f);
                 }
                 else if (GameObject.Find("arm").GetComponent<arm>().accessory2 == 0)
                 {
-                    GameObject.Find("arm").GetComponent<arm>().accessory2 = flag;
-                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[flag];
-                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[flag].item_image;
+                    GameObject.Find("arm").GetComponent<arm>().accessory2 = accessory_id;
+                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().this_item = this_playerscript.accessorys[accessory_id];
+                    GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.sprite = this_playerscript.accessorys[accessory_id].item_image;
                     GameObject.Find("背包当前武器配件").transform.GetChild(2).gameObject.GetComponent<bag_item>().item_image.color = new Color(1f, 1f, 1f, 1f);
                 }
 
@@ -211,26 +211,26 @@ public class bag_item : Button
     {
         // Must subtract exactly what add_accessory added for the same id, or stats drift after
         // repeated fit and remove cycles.
-        int flag = this_item.id;
-        gameobjects.armzengyi prop = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
+        int accessory_id = this_item.id;
+        gameobjects.armzengyi arm_zengyi = GameObject.Find("arm").GetComponent<arm>().this_zengyi;
 
-        switch (flag)
+        switch (accessory_id)
         {
             //CD减少
             case 1:
-                prop.ballspeed = prop.ballspeed - 0.1f;
+                arm_zengyi.ballspeed = arm_zengyi.ballspeed - 0.1f;
                 break;
             //攻击减速强度
             case 2:
-                prop.poison = prop.poison - 1;
+                arm_zengyi.poison = arm_zengyi.poison - 1;
                 break;
             //武器攻击力
             case 3:
-                prop.attack = prop.attack - 0.1f;
+                arm_zengyi.attack = arm_zengyi.attack - 0.1f;
                 break;
             //武器攻击速度
             case 4:
-                prop.attackspeed = prop.attackspeed - 0.1f;
+                arm_zengyi.attackspeed = arm_zengyi.attackspeed - 0.1f;
                 break;
             //增加武器暴击概率
             case 6:
@@ -238,7 +238,7 @@ public class bag_item : Button
                 break;
             //吸血
             case 7:
-                prop.get_blood -= 0.03f;
+                arm_zengyi.get_blood -= 0.03f;
                 break;
 
 
@@ -263,7 +263,7 @@ public class bag_item : Button
 
         }
 
-        bag.add_item_to_bag(this_playerscript.real_bag.bag_item, 1, this_playerscript.accessorys[flag]);
+        bag.add_item_to_bag(this_playerscript.real_bag.bag_item, 1, this_playerscript.accessorys[accessory_id]);
 
 
     }
@@ -289,28 +289,28 @@ public class bag_item : Button
     /// <summary>
     /// Fills the description panel, then shows a sale price for anything except de_prop.
     /// </summary>
-    public static void display_name_info(item ss)
+    public static void display_name_info(item shown_item)
     {
-        GameObject.Find("介绍名称").GetComponent<Text>().text = ss.name;
-        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(ss.item_rank);
-        GameObject.Find("介绍").GetComponent<Text>().text = ss.infomation;
-        if (ss.itemtype == item_type.no_point_prop)
+        GameObject.Find("介绍名称").GetComponent<Text>().text = shown_item.name;
+        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(shown_item.item_rank);
+        GameObject.Find("介绍").GetComponent<Text>().text = shown_item.infomation;
+        if (shown_item.itemtype == item_type.no_point_prop)
         {
 
             // Relies on itemtype no_point_prop meaning the object is a no_point_prop.
-            GameObject.Find("介绍").GetComponent<Text>().text += "当前数量:" + ((no_point_prop)ss).now_count;
+            GameObject.Find("介绍").GetComponent<Text>().text += "当前数量:" + ((no_point_prop)shown_item).now_count;
 
 
         }
 
-        if (ss.itemtype != item_type.de_prop)
+        if (shown_item.itemtype != item_type.de_prop)
         {
-            if (ss != null)
+            if (shown_item != null)
             {
                 //显示出出售选项
                 GameObject.Find("player").GetComponent<player_s>().salt_button.SetActive(true);
                 GameObject.Find("player").GetComponent<player_s>().item_price.SetActive(true);
-                now_click_item = ss;
+                now_click_item = shown_item;
                 int now_price = now_click_item.price;
                 Image ten = GameObject.Find("player").GetComponent<player_s>().item_price.transform.GetChild(0).GetComponent<Image>();
                 Image single = GameObject.Find("player").GetComponent<player_s>().item_price.transform.GetChild(1).GetComponent<Image>();
@@ -347,7 +347,7 @@ public class bag_item : Button
 
     }
 
-    public static void display_name_info(arm_object ss)
+    public static void display_name_info(arm_object shown_arm)
     {
         // Weapons are never offered for sale here.
         now_click_item = null;
@@ -355,9 +355,9 @@ public class bag_item : Button
         GameObject.Find("player").GetComponent<player_s>().salt_button.SetActive(false);
         GameObject.Find("player").GetComponent<player_s>().item_price.SetActive(false);
 
-        GameObject.Find("介绍名称").GetComponent<Text>().text = ss.name;
-        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(ss.rank);
-        GameObject.Find("介绍").GetComponent<Text>().text = ss.infomation;
+        GameObject.Find("介绍名称").GetComponent<Text>().text = shown_arm.name;
+        GameObject.Find("介绍名称").GetComponent<Text>().color = gameobjects.rank_color.get_rank_color(shown_arm.rank);
+        GameObject.Find("介绍").GetComponent<Text>().text = shown_arm.infomation;
 
     }
 
