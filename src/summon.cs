@@ -89,18 +89,18 @@ public class summon : MonoBehaviour
 
 		if (enemies == null || enemies.Length == 0)
 			return;
-		int enemy = 0;
+		int nearest = 0;
 		// Starting at the maximum float lets the first enemy always be taken.
 		float distance = float.MaxValue;
-		for (int i2 = 0; i2 < enemies.Length; i2++)
+		for (int i = 0; i < enemies.Length; i++)
 		{
-			if (Vector2.Distance(transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position) < distance)
+			if (Vector2.Distance(transform.position, enemies[i].GetComponentInParent<enemy>().transform.position) < distance)
 			{
-				distance = Vector2.Distance(transform.position, enemies[i2].GetComponentInParent<enemy>().transform.position);
-				enemy = i2;
+				distance = Vector2.Distance(transform.position, enemies[i].GetComponentInParent<enemy>().transform.position);
+				nearest = i;
 			}
 		}
-		target = enemies[enemy];
+		target = enemies[nearest];
     }
 
     /// <summary>
@@ -170,13 +170,13 @@ public class summon : MonoBehaviour
         {
             move_timer = 0;
             move_time = UnityEngine.Random.Range(0.1f, 2);
-            float a = UnityEngine.Random.Range(-1f, 1f);
-            float b = UnityEngine.Random.Range(-1f, 1f);
+            float sign_x = UnityEngine.Random.Range(-1f, 1f);
+            float sign_y = UnityEngine.Random.Range(-1f, 1f);
             // Only the sign of the random pick is kept, and the magnitude comes from a fresh
             // random value.
-            a = a < 0 ? -1 : 1;
-            b = b < 0 ? -1 : 1;
-            move_rotate = new Vector2(a * UnityEngine.Random.value, b * UnityEngine.Random.value);
+            sign_x = sign_x < 0 ? -1 : 1;
+            sign_y = sign_y < 0 ? -1 : 1;
+            move_rotate = new Vector2(sign_x * UnityEngine.Random.value, sign_y * UnityEngine.Random.value);
         }
         if (move_rotate.x < 0)
         {
@@ -234,7 +234,7 @@ public class summon : MonoBehaviour
     /// Spawns a summon 3.2 units to the right if the map allows it, otherwise to the left,
     /// otherwise at the player.
     /// </summary>
-    public static void summon_creat(int value)
+    public static void summon_creat(int summon_id)
 	{
 		Vector3 creat_position = GameObject.Find("player").transform.position;
 
@@ -255,7 +255,7 @@ public class summon : MonoBehaviour
 			}
 		}
         GameObject summon = Instantiate(GameObject.Find("player").GetComponent<skill>().summon_object, recoard_position, Quaternion.identity);
-        summon.GetComponent<summon>().id = value;
+        summon.GetComponent<summon>().id = summon_id;
         summon.GetComponent<summon>().this_summon_zengyi = GameObject.Find("player").GetComponent<player_s>().player_summonzengyi;
 
         return;
