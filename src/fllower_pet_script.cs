@@ -11,7 +11,7 @@ public class fllower_pet_script : MonoBehaviour
     private GameObject player_s_object;
     private GameObject player;
     private Vector3 follower_pet_position_off;
-    float x;
+    float pet_scale_x;
     private void Awake()
     {
         player_s_object = GameObject.Find("player");
@@ -24,7 +24,7 @@ public class fllower_pet_script : MonoBehaviour
             // must be below the array length.
             Instantiate(follower_pets[GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().follower_pet_id], transform.position, Quaternion.identity, transform);
             // Keeps the pet's own x scale so flipping sets it to x or -x without losing its size.
-            x = transform.GetChild(0).transform.localScale.x;
+            pet_scale_x = transform.GetChild(0).transform.localScale.x;
         }
         else
         {
@@ -99,11 +99,11 @@ public class fllower_pet_script : MonoBehaviour
     {
         if (player_s_object.transform.position.x > transform.position.x)
         {
-            transform.GetChild(0).transform.localScale = new Vector3(x, 1, 1);
+            transform.GetChild(0).transform.localScale = new Vector3(pet_scale_x, 1, 1);
         }
         else
         {
-            transform.GetChild(0).transform.localScale = new Vector3(-x, 1, 1);
+            transform.GetChild(0).transform.localScale = new Vector3(-pet_scale_x, 1, 1);
         }
     }
 }
