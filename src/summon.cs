@@ -239,8 +239,7 @@ public class summon : MonoBehaviour
 		Vector3 creat_position = GameObject.Find("player").transform.position;
 
 		Vector3 recoard_position = creat_position;
-		RaycastHit2D ray = new RaycastHit2D();
-		ray = Physics2D.Raycast(creat_position, new Vector3(1, 0, 0), 100, GameObject.Find("player").GetComponent<skill>().map_layer);
+		RaycastHit2D ray = Physics2D.Raycast(creat_position, new Vector3(1, 0, 0), 100, GameObject.Find("player").GetComponent<skill>().map_layer);
 		// A ray that hits nothing leaves its point at zero, so it counts as free space.
 		if (!ray || ray.point.x - creat_position.x > 3.2f)
 		{
