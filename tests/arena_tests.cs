@@ -1,4 +1,4 @@
-// Issue 6: the illusion arena (J17) and the rules it rests on: the wave groups and the boss wave,
+// The illusion arena and the rules it rests on: the wave groups and the boss wave,
 // the exit after the last wave with the fragments, the enemy ids of each area.
 using System.Linq;
 using gameobjects;

@@ -1,4 +1,4 @@
-// The title scene (J1, J37) and the rules the build issue rests on: the room list and the save
+// The title scene and the rules the build rests on: the room list and the save
 // files.
 using System.Collections.Generic;
 using System.IO;

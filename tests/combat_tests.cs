@@ -1,4 +1,4 @@
-// Combat (issue 5): weapons, enemies, damage, buffs, summons, in a small room built here through
+// Combat: weapons, enemies, damage, buffs, summons, in a small room built here through
 // combat_prefabs: the hero "player" (player_s, skill, the arm parts of combat_prefabs.attach and
 // the item parts, its Canvas), a camera and enemies of combat_prefabs.enemy.
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 4: a dungeon run (J16, J18, J21-J23, J31-J33, J35, J3) and the rules it rests on:
+// A dungeon run and the rules it rests on:
 // create_map, a room's clear state, the floor counter and door.cs's endings, the saved run.
 using System.Collections.Generic;
 using System.IO;

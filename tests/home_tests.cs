@@ -1,4 +1,4 @@
-// Issue 3: title (J2, J4, J5), character select (J6) and Home (J7-J15), driven as the start does.
+// Title, character select and Home, driven as the start does.
 using System.IO;
 using gameobjects;
 using UnityEngine;

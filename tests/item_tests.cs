@@ -1,4 +1,4 @@
-// Issue 7: items, props, the aim guide and the test panel (J24-J28, J30, J36, J38), driven from a
+// Items, props, the aim guide and the test panel, driven from a
 // dungeon room as the start reaches it.
 using System.Linq;
 using UnityEngine;
