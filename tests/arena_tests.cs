@@ -45,7 +45,7 @@ public class arena_tests : game_fixture
     }
 
     [Fact]
-    public void J17_the_arena_from_home_to_the_boss_and_back_with_fragments()
+    public void the_arena_from_home_to_the_boss_and_back_with_fragments()
     {
         // the volcano's enemies (18, 23-27) and 荆棘使者 (15)
         enter_arena("huoshan", "jingjishizhe");

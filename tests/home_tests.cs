@@ -42,7 +42,7 @@ public class home_tests : game_fixture
     static player_data data { get { return player_data.load_player_data(); } }
 
     [Fact]
-    public void J2_a_new_player_enters_the_tutorial_with_the_bow()
+    public void a_new_player_enters_the_tutorial_with_the_bow()
     {
         load(0);
         run("call Canvas UI_script button_entergame");
@@ -51,7 +51,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J2_a_returning_player_enters_character_select()
+    public void a_returning_player_enters_character_select()
     {
         returning();
         load(0);
@@ -61,7 +61,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J4_delete_save_removes_the_data_and_makes_a_new_player()
+    public void delete_save_removes_the_data_and_makes_a_new_player()
     {
         returning(souls: 100);
         load(0);
@@ -76,7 +76,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J5_about_panels_reopen_after_closing_and_exit_quits()
+    public void about_panels_reopen_after_closing_and_exit_quits()
     {
         load(0);
         run("call Canvas UI_script button_aboutus");
@@ -93,7 +93,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J6_select_a_hero_weapon_pet_and_skin_then_Home()
+    public void select_a_hero_weapon_pet_and_skin_then_Home()
     {
         returning();
         load(0);
@@ -120,7 +120,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J6_back_returns_to_the_title()
+    public void back_returns_to_the_title()
     {
         returning();
         load(0);
@@ -178,7 +178,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J7_walk_with_the_axes_and_the_saved_stick_layout()
+    public void walk_with_the_axes_and_the_saved_stick_layout()
     {
         user_settings_data s = new user_settings_data { handle_position_first_1 = true, left_handle_position = new Vector2(-500, -200), left_handle_size = 1.5f };
         user_settings_data.save_user_settings_data(s);
@@ -194,7 +194,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J7_walk_with_the_stick_on_android()
+    public void walk_with_the_stick_on_android()
     {
         Application.platform = RuntimePlatform.Android;
         returning();
@@ -208,7 +208,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J8_walk_into_an_NPC_and_talk_through_every_line()
+    public void walk_into_an_NPC_and_talk_through_every_line()
     {
         returning();
         home(hero: 1);
@@ -239,7 +239,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J9_the_box_shows_the_currencies()
+    public void the_box_shows_the_currencies()
     {
         returning(souls: 120, evidence: 2, fragments: 9);
         home();
@@ -255,7 +255,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J10_repair_costs_ten_souls_a_point_and_refuses_without_saving()
+    public void repair_costs_ten_souls_a_point_and_refuses_without_saving()
     {
         returning(souls: 300, fengu: 0);
         player_data p = data;
@@ -279,7 +279,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J11_rewards_cost_evidence_of_tiandi()
+    public void rewards_cost_evidence_of_tiandi()
     {
         returning(evidence: 3);
         home();
@@ -306,7 +306,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J12_upgrades_cost_fragments_up_to_their_caps()
+    public void upgrades_cost_fragments_up_to_their_caps()
     {
         returning(fragments: 16);
         home();
@@ -343,7 +343,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J13_the_big_spirit_crystal_panel()
+    public void the_big_spirit_crystal_panel()
     {
         returning();
         home();
@@ -359,7 +359,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J14_the_volume_is_kept_and_read_back()
+    public void the_volume_is_kept_and_read_back()
     {
         returning();
         home();
@@ -382,7 +382,7 @@ public class home_tests : game_fixture
     }
 
     [Fact]
-    public void J15_the_encyclopedia_stops_time_and_shows_the_kill_count()
+    public void the_encyclopedia_stops_time_and_shows_the_kill_count()
     {
         returning();
         home();

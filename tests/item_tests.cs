@@ -48,7 +48,7 @@ public class item_tests : game_fixture
     static string text(string name) { return GameObject.Find(name).GetComponent<Text>()?.text ?? find<InputField>(name).text; }
 
     [Fact]
-    public void J24_money_and_materials_go_in_other_items_wait_in_the_pick_list_for_the_pick_button()
+    public void money_and_materials_go_in_other_items_wait_in_the_pick_list_for_the_pick_button()
     {
         start_run();
         Object.Instantiate(p.money_gameobject, p.transform.position, Quaternion.identity);
@@ -94,7 +94,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J24_a_picked_prop_and_no_point_prop_go_in_the_bag_too()
+    public void a_picked_prop_and_no_point_prop_go_in_the_bag_too()
     {
         start_run();
         run("release 测试按钮");
@@ -110,7 +110,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J25_sell_button_sells_one_at_a_time_and_hides_when_none_is_left()
+    public void sell_button_sells_one_at_a_time_and_hides_when_none_is_left()
     {
         start_run();
         run("release 测试按钮");
@@ -132,7 +132,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J25_bag_tap_shows_the_item_and_double_tap_fits_and_removes_an_accessory()
+    public void bag_tap_shows_the_item_and_double_tap_fits_and_removes_an_accessory()
     {
         start_run();
         bag.add_item_to_bag(p.real_bag.bag_item, 2, p.accessorys[3]);
@@ -151,7 +151,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J26_blacksmith_shows_recipes_with_the_materials_held()
+    public void blacksmith_shows_recipes_with_the_materials_held()
     {
         start_run();
         bag.add_item_to_bag(p.real_bag.bag_item, 3, p.makings[1]);
@@ -173,7 +173,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J27_prop_tap_uses_it_until_empty_long_press_opens_the_menu_room_clear_recharges()
+    public void prop_tap_uses_it_until_empty_long_press_opens_the_menu_room_clear_recharges()
     {
         start_run();
         p.now_prop = p.props[1];
@@ -194,7 +194,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J28_no_point_prop_shoots_and_summons_with_its_cooldown()
+    public void no_point_prop_shoots_and_summons_with_its_cooldown()
     {
         start_run();
         run("release 灵器图标");
@@ -247,7 +247,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J30_aim_guide_setters_save_settings_and_the_line_follows_the_right_stick()
+    public void aim_guide_setters_save_settings_and_the_line_follows_the_right_stick()
     {
         run("platform android");
         start_run();
@@ -265,7 +265,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J36_test_panel_buttons_do_what_they_say()
+    public void test_panel_buttons_do_what_they_say()
     {
         start_run();
         run("release 测试按钮");
@@ -294,7 +294,7 @@ public class item_tests : game_fixture
     }
 
     [Fact]
-    public void J38_joystick_example_pushes_its_body()
+    public void joystick_example_pushes_its_body()
     {
         start_run();
         run("stick joystick_example 1 0");
