@@ -77,7 +77,6 @@ public class combat_tests : game_fixture
     public void weapon_kills_two_enemies(arm_types weapon, int hero)
     {
         GameObject[] e = room(hero, weapon, 1, 1);
-        float hp = of(e[0]).hp;
         for (int i = 0; i < 2; i++)
         {
             aim("down", e[i].transform.position.x, 0);

@@ -108,7 +108,7 @@ public class dungeon_tests : game_fixture
         Assert.Equal(stay, p.now_position);
         p.transform.position = Vector3.zero;
 
-        GameObject money = Object.Instantiate(p.money_gameobject, new Vector3(5, -5, 0), Quaternion.identity);
+        Object.Instantiate(p.money_gameobject, new Vector3(5, -5, 0), Quaternion.identity);
         kill_all();
         Assert.False(next.have_enemy);
         Assert.True(next.tips);
