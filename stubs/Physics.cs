@@ -115,7 +115,7 @@ namespace UnityEngine
         static void Send(Collider2D self, Collider2D other, string message, bool trigger)
         {
             if (self.destroyed || other.destroyed) return;
-            object arg = trigger ? (object)other : new Collision2D { collider = other };
+            object arg = trigger ? other : new Collision2D { collider = other };
             List<GameObject> targets = new List<GameObject> { self.gameObject };
             Rigidbody2D body = self.attachedRigidbody;
             if (body != null && body.gameObject != self.gameObject) targets.Add(body.gameObject);
