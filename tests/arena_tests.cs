@@ -1,4 +1,4 @@
-// Issue 6: the illusion arena (J17) and the rules it rests on: the wave groups and the boss wave,
+// The illusion arena and the rules it rests on: the wave groups and the boss wave,
 // the exit after the last wave with the fragments, the enemy ids of each area.
 using System.Linq;
 using gameobjects;
@@ -45,7 +45,7 @@ public class arena_tests : game_fixture
     }
 
     [Fact]
-    public void J17_the_arena_from_home_to_the_boss_and_back_with_fragments()
+    public void the_arena_from_home_to_the_boss_and_back_with_fragments()
     {
         // the volcano's enemies (18, 23-27) and 荆棘使者 (15)
         enter_arena("huoshan", "jingjishizhe");

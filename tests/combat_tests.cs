@@ -1,4 +1,4 @@
-// Combat (issue 5): weapons, enemies, damage, buffs, summons, in a small room built here through
+// Combat: weapons, enemies, damage, buffs, summons, in a small room built here through
 // combat_prefabs: the hero "player" (player_s, skill, the arm parts of combat_prefabs.attach and
 // the item parts, its Canvas), a camera and enemies of combat_prefabs.enemy.
 using System.Linq;
@@ -77,7 +77,6 @@ public class combat_tests : game_fixture
     public void weapon_kills_two_enemies(arm_types weapon, int hero)
     {
         GameObject[] e = room(hero, weapon, 1, 1);
-        float hp = of(e[0]).hp;
         for (int i = 0; i < 2; i++)
         {
             aim("down", e[i].transform.position.x, 0);

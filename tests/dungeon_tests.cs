@@ -1,4 +1,4 @@
-// Issue 4: a dungeon run (J16, J18, J21-J23, J31-J33, J35, J3) and the rules it rests on:
+// A dungeon run and the rules it rests on:
 // create_map, a room's clear state, the floor counter and door.cs's endings, the saved run.
 using System.Collections.Generic;
 using System.IO;
@@ -108,7 +108,7 @@ public class dungeon_tests : game_fixture
         Assert.Equal(stay, p.now_position);
         p.transform.position = Vector3.zero;
 
-        GameObject money = Object.Instantiate(p.money_gameobject, new Vector3(5, -5, 0), Quaternion.identity);
+        Object.Instantiate(p.money_gameobject, new Vector3(5, -5, 0), Quaternion.identity);
         kill_all();
         Assert.False(next.have_enemy);
         Assert.True(next.tips);
