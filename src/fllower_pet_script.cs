@@ -23,7 +23,7 @@ public class fllower_pet_script : MonoBehaviour
             // The id indexes follower_pets directly, so slot 0 is never spawned and every used id
             // must be below the array length.
             Instantiate(follower_pets[GameObject.FindGameObjectWithTag("data_transf").GetComponent<datatransf_script>().follower_pet_id], transform.position, Quaternion.identity, transform);
-            // Keeps the pet's own x scale so flipping sets it to x or -x without losing its size.
+            // Keeps the pet's own x scale so flipping sets it to pet_scale_x or -pet_scale_x without losing its size.
             pet_scale_x = transform.GetChild(0).transform.localScale.x;
         }
         else

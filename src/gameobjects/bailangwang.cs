@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-4 beast boss. Its attack arms the melee flag, and its skill picks one of two summons.
+    /// Beast boss. Its attack arms the melee flag, and its skill picks one of two summons.
     /// </summary>
     public class bailangwang : enemyclass
     {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-4 boss version of the wolfsbane flower. It does not move, and after 400 in-range calls
+    /// Boss version of the wolfsbane flower. It does not move, and after 400 in-range calls
     /// it grows to scale 4.
     /// </summary>
     public class bianyidelangduhuayao : enemyclass

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-4 weak beast. Its attack only arms the melee flag, and its walk animation follows
+    /// Weak beast. Its attack only arms the melee flag, and its walk animation follows
     /// pathfinding.
     /// </summary>
     public class dijilangyao : enemyclass

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace gameobjects
 {
     /// <summary>
-    /// Wave-4 plant enemy. It fires a 4-way diagonal ring and periodically calls
+    /// Plant enemy. It fires a 4-way diagonal ring and periodically calls
     /// sprite_power_recover.
     /// </summary>
     public class huayao : enemyclass

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace gameobjects
 {
     /// <summary>
-    /// Wave-5 fire boss. Both its attack and its skill are 16-way rings.
+    /// Fire boss. Both its attack and its skill are 16-way rings.
     /// </summary>
     public class huodou : enemyclass
     {

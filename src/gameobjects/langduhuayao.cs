@@ -4,7 +4,7 @@ using Pathfinding;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-4 elite flower. It is stationary, fires aimed shots and grows to scale 2 after 400
+    /// Elite flower. It is stationary, fires aimed shots and grows to scale 2 after 400
     /// in-range calls.
     /// </summary>
     public class langduhuayao : enemyclass

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-3 elite plant. It has can_move_in_game false, heavier shots (17 damage, 4 poison) and a
+    /// Elite plant. It has can_move_in_game false, heavier shots (17 damage, 4 poison) and a
     /// range of 25.
     /// </summary>
     public class shilonghua : enemyclass

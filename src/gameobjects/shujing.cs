@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-3 plant enemy. It fires aimed shots carrying 2 poison and never uses a skill.
+    /// Plant enemy. It fires aimed shots carrying 2 poison and never uses a skill.
     /// </summary>
     public class shujing : enemyclass
     {

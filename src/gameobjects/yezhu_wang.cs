@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace gameobjects
 {
     /// <summary>
-    /// Wave-5 beast boss. It has no ranged basic attack: hits only arm the melee flag. Its skill
+    /// Beast boss. It has no ranged basic attack: hits only arm the melee flag. Its skill
     /// summons the herd and drops two bomb walls.
     /// </summary>
     public class yezhu_wang : enemyclass

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace gameobjects{
     /// <summary>
-    /// Wave-3 insect enemy. It is faster than the other wave-3 enemies (movespeed 28) and its aimed
+    /// Insect enemy. It is faster than most enemies (movespeed 28) and its aimed
     /// shots carry 1 poison.
     /// </summary>
     public class zhizhujing : enemyclass

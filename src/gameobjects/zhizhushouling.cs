@@ -7,7 +7,7 @@ using Pathfinding;
 namespace gameobjects
 {
     /// <summary>
-    /// Wave-3 insect boss. Its basic attack is a short-range melee swing, and its skill adds an
+    /// Insect boss. Its basic attack is a short-range melee swing, and its skill adds an
     /// 8-way ring of projectiles.
     /// </summary>
     public class zhizhushouling : enemyclass
